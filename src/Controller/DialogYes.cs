@@ -1,0 +1,32 @@
+namespace Controller
+{
+	using UnityEngine;
+	using System;
+	using System.Collections.Generic;
+	
+	/// <summary>「はい」ボタン付きダイアログ</summary>
+	public class DialogYes : DialogBase
+	{
+		public GameObject buttonPrefab;
+
+		public void Set(string text, string bLabel, List<EventDelegate> ev)
+		{
+			base.gameObject.GetComponentInChildren<UILabel>().text = text;
+			
+			GameObject obj = NGUITools.AddChild(base.gameObject, buttonPrefab);
+			obj.GetComponentInChildren<UILabel>().text = bLabel;
+			foreach(EventDelegate e in ev) obj.GetComponent<UIButton>().onClick.Add(e);
+			obj.transform.localPosition = new Vector3(0.0f, -120f, 0f);
+		}
+
+		public void Set(string text, string bLabel, Action func)
+		{
+			base.GetComponentInChildren<UILabel>().text = text;
+			
+			GameObject obj = NGUITools.AddChild(base.gameObject, buttonPrefab);
+			obj.GetComponentInChildren<UILabel>().text = bLabel;
+			obj.GetComponent<UIButton>().onClick.Add(new EventDelegate(() => {func();}));
+			obj.transform.localPosition = new Vector3(0.0f, -120f, 0f);
+		}
+	}
+}

@@ -1,0 +1,456 @@
+using Asset;
+using LanmeTia;
+using LanmeTia.Json;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Xml;
+using Title;
+using UnityEngine;
+
+namespace Gallery
+ {
+  /// <summary>
+  /// Drives the gallery scene. It builds the character, event and movie tabs, the CG grid gated by
+  /// album unlocks, and the bonus CGs that sharing unlocks.
+  /// </summary>
+  public class GalleryTabManager : MonoBehaviour, TabButtonInterface
+  {
+   [UnityEngine.SerializeField]
+   private TextAsset collection;
+   [UnityEngine.SerializeField]
+   private GameObject fadeManagerObject;
+   public GameObject characterPanel;
+   public GameObject eventPanel;
+   public GameObject specialPanel;
+   [UnityEngine.SerializeField]
+   private GameObject cgSpritePrefab;
+   [UnityEngine.SerializeField]
+   private GameObject cgViewUnitPrefab;
+   [UnityEngine.SerializeField]
+   private GameObject spcgCoverPrefab;
+   [UnityEngine.SerializeField]
+   private GameObject spContentPrefab;
+   /// <summary>
+   /// Loop counts are passed to NotePanelController.SetLoopNumber when a tab opens. Each loop adds
+   /// 61 px to the background's middle section.
+   /// </summary>
+   public int loopOfCharaPanel = 0;
+   public int loopOfEventPanel = 0;
+   public int loopOfSpecialPanel = 0;
+   private readonly string thumbnailDirectory = "GalleryTextures/thumbnail";
+   /// <summary>
+   /// These must match the tab GameObject names in the scene. Index i uses sprite "tab" + (i + 2),
+   /// so CharacterButton uses "tab2" and "tab2_on".
+   /// </summary>
+   private readonly string[] NameList = new string[3]
+   {
+    "CharacterButton",
+    "EventButton",
+    "SpecialButton"
+   };
+   private readonly string GalleryUpdateDateKey = "GallaryUpdate";
+   private List<BaseCG> baseCGList;
+   private List<BaseCG> spCGList;
+   private readonly string[] urlArray = new string[3]
+   {
+    "https://www.youtube.com/watch?v=3Sbvb_pHFYc",
+    "https://www.youtube.com/watch?v=Ba1WAIfLvlc",
+    "https://www.youtube.com/watch?v=9qiQbOUfdS0"
+   };
+   private GalleryConnectionSate connectionState;
+   /// <summary>
+   /// This is true only while the movie tab is open. Async callbacks check it before looking up
+   /// NowLoadingLabel or SPMoviePanel(Clone), which exist only then.
+   /// </summary>
+   private bool isOnSpecialGallery;
+   private readonly string message = "If My Heart Had Wings -Limited Edition-  Japanese Animated Novel";
+   private readonly string[] pictLink = new string[5]
+   {
+    "http://pic.twitter.com/flecF7Q22K",
+    "http://pic.twitter.com/EvQTgE3Vr4",
+    "http://pic.twitter.com/nJZwSuPmQB",
+    "http://pic.twitter.com/93ZQDC444S",
+    "http://pic.twitter.com/Ho3Fol0KWW"
+   };
+
+   /// <summary>
+   /// Fetches the server's special list. On success it stores the current DateTime ticks as a
+   /// string under GalleryUpdateDateKey, then builds the icons. The label is touched only if the
+   /// movie tab is open.
+   /// </summary>
+   private void GalleryUpdate()
+   {
+    connectionState = GalleryConnectionSate.Connecting;
+    NovelAPI.SendCheckGallary((Action<DataSpecial>) (s =>
+    {
+     PlayerPrefs.SetString(GalleryUpdateDateKey, DateTime.Now.Ticks.ToString());
+     PlayerPrefs.Save();
+     SPContentsContainer.Instance.SpecialDataList = s.special.ToList<Special>();
+     StartSettingSPContentsWithSpecialData();
+     if (!isOnSpecialGallery)
+      return;
+     GameObject.Find("NowLoadingLabel").GetComponent<UILabel>().text = string.Empty;
+    }), (Action<string>) (e =>
+    {
+     connectionState = GalleryConnectionSate.Failed;
+     if (!isOnSpecialGallery)
+      return;
+     GameObject.Find("NowLoadingLabel").GetComponent<UILabel>().text = "Loading movie contents was failed. Re-entering gallery might be solve it.";
+    }));
+   }
+
+        /// <summary>
+        /// Icons are cached in Easy Save under the last URL path segment, e.g. ".../img/a.png" is
+        /// cached as "a.png". Cached icons are placed at once and the others after download, but
+        /// each tile's position comes from its index, not from the order it arrives.
+        /// </summary>
+        private void StartSettingSPContentsWithSpecialData()
+        {
+            connectionState = GalleryConnectionSate.Succeeded;
+            int index = 0;
+            foreach (Special data in SPContentsContainer.Instance.SpecialDataList)
+            {
+                string[] strArray = data.icon.Split('/');
+                if (!ES2.Exists(strArray[strArray.Length - 1]))
+                    StartCoroutine(SPIconDownload(data.icon));
+                else
+                    SetSPIcon(index);
+                ++index;
+            }
+        }
+
+        private IEnumerator SPIconDownload(string url)
+        {
+            Debug.Log((object) url);
+            WWW www = new WWW(url);
+            yield return (object) www;
+            Texture2D texture = www.texture;
+            string[] strArray = url.Split('/');
+            ES2.SaveImage(texture, strArray[strArray.Length - 1]);
+            if (isOnSpecialGallery)
+            {
+                List<Special> specialDataList = SPContentsContainer.Instance.SpecialDataList;
+                // The index is recovered by matching the URL. Entries sharing an icon URL resolve
+                // to the first one.
+                SetSPIcon(specialDataList.IndexOf(specialDataList.FirstOrDefault<Special>((Func<Special, bool>) (i => i.icon == url))));
+            }
+        }
+
+        /// <summary>
+        /// Adds one tile for the entry at index to the movie panel. The texture is loaded from
+        /// cache before the tab check.
+        /// </summary>
+        private void SetSPIcon(int index)
+        {
+            Debug.Log((object) ("spicon set " + index.ToString()));
+            Special special = SPContentsContainer.Instance.SpecialDataList[index];
+            string[] strArray = special.icon.Split('/');
+            Texture2D mainTexture = ES2.LoadImage(strArray[strArray.Length - 1]);
+            if (!isOnSpecialGallery)
+                return;
+            GameObject child = NGUITools.AddChild(GameObject.Find("SPMoviePanel(Clone)"), spContentPrefab);
+            Transform transform = child.transform;
+            // There are four tiles per row, 260 apart from x = -400, with rows 250 apart from y =
+            // -360. Index 5 gives x = -140, y = -610.
+            int num = index % 4 * 260;
+            transform.localPosition = new Vector3((float)(num - 400), (float)(-250 * (index / 4) - 360), 0.0f);
+            child.name = "SPContent" + index.ToString("D3");
+            // An empty link hides the play button and leaves the tile with no click handler.
+            if (SPContentsContainer.Instance.SpecialDataList[index].link != string.Empty)
+                child.GetComponentInChildren<UIButton>().onClick.Add(new EventDelegate((EventDelegate.Callback)(() => Application.OpenURL(SPContentsContainer.Instance.SpecialDataList[index].link))));
+            else
+                child.transform.FindChild("PlayButtonSprite").gameObject.SetActive(false);
+            child.transform.FindChild("SpDescLabel").GetComponent<UILabel>().text = SPContentsContainer.Instance.SpecialDataList[index].name;
+            child.GetComponentInChildren<UITexture>().mainTexture = (Texture) mainTexture;
+        }
+
+        private void Start()
+        {
+            // Refetches only when at least one whole day has passed since LastFetchDate.
+            if ((DateTime.Now - SPContentsContainer.Instance.LastFetchDate).Days > 0)
+                GalleryUpdate();
+            // Opens the character tab before the CG lists are built. This works because the
+            // character case never reads them.
+            PressCallback(NameList[0]);
+            XmlDocument xmlDocument = new XmlDocument();
+            xmlDocument.LoadXml(collection.text);
+            // Each imagearray becomes one CG, and its list position is the album index used with
+            // AlbumManager. Each child node becomes a variant stored as "object:image".
+            XmlNodeList elementsByTagName1 = xmlDocument.GetElementsByTagName("imagearray");
+            baseCGList = new List<BaseCG>();
+            foreach (XmlNode childNode in elementsByTagName1)
+            {
+                BaseCG baseCg = new BaseCG();
+                baseCg.thumbnail = XMLHelper.attrString(childNode, "thumbnail");
+                foreach (XmlNode node in childNode.ChildNodes)
+                    baseCg.diffList.Add(XMLHelper.attrString(node, "object") + ":" + XMLHelper.attrString(node, "image"));
+                baseCg.isDirectRef = false;
+                // isSingle is taken from the "scrollable" attribute and defaults to false.
+                baseCg.isSingle = XMLHelper.attrBool(childNode, "scrollable", false);
+                baseCGList.Add(baseCg);
+            }
+            spCGList = new List<BaseCG>();
+            XmlNodeList elementsByTagName2 = xmlDocument.GetElementsByTagName("gallery");
+            // Special CGs come from the children of the second gallery element, so the XML needs
+            // at least two. Each child's src is kept as a remote location.
+            foreach (XmlNode childNode in elementsByTagName2[1].ChildNodes)
+            {
+                BaseCG baseCg = new BaseCG();
+                baseCg.thumbnail = XMLHelper.attrString(childNode, "thumbnail");
+                baseCg.diffList.Add(XMLHelper.attrString(childNode, "src"));
+                baseCg.isDirectRef = true;
+                baseCg.isSingle = true;
+                spCGList.Add(baseCg);
+            }
+            // Starts fetching all special CGs up front, with no completion callback.
+            DownloadSpecialCG((Action)null);
+        }
+
+        /// <summary>
+        /// Marks every variant of every CG unlocked, using the list position as the album index.
+        /// </summary>
+        private void UnlockAll()
+        {
+            int index1 = 0;
+            foreach (BaseCG baseCg in baseCGList)
+            {
+                foreach (string current in baseCg.diffList)
+                    AlbumManager.Instance.Unlock("AlbumCg", index1, current);
+                ++index1;
+            }
+        }
+
+        public void Back()
+        {
+            fadeManagerObject.GetComponent<FadeManager>().SetNextSceneAndStartFadeOut("Title");
+        }
+
+        private void DestroyIfExist(string target)
+        {
+            GameObject gameObject = GameObject.Find(target);
+            if (!((UnityEngine.Object) gameObject != (UnityEngine.Object) null))
+                return;
+            UnityEngine.Object.Destroy((UnityEngine.Object) gameObject);
+        }
+
+        public void PressCallback()
+        {
+            PressCallback(UIButton.current.name);
+        }
+
+        /// <summary>
+        /// Highlights the chosen tab and resets the other two, then rebuilds the panel.
+        /// </summary>
+        public void PressCallback(string objectName)
+        {
+            for (int index = 0; index < 3; ++index)
+            {
+                if (objectName != NameList[index])
+                {
+                    GameObject.Find(NameList[index]).GetComponent<UISprite>().spriteName = "tab" + (index + 2).ToString();
+                    GameObject.Find(NameList[index]).GetComponent<UIButton>().normalSprite = "tab" + (index + 2).ToString();
+                }
+                else
+                {
+                    GameObject.Find(NameList[index]).GetComponent<UISprite>().spriteName = "tab" + (index + 2).ToString() + "_on";
+                    GameObject.Find(NameList[index]).GetComponent<UIButton>().normalSprite = "tab" + (index + 2).ToString() + "_on";
+                }
+                GameObject.Find(NameList[index]).GetComponent<UISprite>().MakePixelPerfect();
+            }
+            DestroyIfExist("CharacterPanel(Clone)");
+            DestroyIfExist("EventPanel(Clone)");
+            // Reselecting the movie tab while its panel exists keeps the placed icons and avoids
+            // adding duplicate button handlers. The character and event panels above are always
+            // rebuilt.
+            if ((UnityEngine.Object) GameObject.Find("SPMoviePanel(Clone)") != (UnityEngine.Object) null && objectName == NameList[2])
+                return;
+            DestroyIfExist("SPMoviePanel(Clone)");
+            switch (objectName)
+            {
+                case "CharacterButton":
+                {
+                    GameObject gameObject = NGUITools.AddChild(this.gameObject, characterPanel);
+                    gameObject.transform.localPosition = new Vector3(9f, -60f, 0.0f);
+                    GameObject.Find("MainPanel").GetComponent<NotePanelController>().SetLoopNumber(loopOfCharaPanel);
+                    isOnSpecialGallery = false;
+                    break;
+                }
+                case "EventButton":
+                {
+                    SystemSounds.Instance.PlaySystemSound(SystemSoundsEnum.OpenCGTab);
+                    GameObject cgPanel = NGUITools.AddChild(this.gameObject, eventPanel);
+                    SetCGPanelContents(cgPanel);
+                    GameObject.Find("MainPanel").GetComponent<NotePanelController>().SetLoopNumber(loopOfEventPanel);
+                    this.isOnSpecialGallery = false;
+                    break;
+                }
+                case "SpecialButton":
+                {
+                    SystemSounds.Instance.PlaySystemSound(SystemSoundsEnum.OpenMovieTab);
+                    GameObject gameObject = NGUITools.AddChild(this.gameObject, specialPanel);
+                    GameObject.Find("MainPanel").GetComponent<NotePanelController>().SetLoopNumber(loopOfSpecialPanel);
+                    isOnSpecialGallery = true;
+                    SetSPContents(gameObject);
+                    break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Wires the three fixed video buttons Mv0 to Mv2, then shows the server list if it is
+        /// ready or the failure text if it failed. While the state is Connecting nothing is added
+        /// here; GalleryUpdate's success callback adds the tiles later.
+        /// </summary>
+        private void SetSPContents(GameObject spContentsPanel)
+        {
+            Transform child = spContentsPanel.transform.FindChild("Local");
+            for (int index = 0; index < 3; ++index)
+            {
+                // The URL is copied to a local so each lambda captures its own value rather than
+                // the loop variable.
+                string targetUrl = urlArray[index];
+                child.FindChild("Mv" + index.ToString()).GetComponentInChildren<UIButton>().onClick.Add(new EventDelegate((EventDelegate.Callback)(() => Application.OpenURL(targetUrl))));
+            }
+            if (connectionState == GalleryConnectionSate.Succeeded || connectionState == GalleryConnectionSate.Ready)
+            {
+                GameObject.Find("NowLoadingLabel").GetComponent<UILabel>().text = string.Empty;
+                int index = 0;
+                foreach (Special special in SPContentsContainer.Instance.SpecialDataList)
+                {
+                    SetSPIcon(index);
+                    ++index;
+                }
+            }
+            else
+            {
+                if (connectionState != GalleryConnectionSate.Failed)
+                    return;
+                GameObject.Find("NowLoadingLabel").GetComponent<UILabel>().text = "Loading movie contents was failed. If you would like to retry, press this text.";
+            }
+        }
+
+
+        /// <summary>
+        /// Button names are zero-padded indices set in SetCGPanelContents. Values below
+        /// baseCGList.Count are album CGs; higher values are special CGs offset by that count.
+        /// </summary>
+        public void CGPressCallback()
+        {
+            int pushedButtonIndex = int.Parse(UIButton.current.name);
+            Debug.Log(UIButton.current.name);
+            if (pushedButtonIndex < baseCGList.Count)
+            {
+                AlbumManager albumManager = AlbumManager.Instance;
+                // Presses on a locked CG, checked with an empty variant name, do nothing.
+                if (!albumManager.IsUnlocked("AlbumCg", pushedButtonIndex, string.Empty))
+                    return;
+                int indexOfUnlockedCG = 0;
+                GameObject child = NGUITools.AddChild(GameObject.Find("UI Root"), cgViewUnitPrefab);
+                // Only unlocked variants are kept, grouped per CG, so CGs with nothing unlocked
+                // drop out. The viewer index is therefore the position among the kept groups: if
+                // CG 1 has nothing unlocked, pressing CG 2 opens at position 1.
+                List<BaseCG> list = baseCGList
+                .SelectMany((t, i) => t.diffList.Select(dif => new
+                {
+                    Index = i,
+                    Dif = dif,
+                    IsSingle = t.isSingle
+                }))
+                .Where(e => albumManager.IsUnlocked("AlbumCg", e.Index, e.Dif))
+                .GroupBy(e => e.Index)
+                .Select((li, ii) =>
+                {
+                    BaseCG baseCg = new BaseCG();
+                    if (li.Key == pushedButtonIndex)
+                        indexOfUnlockedCG = ii;
+                    baseCg.diffList = li.Select(h => h.Dif).ToList<string>();
+                    baseCg.isDirectRef = false;
+                    baseCg.isSingle = li.FirstOrDefault().IsSingle;
+                    return baseCg;
+                }).ToList<BaseCG>();
+                child.GetComponent<CGViewUnit>().SetUnlockedCGInformation(list, indexOfUnlockedCG);
+            }
+            else
+            {
+                GameObject child = NGUITools.AddChild(GameObject.Find("UI Root"), cgViewUnitPrefab);
+                // Only special CGs whose file is already stored locally are passed to the viewer.
+                List<BaseCG> list = this.spCGList.Where(s => new AssetCounter<TextureInterface>((TextureInterface) new Picture(new Vector2(1280f, 800f)), (Location) new RemoteLocation(s.diffList[0])).IsOnLocal).ToList<BaseCG>();
+                child.GetComponent<CGViewUnit>().SetUnlockedCGInformation(list, pushedButtonIndex - baseCGList.Count);
+            }
+        }
+
+        /// <summary>
+        /// Album CGs sit in three columns at x = -350, 25 and 400, with rows 220 apart. Index 4
+        /// lands at x = 25, y = -220.
+        /// </summary>
+        public void SetCGPanelContents(GameObject cgPanel)
+        {
+            int num1 = 0;
+            foreach (BaseCG baseCg in baseCGList)
+            {
+                GameObject child = NGUITools.AddChild(cgPanel, cgSpritePrefab);
+                child.GetComponent<UIButton>().onClick.Add(new EventDelegate(CGPressCallback));
+                child.transform.localPosition = new Vector3((float)((num1 % 3 - 1) * 375 + 25), (float)(-220.0 * (double)Mathf.Floor((float)(num1 / 3))), 0.0f);
+                if (AlbumManager.Instance.IsUnlocked("AlbumCg", num1, string.Empty))
+                    child.GetComponent<UITexture>().mainTexture = Resources.Load(thumbnailDirectory + '/' + baseCg.thumbnail) as Texture2D;
+                child.name = num1.ToString("D3");
+                ++num1;
+            }
+            // This is the y of the special section label, 130 - 270 per started row of album CGs.
+            // For example, 7 CGs make 3 rows, so the label sits at -680.
+            int num2 = 130 - 270 * Mathf.CeilToInt((float)num1 / 3f);
+            int num3 = 0;
+            cgPanel.transform.FindChild("SpLabel").localPosition = new Vector3(-518f, (float)num2, 0.0f);
+            foreach (BaseCG spcg in spCGList)
+            {
+                GameObject child = NGUITools.AddChild(cgPanel, cgSpritePrefab);
+                child.GetComponent<UIButton>().onClick.Add(new EventDelegate(CGPressCallback));
+                child.transform.localPosition = new Vector3((float)((num3 % 3 - 1) * 375 + 25), (float)((double)num2 - 140.0 - 220.0 * (double)Mathf.Floor((float)(num3 / 3))), 0.0f);
+                child.GetComponent<UITexture>().mainTexture = Resources.Load(thumbnailDirectory + '/' + spcg.thumbnail) as Texture2D;
+                // Names continue past the album count, so CGPressCallback can tell special CGs
+                // from album CGs.
+                child.name = (num1 + num3).ToString("D3");
+                ++num3;
+            }
+            // The share cover is added only while the special CGs are still locked.
+            if (SaveManager.Instance.IsSPCGUnlocked())
+                return;
+            GameObject child1 = NGUITools.AddChild(cgPanel, spcgCoverPrefab);
+            // The integer division drops partial rows. For example, 5 special CGs give 110,
+            // placing the cover at num2 - 140.5.
+            child1.transform.localPosition = new Vector3(24f, (float)(-spCGList.Count / 3 * 110 + num2) - 30.5f, 0.0f);
+            child1.transform.FindChild("FbButton").GetComponent<UIButton>().onClick.Add(new EventDelegate((EventDelegate.Callback)(() => OnFacebookButton())));
+            child1.transform.FindChild("TwButton").GetComponent<UIButton>().onClick.Add(new EventDelegate((EventDelegate.Callback)(() => OnTweetButton())));
+        }
+
+        /// <summary>
+        /// Queues the src of every special CG into one batch download. The callback may be null.
+        /// </summary>
+        private void DownloadSpecialCG(Action action)
+        {
+            AssetCounter<MultiPicture> assetCounter = new AssetCounter<MultiPicture>(new MultiPicture());
+            foreach (BaseCG spcg in spCGList)
+                assetCounter.Asset.AddPicture(new AssetCounter<TextureInterface>((TextureInterface) new Picture(Vector2.zero), (Location) new RemoteLocation(spcg.diffList[0])));
+            assetCounter.Download(action);
+        }
+
+        public void OnFacebookButton()
+        {
+            NativeUtility.SendShare("ELVORIX", string.Empty, this.message + " http://bit.ly/1kxp0u2", NativeUtility.ShareType.Facebook);
+            // The unlock happens straight after SendShare is called; nothing here waits for the
+            // share to finish.
+            SaveManager.Instance.UnlockSPCG();
+        }
+
+        public void OnTweetButton()
+        {
+            // The integer Range has an exclusive upper bound, so this picks one of the five links.
+            int index = UnityEngine.Random.Range(0, this.pictLink.Length);
+            NativeUtility.SendShare("ELVORIX", string.Empty, this.message + " http://bit.ly/1rBpBQd " + this.pictLink[index], NativeUtility.ShareType.Twitter);
+            SaveManager.Instance.UnlockSPCG();
+        }
+    }
+}

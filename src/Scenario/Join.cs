@@ -1,0 +1,85 @@
+using System.Xml;
+
+namespace Scenario
+{
+	public class Join : ScenarioComponent, ScenarioContent
+	{
+		public Join (XmlNode node)
+		{
+			contentId = -1;
+			name = XMLHelper.attrString (node, "name");
+			threadsController = Singleton<Controller.Threads>.Instance;
+			isQuit = false;
+		}
+
+		public string Name {
+			get {
+				// Threads are looked up under a "SubThread_" prefix when quitting, but
+				// ExistsThread in Next uses the bare name.
+				return "SubThread_" + name;
+			}
+		}
+
+		public bool Next {
+			get {
+				// Next is true while ExistsThread reports the bare name, or after a skip or quit.
+				return threadsController.ExistsThread (name) || isQuit;
+			}
+		}
+
+		public string ToWordString ()
+		{
+            return string.Empty;
+		}
+
+		public void OnAwake ()
+		{
+		}
+		
+		public void OnStart ()
+		{
+
+		}
+
+		public void OnUpdate ()
+		{
+
+		}
+
+		public void OnEnd ()
+		{
+		}
+
+		public void OnSkip ()
+		{
+			var thread = threadsController.FindThread(Name);
+			if (thread != null) {
+				thread.Quit ();
+			} 
+			isQuit = true;
+		}
+
+		public void OnQuit ()
+		{
+			OnSkip ();
+		}
+
+		public int ContentId {
+			get {
+				return contentId;
+			}
+		}
+		
+		public int SetContentId (int sid, int id)
+		{
+			contentId = id;
+			// Join takes one id; returns the next free one.
+			return contentId + 1;
+		}
+		
+		private string name;
+		private int contentId;
+		private Controller.Threads threadsController;
+		private bool isQuit;
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using LanmeTia.Networking;
+using LanmeTia.Json;
+using uLUUI;
+using NovelUI;
+using NovelData;
+
+public class ScenarioPreDownloadInst : MonoBehaviour
+{
+    /// <summary>
+    /// Both callbacks are empty, so attaching this component changes nothing.
+    /// </summary>
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}
