@@ -11,7 +11,7 @@ using NovelData;
 public class BRALANOSaveDataScrollViewItemFeeder : ScrollItemFeeder<IndividualSaveInfoTranslator>
 {
     [HideInInspector]
-    public bool isSaving { get; set; }
+    public bool isSaving;
     [HideInInspector]
     public Texture2D specialTexture;
     [SerializeField]
@@ -124,7 +124,7 @@ public class IndividualSaveInfoTranslator
     public string Date = string.Empty;
     public string Body = string.Empty;
 
-    public IndividualSaveInfoTranslator(NovelData.SaveStructure.IndividualSaveInformation information)
+    public IndividualSaveInfoTranslator(SaveStructure.IndividualSaveInformation information)
     {
         // A null information object leaves Image null and both strings empty.
         if (information == null) {

@@ -109,7 +109,7 @@ public class CGViewUnit : MonoBehaviour
 		}
 		else {
 			ObjectModel.SpriteInterface textureInterface =
-				ObjectTable.Instance.FindImage(scrollImageTextureNameList[index]).SpriteInterface;
+				Singleton<ObjectTable>.Instance.FindImage(scrollImageTextureNameList[index]).SpriteInterface;
 			textureInterface.SpriteBody.Create();
 			target.mainTexture = textureInterface.SpriteBody.Texture;
 			// Fraction of the texture the sprite occupies, e.g. a 1280-wide sprite in a 2048-wide
@@ -145,7 +145,7 @@ public class CGViewUnit : MonoBehaviour
 			assetCounterList[index].Release();
 		}
 		else {
-			ObjectTable.Instance.FindImage(scrollImageTextureNameList[index])
+			Singleton<ObjectTable>.Instance.FindImage(scrollImageTextureNameList[index])
 				.SpriteInterface.SpriteBody.Release();
 		}
 	}
@@ -245,7 +245,7 @@ public class CGViewUnit : MonoBehaviour
 				zoomView.GetComponent<StrangeCGView>().Init(assetCounterList[previousCenterItemIndex].Asset.Texture);
 			}
 			else {
-				zoomView.GetComponent<StrangeCGView>().Init(ObjectTable.Instance.
+				zoomView.GetComponent<StrangeCGView>().Init(Singleton<ObjectTable>.Instance.
 				                                            FindImage(scrollImageTextureNameList[previousCenterItemIndex]).
 				                                            SpriteInterface.SpriteBody.Texture);
 			}

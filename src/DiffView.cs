@@ -34,7 +34,7 @@ public class DiffView : MonoBehaviour {
 
 		obj = NGUITools.AddChild(gameObject, diffTexturePrefab);
 
-		BaseImage img = ObjectTable.Instance.FindImage(name);
+		BaseImage img = Singleton<ObjectTable>.Instance.FindImage(name);
 		SpriteInterface spI = img.SpriteInterface;
 
 		//Preload
@@ -77,7 +77,7 @@ public class DiffView : MonoBehaviour {
 		Debug.Log(currentIndex);
 		//Unload
 		if (currentIndex != 0) {
-			ObjectTable.Instance.FindImage(diffList[currentIndex]).SpriteInterface.SpriteBody.Release();
+			Singleton<ObjectTable>.Instance.FindImage(diffList[currentIndex]).SpriteInterface.SpriteBody.Release();
 			Debug.Log("texture unload " + diffList[currentIndex]);
 		}
 

@@ -31,8 +31,7 @@ namespace Akomachi
 			
 	}
 
-	public class Parser {
-		public Parser(){}
+	namespace Parser {
 		public class AST {}
 	}
 }

@@ -98,7 +98,7 @@ namespace Controller
 
 			var word = this.texts.Get(index);
 			var ctrl = item.GetComponent<BacklogItemController>();
-			ctrl.CharacterSet = Singleton<ObjectModel.FontManager>.Instance.FindCharSet();
+			ctrl.CharacterSet = Singleton<FontManager>.Instance.FindCharSet();
 			ctrl.Speaker = word.speaker;
 			ctrl.Text = word.texts;
 			ctrl.Color = word.color;
@@ -152,7 +152,7 @@ namespace Controller
 			this.texts = Singleton<BacklogTexts>.Instance;
 			this.currentItems = new List<int>();
 
-			this.inputEvent = Singleton<GameInput.GameInput>.Instance.GetHandler(GameInput.HandleOrder.backlog);
+			this.inputEvent = Singleton<GameInput>.Instance.GetHandler(GameInput.HandleOrder.backlog);
 
 			this.inputEvent.defaultCallback = (x) =>
 			{

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using GameInput;
 using Style;
 
 namespace Controller
@@ -27,7 +26,7 @@ namespace Controller
 
 		public GameInput.Event SetCallback(SelectController.SelectCallback callback, SelectController select)
 		{
-			var handle = Singleton<GameInput.GameInput>.Instance.GetHandler(HandleOrder.select);
+			var handle = Singleton<GameInput>.Instance.GetHandler(GameInput.HandleOrder.select);
 			// Input not handled by up is swallowed, so lower-priority handlers do not see it while
 			// the menu is open.
 			handle.defaultCallback = (x) => {
@@ -51,7 +50,7 @@ namespace Controller
 		private void Awake()
 		{
 			this.characters = this.GetComponent<CharactersController>();
-			this.characters.CharacterSet = Singleton<ObjectModel.FontManager>.Instance.FindCharSet();
+			this.characters.CharacterSet = Singleton<FontManager>.Instance.FindCharSet();
 		}
 	}
 }

@@ -44,7 +44,7 @@ namespace Controller
                 XmlNodeList gallery = doc.GetElementsByTagName("gallery");
 
                 // Only the first gallery element is used.
-                Gallery galleryComponent = new Gallery(gallery.Item(0));
+                Extra.Collection.Gallery galleryComponent = new Extra.Collection.Gallery(gallery.Item(0));
                 galleryComponent.Register();
             
 		}

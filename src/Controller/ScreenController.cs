@@ -118,6 +118,11 @@ namespace Controller
 			}
 		}
 
+		public override QuittableAction CreateTrasition(ObjectModel.BaseImage objImage)
+		{
+			return null;
+		}
+
 		private Texture texture;
 		public Texture Texture
 		{

@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 namespace SaveStructure
 {
@@ -10,5 +11,19 @@ namespace SaveStructure
 		public DateTime savetime;
 		public string current_caption;
 		public string current_speaker;
+		public Texture2D screenShot;
+
+		public DateTime savedDate { get { return savetime; } }
+		public string BodyText { get { return current_caption; } }
+
+		public IndividualSaveInformation() {}
+
+		public IndividualSaveInformation(string speaker, string bodyText, Texture2D screenShot)
+		{
+			savetime = DateTime.Now;
+			current_speaker = speaker;
+			current_caption = bodyText;
+			this.screenShot = screenShot;
+		}
 	}
 }

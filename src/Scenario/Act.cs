@@ -81,7 +81,7 @@ namespace Scenario
 			}
 
 			var game = Singleton<PseudoGame>.Instance;
-			Scenario.Pseudo.LayerSet set = null;
+			Pseudo.LayerSet set = null;
 			// With no parent set, the main layer set is used.
 			if(parent != null) {
 				set = game.FindLayerSet(parent.name);

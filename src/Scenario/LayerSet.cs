@@ -39,7 +39,7 @@ namespace Scenario
 
 			layerset = objs.FindLayerSet (name);
 			if (layerset == null) {
-				layerset = objs.NewLayerSet (name);
+				layerset = objs.NewLayerSet (name, -1);
 			}
 
 			// Children must learn their parent before OnStart runs them, or Layer would look them

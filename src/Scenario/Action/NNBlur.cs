@@ -44,7 +44,7 @@ namespace Scenario.Action
 			// Runs once the transition finishes: main drops its content, next hands its content
 			// over to main, and then the temporary controller and material are destroyed.
 			attachable.callback = delegate() {
-				main.Release();
+				main.Release(null);
 				next.Release(main);
 				Object.Destroy (next);
 				Object.Destroy (newMat);
@@ -57,7 +57,7 @@ namespace Scenario.Action
 		{
 			// Skipping does the same handover as the finished transition, but no material was ever
 			// created here.
-			main.Release ();
+			main.Release (null);
 			next.Release (main);
 			Object.Destroy (next);
 		}

@@ -51,7 +51,7 @@ namespace Scenario.Action
 			// When the effect finishes, main's content is released, next's content moves to main,
 			// and the temporary objects are destroyed.
 			attachable.callback = delegate() {
-				main.Release();
+				main.Release(null);
 				next.Release(main);
 				Object.Destroy (next);
 				Object.Destroy (newMat);
@@ -62,7 +62,7 @@ namespace Scenario.Action
 
 		public override void Immediate (LayerSetController main, LayerSetController next)
 		{
-			main.Release ();
+			main.Release (null);
 			next.Release (main);
 			Object.Destroy (next);
 		}

@@ -1,0 +1,18 @@
+// SKELETON (generated from the gap inventory): replace with the real type, then delete this file.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using Object = UnityEngine.Object;
+namespace Aiming.IteratorTasks
+{
+    public partial class Task<T> : Task
+    {
+        public virtual T Result { get; set; }
+        public Task ContinueWith(Action<T> continuation, bool flag) { throw new System.NotImplementedException(); }
+        public Task<T> OnComplete(Action<Task<T>> callback) { throw new System.NotImplementedException(); }
+    }
+}

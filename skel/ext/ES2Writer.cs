@@ -1,0 +1,17 @@
+// SKELETON (generated from the gap inventory): replace with the real type, then delete this file.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using Object = UnityEngine.Object;
+public partial class ES2Writer : IDisposable
+{
+    public static ES2Writer Create(string identifier) { throw new System.NotImplementedException(); }
+    public void Dispose() { throw new System.NotImplementedException(); }
+    public void Save() { throw new System.NotImplementedException(); }
+    public void Write<T>(T param, string tag) { throw new System.NotImplementedException(); }
+    public void Write<T>(List<T> param, string tag) { throw new System.NotImplementedException(); }
+}

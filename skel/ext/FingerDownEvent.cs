@@ -1,0 +1,12 @@
+// SKELETON (generated from the gap inventory): replace with the real type, then delete this file.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using Object = UnityEngine.Object;
+public class FingerDownEvent : FingerEvent
+{
+}

@@ -1,0 +1,18 @@
+// SKELETON (generated from the gap inventory): replace with the real type, then delete this file.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using Object = UnityEngine.Object;
+namespace UnityEngine
+{
+    public sealed class Sprite : Object
+    {
+        public Bounds bounds { get; set; }
+        public Rect rect { get; set; }
+        public Texture2D texture { get; set; }
+    }
+}

@@ -1,0 +1,23 @@
+// SKELETON (generated from the gap inventory): replace with the real type, then delete this file.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using Object = UnityEngine.Object;
+namespace Asset
+{
+    public interface AssetInterface
+    {
+        int FileSize { get; }
+        bool IsAvailable { get; }
+        bool IsOnLocal { get; }
+        Location Location { set; }
+        void Create(Action callback);
+        void Download(Action callback);
+        void Release();
+        void Remove();
+    }
+}

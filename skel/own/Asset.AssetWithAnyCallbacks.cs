@@ -1,0 +1,17 @@
+// SKELETON (generated from the gap inventory): replace with the real type, then delete this file.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using Object = UnityEngine.Object;
+namespace Asset
+{
+    public interface AssetWithAnyCallbacks : AssetInterface
+    {
+        void AddCreateCallback(Action callback);
+        void AddDownloadCallback(Action callback);
+    }
+}

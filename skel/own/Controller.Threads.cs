@@ -1,0 +1,18 @@
+// SKELETON (generated from the gap inventory): replace with the real type, then delete this file.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using Object = UnityEngine.Object;
+namespace Controller
+{
+    public class Threads : MonoBehaviour
+    {
+        public bool ExistsThread(string name) { throw new System.NotImplementedException(); }
+        public ThreadController FindThread(string name) { throw new System.NotImplementedException(); }
+        public void RemoveThread(string name) { throw new System.NotImplementedException(); }
+    }
+}

@@ -1,0 +1,17 @@
+// SKELETON (generated from the gap inventory): replace with the real type, then delete this file.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using Object = UnityEngine.Object;
+namespace Kotori.Lib.Xkomachi
+{
+    public class VarTable
+    {
+        public VarTable(object data) { }
+        public object this[string name] { get { throw new System.NotImplementedException(); } set { } }
+    }
+}

@@ -1,0 +1,15 @@
+// SKELETON (generated from the gap inventory): replace with the real type, then delete this file.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using Object = UnityEngine.Object;
+public static class LULocalization
+{
+    public static string Get(string key) { throw new System.NotImplementedException(); }
+    public static string Get(string key, string[] args) { throw new System.NotImplementedException(); }
+    public static string GetLanguage() { throw new System.NotImplementedException(); }
+}

@@ -1,0 +1,19 @@
+// SKELETON (generated from the gap inventory): replace with the real type, then delete this file.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using Object = UnityEngine.Object;
+namespace LanmeTia.Json
+{
+    public class DataDefault
+    {
+        public string error;
+        public Present[] present;
+        public bool result;
+        public long unixtime;
+    }
+}

@@ -1,0 +1,16 @@
+// SKELETON (generated from the gap inventory): replace with the real type, then delete this file.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using Object = UnityEngine.Object;
+namespace LanmeTia
+{
+    public static class Network
+    {
+        public static void SendPostRequest<T>(string url, Dictionary<string, string> param, Action<T> onSuccess, Action<string> onError) { throw new System.NotImplementedException(); }
+    }
+}

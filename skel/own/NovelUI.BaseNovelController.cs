@@ -1,0 +1,20 @@
+// SKELETON (generated from the gap inventory): replace with the real type, then delete this file.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using Object = UnityEngine.Object;
+namespace NovelUI
+{
+    public class BaseNovelController : MonoBehaviour
+    {
+        public static bool Jump;
+        public static string JumpScenarioName;
+        public static bool Load;
+        public static int SaveSlot;
+        public NovelManager Novel { get; set; }
+    }
+}

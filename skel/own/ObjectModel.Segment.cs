@@ -1,0 +1,18 @@
+// SKELETON (generated from the gap inventory): replace with the real type, then delete this file.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using Object = UnityEngine.Object;
+namespace ObjectModel
+{
+    public interface Segment
+    {
+        Controller.ImageController CreateObject(BaseImage image, Controller.SingleImageController controller);
+        void Release();
+        void Reserve();
+    }
+}

@@ -1,0 +1,21 @@
+// SKELETON (generated from the gap inventory): replace with the real type, then delete this file.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using Object = UnityEngine.Object;
+namespace Scenario
+{
+    public class Sound : ScenarioEffect
+    {
+        public Sound(XmlNode node) { }
+        public int count;
+        public float fadeTime;
+        public string src;
+        public bool stop;
+        public float volume;
+    }
+}

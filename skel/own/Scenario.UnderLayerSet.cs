@@ -1,0 +1,16 @@
+// SKELETON (generated from the gap inventory): replace with the real type, then delete this file.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using Object = UnityEngine.Object;
+namespace Scenario
+{
+    public interface UnderLayerSet
+    {
+        Controller.LayerSetController Parent { set; }
+    }
+}

@@ -1,0 +1,2 @@
+namespace UnityEngine.Events { }
+namespace UnityEngine.EventSystems { }
