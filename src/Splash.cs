@@ -70,7 +70,7 @@ public class Splash : MonoBehaviour
 
 	bool CheckIfDownloadCompleted()
 	{
-		return true;
+		return PlayerPrefs.GetInt(AssetDownloadFlagKey) == 1;
 	}
 	//強制ダウンロード
 	Queue<string> CreateDownloadQueue()
@@ -157,6 +157,7 @@ public class Splash : MonoBehaviour
 		Action onFinish = () =>
 		{
 			GameObject.Find("Label").GetComponent<UILabel>().text = "Complete!"; 
+			PlayerPrefs.SetInt(AssetDownloadFlagKey, 1);
 			FadeOutToMovie();
 		};
 

@@ -125,7 +125,7 @@ namespace Controller {
 	    }
 	
 	    void OnSwipe(SwipeGesture gesture) {
-	        Call((e)=>{ return e.swipe(Normalize(gesture.StartPosition), Normalize(gesture.Move)); });
+	        Call((e)=>{ return e.swipe(Normalize(gesture.StartPosition), gesture.Move); });
 	    }
 	
 	    void OnPinch(PinchGesture gesture) {

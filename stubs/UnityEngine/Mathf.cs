@@ -1,0 +1,41 @@
+// Engine stand-in: float math helpers and the shared random source.
+using System;
+
+namespace UnityEngine
+{
+	public static class Mathf
+	{
+		public const float PI = 3.1415927f;
+		public const float Deg2Rad = PI / 180f;
+		public const float Rad2Deg = 57.29578f;
+		public static float Abs(float f) { return Math.Abs(f); }
+		public static int Abs(int value) { return Math.Abs(value); }
+		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
+		public static float Sin(float f) { return (float)Math.Sin(f); }
+		public static float Cos(float f) { return (float)Math.Cos(f); }
+		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
+		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
+		public static float Floor(float f) { return (float)Math.Floor(f); }
+		public static float Round(float f) { return (float)Math.Round(f); }
+		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
+		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
+		public static int RoundToInt(float f) { return (int)Math.Round(f); }
+		public static float Max(float a, float b) { return a > b ? a : b; }
+		public static int Max(int a, int b) { return a > b ? a : b; }
+		public static float Min(float a, float b) { return a < b ? a : b; }
+		public static int Min(int a, int b) { return a < b ? a : b; }
+		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
+		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
+		public static float Clamp01(float v) { return Clamp(v, 0, 1); }
+		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+	}
+
+	public static class Random
+	{
+		static readonly System.Random rng = new System.Random();
+		// max is exclusive for ints, inclusive for floats.
+		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
+		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
+		public static float value { get { return (float)rng.NextDouble(); } }
+	}
+}
