@@ -1,7 +1,6 @@
 using UnityEngine;
 using uLUUI;
-using LanmeTia.Networking;
-using NovelData;
+using LanmeTia;
 using NovelUI;
 
 public class APIInitForTest : MonoBehaviour

@@ -13,8 +13,8 @@ public class AlarmButton : MonoBehaviour
 
     void Start()
     {
-        // The icon state comes from the stored alarm time, compared with the current clock.
-        if (ES2.Exists(AlarmPanel.AlarmSetFlagTag) && System.DateTime.FromBinary(ES2.Load<long>(AlarmPanel.AlarmSetFlagTag)) < System.DateTime.Now) {
+        // The icon is on while the stored alarm time is still ahead.
+        if (ES2.Exists(AlarmPanel.AlarmSetFlagTag) && System.DateTime.FromBinary(ES2.Load<long>(AlarmPanel.AlarmSetFlagTag)) > System.DateTime.Now) {
             GetComponent<Image>().sprite = onSprite;
         }
 

@@ -104,7 +104,7 @@ public class AlarmPanel : MonoBehaviour
     {
         // Page 0 means a random voice, so it has no sample to play.
         if (voiceIndex != 0) {
-            NovelSoundEffect.Instance.Play(alarmVoice[voiceIndex - 1]);
+            Singleton<Controller.GUISound>.Instance.PlayGeneralSE(alarmVoice[voiceIndex - 1]);
         }
     }
 

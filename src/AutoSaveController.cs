@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using NovelData;
 using NovelUI;
 
 public class AutoSaveController : MonoBehaviour

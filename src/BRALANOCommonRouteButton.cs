@@ -17,11 +17,11 @@ public class BRALANOCommonRouteButton : MonoBehaviour
     }
 
     /// <summary>
-    /// Listeners are added here without being removed first, so calling Set more than once with
-    /// playable adds one more jump handler each time.
+    /// Old listeners are removed first, so calling Set again never stacks jump handlers.
     /// </summary>
     public void Set(BRALANOCommonRouteState state, string target)
     {
+        this.GetComponent<Button>().onClick.RemoveAllListeners();
         this.GetComponent<Button>().interactable = state == BRALANOCommonRouteState.playable;
         this.GetComponent<Image>().sprite = (state == BRALANOCommonRouteState.unavailable) ? unavailableSprite : cache;
         var colors = this.GetComponent<Button>().colors;
@@ -64,7 +64,7 @@ public class BRALANOCommonRouteButton : MonoBehaviour
                 };
 
                 // confirm for new game
-                if (NovelData.SaveManager.Instance.IsIndividualDataExist(NovelData.SaveManager.AutoSaveLoadNumber))
+                if (SaveManager.Instance.IsIndividualDataExist(SaveManager.AutoSaveLoadNumber))
                 {
                     // An autosave exists, so starting from this route would write over it; the
                     // player is asked to confirm first.

@@ -1,6 +1,5 @@
 using Kotori.Lib.Xkomachi;
 using UnityEngine;
-using NovelData;
 
 /// <summary>
 /// Visited scenarios are stored in the same nonConsumableItems list as purchases, so a scenario id
@@ -14,9 +13,8 @@ public static class BRALANOProgressUtil
         if (!Entered(scenarioId))
         {
             SaveManager.Instance.nonConsumableItems.Add(scenarioId);
-            // A gain of 0 changes nothing by itself; the call is here for the write it triggers
-            // afterwards.
-            SaveManager.Instance.GainLife(0);
+            // Stored at once in the general file.
+            SaveManager.Instance.SaveGeneralFile();
         }
     }
 

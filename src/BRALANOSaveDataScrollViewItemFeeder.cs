@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using uLUUI;
-using NovelData;
 
 /// <summary>
 /// Builds one row per save slot. The same list serves both saving and loading, depending on
@@ -47,7 +46,7 @@ public class BRALANOSaveDataScrollViewItemFeeder : ScrollItemFeeder<IndividualSa
         SetString(target, "Number", "■" + (index + 1).ToString("D2"));
         target.GetComponent<Button>().onClick.AddListener(() => {
             if (isSaving == true) {
-                NovelSoundEffect.Instance.Play(Resources.Load<AudioClip>("Voice/KOT_PUSH_14"));
+                Singleton<Controller.GUISound>.Instance.PlayGeneralSE(Resources.Load<AudioClip>("Voice/KOT_PUSH_14"));
                 new uLUUIDialogBuilder ()
                     .SetBody(LULocalization.Get(SaveManager.Instance.IsIndividualDataExist(index) ? "overwrite_confirm" : "save_confirm"))
                     .AddButton(LULocalization.Get("OK"), () => { Save(target, index); return true; })
@@ -60,7 +59,7 @@ public class BRALANOSaveDataScrollViewItemFeeder : ScrollItemFeeder<IndividualSa
                     return;
                 }
 
-                NovelSoundEffect.Instance.Play(Resources.Load<AudioClip>("Voice/KOT_PUSH_13"));
+                Singleton<Controller.GUISound>.Instance.PlayGeneralSE(Resources.Load<AudioClip>("Voice/KOT_PUSH_13"));
                 new uLUUIDialogBuilder ()
                     .SetBody(LULocalization.Get(Application.loadedLevelName != "Novel" ? "load_confirm_title" : "load_confirm_novel"))
                     .AddButton(LULocalization.Get("OK"), () => { Load(index); return true; })

@@ -5,10 +5,9 @@ using System.Collections.Generic;
 using System.Linq;
 using uLUUI;
 using LinkingKit;
-using LanmeTia.Networking;
+using LanmeTia;
 using LanmeTia.Billing;
 using LanmeTia.Json;
-using NovelData;
 
 /// <summary>
 /// Store panel. It builds the billing catalog from the server product list, then sets each item
@@ -33,7 +32,7 @@ public class BRALANOShopPanel : MonoBehaviour
         }
         else
         {
-            LanmeTia.Networking.NovelAPI.SendPurchaseList((p) =>
+            LanmeTia.NovelAPI.SendPurchaseList((p) =>
             {
                 Debug.Log("got product list");
                 Catalog catalog = new Catalog();
@@ -81,7 +80,7 @@ public class BRALANOShopPanel : MonoBehaviour
     {
         shopItemsRoot.SetActive(true);
 
-        var done = NovelData.SaveManager.Instance.nonConsumableItems;
+        var done = SaveManager.Instance.nonConsumableItems;
 
         foreach (var item in itemButtons)
         {
@@ -146,7 +145,7 @@ public class BRALANOShopPanel : MonoBehaviour
             );
         };
         // This warns before buying 100 when any passport is already owned.
-        if (innerId == 100 && NovelData.SaveManager.Instance.nonConsumableItems.Any(item => item.Contains("passport")))
+        if (innerId == 100 && SaveManager.Instance.nonConsumableItems.Any(item => item.Contains("passport")))
         {
             new uLUUIDialogBuilder()
                 .SetTitle(LULocalization.Get("Warning!"))
@@ -186,7 +185,7 @@ public class BRALANOShopPanel : MonoBehaviour
                 GameObject.Destroy(block);
                 // The passport is recorded only after the server has accepted the purchase.
                 SaveManager.Instance.nonConsumableItems.Add("passport" + innerId);
-                SaveManager.Instance.GainLife(0);
+                SaveManager.Instance.SaveGeneralFile();
                 new uLUUIDialogBuilder()
                     .SetTitle(LULocalization.Get("Success"))
                     .SetBody(LULocalization.Get("purchase_success"))

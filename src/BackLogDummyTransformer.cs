@@ -1,5 +1,4 @@
 using System;
-using NovelData;
 using NovelUI;
 using UnityEngine;
 

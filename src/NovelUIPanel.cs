@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using uLUUI;
 using Kotori.Lib.Xkomachi;
-using NovelData;
 
 /// <summary>
 /// Slide-out in-game menu: each menu action first slides the sidebar and then the menu button back,
@@ -65,7 +64,7 @@ public class NovelUIPanel : MonoBehaviour
 
     private void TemporaryOnClick(System.Action onFinish)
     {
-        NovelSoundEffect.Instance.Play(closeMenu);
+        Singleton<Controller.GUISound>.Instance.PlayGeneralSE(closeMenu);
 
         var touchBlock = uLUUITouchBlockScreen.Create(uLUUIRoot.Root);
         
@@ -91,7 +90,7 @@ public class NovelUIPanel : MonoBehaviour
         new uLUUIDialogBuilder().SetBody(LULocalization.Get("dialog_title_body"))
             .AddButton(LULocalization.Get("OK"), () =>
         {
-            NovelSoundEffect.Instance.Play(Resources.Load<AudioClip>("Voice/KOT_PUSH_15"));
+            Singleton<Controller.GUISound>.Instance.PlayGeneralSE(Resources.Load<AudioClip>("Voice/KOT_PUSH_15"));
             
             uLUUIScreenFading.Create(uLUUIRoot.Root)
                 .ScreenColor(Color.white)

@@ -3,7 +3,6 @@ using System.Linq;
 using System;
 using System.Collections;
 using uLUUI;
-using NovelData;
 
 /// <summary>
 /// Drives the route buttons. A route is locked until the server progress limit reaches its

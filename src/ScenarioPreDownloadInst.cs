@@ -1,9 +1,7 @@
 using UnityEngine;
-using LanmeTia.Networking;
 using LanmeTia.Json;
 using uLUUI;
 using NovelUI;
-using NovelData;
 
 public class ScenarioPreDownloadInst : MonoBehaviour
 {

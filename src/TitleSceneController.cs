@@ -1,7 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using LanmeTia.Networking;
+using LanmeTia;
 using LanmeTia.Json;
 using uLUUI;
 using System.IO;
@@ -85,7 +85,7 @@ public class TitleSceneController : MonoBehaviour
     {
         // Removes the press listener so later taps no longer run Skip.
         Destroy(OnPressListener.Instance.gameObject);
-        NovelSoundEffect.Instance.Play(Resources.Load<AudioClip>("Voice/KOT_PUSH_12"));
+        Singleton<Controller.GUISound>.Instance.PlayGeneralSE(Resources.Load<AudioClip>("Voice/KOT_PUSH_12"));
         // Only a tap removes the fade and snaps the background. A finished tween is already in
         // place.
         if (forced == true) {
@@ -100,7 +100,7 @@ public class TitleSceneController : MonoBehaviour
 
     private void StartAPI()
     {
-        NovelAPI.SendStart(LULocalization.GetLanguage(), (s) => {
+        NovelAPI.SendStart(SaveManager.Instance.User_ID, NovelConstants.Instance.NovelId, NovelConstants.Instance.Version.ToString(), Application.platform == RuntimePlatform.IPhonePlayer ? "iOS" : "Android", LULocalization.GetLanguage(), (s) => {
             RouteSelectPanel.ProgressLimit = s.progress_limit;
             // The shop opens from progress 4, which is the first character-route threshold.
             shopButton.interactable = s.progress_limit >= 4;

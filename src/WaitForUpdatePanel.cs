@@ -32,20 +32,20 @@ public class WaitForUpdatePanel : MonoBehaviour
 
     private void Start()
     {
-        NovelData.SaveManager.Instance.AutoSave(MultiLanguageNovelController.Instance.Novel.Save());
+        SaveManager.Instance.AutoSave(MultiLanguageNovelController.Instance.Novel.Save());
 
         if (RouteSelectPanel.ProgressLimit > 3)
         {
             // All() is true for an empty list too, so a player who owns nothing is also sent to
             // the store.
-            if (NovelData.SaveManager.Instance.nonConsumableItems.All(i => i.Contains("passport")))
+            if (SaveManager.Instance.nonConsumableItems.All(i => i.Contains("passport")))
             {
                 text.text = "Thank you for playing!\r\n\r\nAdditional heroines are available\r\nfrom the store.\r\nChoose another heroine to enjoy\r\nnew stories and events!\r\nOpen the store to buy.";
                 shopButtonObject.SetActive(true);
             }
             else
             {
-                var data = NovelData.SaveManager.Instance.GlobalVarTable;
+                var data = SaveManager.Instance.GlobalVarTable;
                 VarTable table = new VarTable(data);
                 // The sum is only greater than 4 when all five route clear flags are 1.
                 if (((IIntType)table["小鳥ルートクリアフラグ"]).ToInt()

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Aiming.IteratorTasks;
-using LanmeTia.Networking;
 
 namespace Asset
 {
@@ -32,16 +31,16 @@ public abstract class DownloadAsset : AssetInterface, AssetWithAnyCallbacks
 
 	public virtual void Download()
 	{
-		var task = WWWTaskFactory.Bytes(url);
+		var task = LanmeTia.TaskFactory.Create(new WWW(url));
 
 		Debug.Log(url);
 
 		// Saving runs as a continuation; the size is recorded for the cache accounting done in
 		// OnComplete.
-		task.ContinueWith(bytes =>
+		task.ContinueWith(www =>
 		{
-			Helper.FileUtils.Save(Path, bytes);
-			fileSize = bytes.Length;
+			Helper.FileUtils.Save(Path, www.bytes);
+			fileSize = www.bytes.Length;
 		}, true)
 		.OnComplete(t =>
 		{

@@ -43,9 +43,6 @@ namespace Controller {
 	            // After the font texture rebuilds, in-use sets of this font render again and the
 	            // shader gets the new texture size.
 	            set.font.textureRebuildCallback = delegate {
-	                // This clears usingCharSet before Reflesh reads it, so Reflesh finds no sets
-	                // and each set renders again only through a later Use.
-	                usingCharSet.Clear();
 	                Reflesh(fontName);
 	                Texture t = set.font.material.mainTexture;
 	                set.material.SetFloat("_TextureSizeX",(float)t.width);

@@ -82,6 +82,8 @@ public class MainThreadController : ThreadController
 		inputEvent.down = OnProceedDownside;
 		inputEvent.swipe = OnCallBacklog;
 		inputEvent.pinch = OnHidePanels;
+		// Holding Skip sends a long tap every frame, each one a request to advance.
+		inputEvent.longTap = OnProceed;
 
 		Debug.Log("main thread enabled");
 	}

@@ -117,11 +117,14 @@ namespace Controller
         }
 
         /// <summary>
-        /// Unlike FindImage, a null objectName is not treated specially and produces the key
-        /// ":name".
+        /// Like FindImage, a null objectName finds the name-independent action.
         /// </summary>
         public BaseAction FindAction(string name, string objectName)
         {
+            if (objectName == null)
+            {
+                return FindAction(name);
+            }
             return FindAction(objectName + ":" + name);
         }
 

@@ -99,10 +99,8 @@ namespace Controller
 	//メニューボタンフェードアウトを再生
 		public void FadeOutMenuButton(float delay)
 		{
-			// The collider stays enabled here too, so the button remains tappable while it fades
-			// out.
 			GameObject tmp = GameObject.Find("LMenuButton");
-			tmp.collider.enabled = true; 
+			tmp.collider.enabled = false; 
 	        TweenAlpha[] tweens = tmp.GetComponents<TweenAlpha>();
  
 	        foreach (TweenAlpha t in tweens)

@@ -29,8 +29,9 @@ namespace Controller
 			set 
 			{
 				container = value;
-				// The skip count is reset on every assignment, including the swap to the next
-				// container in Update.
+				// Every new container is woken and started before its first update, and its skip
+				// count is reset, including the swap to the next container in Update.
+				callFirst = false;
 				container.SkipCount = 0;
 			}
 		}

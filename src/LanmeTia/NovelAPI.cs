@@ -7,7 +7,7 @@ namespace LanmeTia
 {
     public class NovelAPI
     {
-        const string base_url = "http://novel-api.example/novel/api/";
+        static string base_url = "http://novel-api.example/novel/api/";
 		
 		static bool isSafeMode = false;
 		static Dictionary<string, string> base_params;
@@ -29,6 +29,9 @@ namespace LanmeTia
 				return isSafeMode;
 			}
 		}
+
+		public static DataStart CachedDataStart { get; private set; }
+		public static DataPurchase CachedDataPurchase { get; private set; }
 		
 		#region 通信系
         //通信の部分はNetworkクラスに移動
@@ -111,6 +114,16 @@ namespace LanmeTia
 #endregion
 
 		#region APIs
+
+		//接続先と端末識別IDを設定（startより前のAPIにも要る）
+		public static void Init(string apiBaseUrl, string userId, string novelId, int version)
+		{
+			base_url = apiBaseUrl;
+			base_params = new Dictionary<string, string>();
+			base_params.Add("secret", userId);
+			base_params.Add("novel_id", novelId);
+			base_params.Add("version", version.ToString());
+		}
 
 		/*
 hardware&since_id=1発送
@@ -216,6 +229,7 @@ start&since_id=10&secret=deviceID&os=Android&version=1.00&os=iOS、Android&langu
 			Action<DataStart> onAfterDecode = (s) =>
 			{
 				isSafeMode = s.safe_mode;
+				CachedDataStart = s;
 				onSuccess(s);
 			};
 			SendPostRequest<DataStart> ("api_start.php", param, onAfterDecode , onError);
@@ -262,13 +276,28 @@ daily_register&since_id=1&secret=端末識別ID&point=2
 purchase&since_id&restore=0&secret=デバイスID&item_id=100
 		result=success&present[]=1
 		//*/
-		public static void SendPurchase (string item_id, int restore, System.Action<DataDefault> onSuccess, System.Action<string> onError)
+		public static void SendPurchase (string item_id, int restore, string token, string signature, System.Action<DataDefault> onSuccess, System.Action<string> onError)
 		{
 			Dictionary<string, string> param = new Dictionary<string, string>(base_params);
 			param.Add("since_id", sinceID.ToString());
 			param.Add("item_id", item_id);
 			param.Add("restore", restore.ToString());
+			param.Add("token", token);
+			param.Add("signature", signature);
 			SendPostRequest<DataDefault> ("api_purchase.php", param, onSuccess, onError);
+		}
+
+		//課金アイテム一覧
+		public static void SendPurchaseList (System.Action<DataPurchase> onSuccess, System.Action<string> onError)
+		{
+			Dictionary<string, string> param = new Dictionary<string, string>(base_params);
+			param.Add("since_id", sinceID.ToString());
+			Action<DataPurchase> onAfterDecode = (s) =>
+			{
+				CachedDataPurchase = s;
+				onSuccess(s);
+			};
+			SendPostRequest<DataPurchase> ("api_purchase_list.php", param, onAfterDecode, onError);
 		}
 		
 		/*

@@ -14,16 +14,15 @@ namespace Scenario
 
 		public string Name {
 			get {
-				// Threads are looked up under a "SubThread_" prefix when quitting, but
-				// ExistsThread in Next uses the bare name.
+				// The name Thread registers its thread under in Threads.
 				return "SubThread_" + name;
 			}
 		}
 
 		public bool Next {
 			get {
-				// Next is true while ExistsThread reports the bare name, or after a skip or quit.
-				return threadsController.ExistsThread (name) || isQuit;
+				// Next is true once the thread has ended, or after a skip or quit.
+				return !threadsController.ExistsThread (Name) || isQuit;
 			}
 		}
 

@@ -1,0 +1,216 @@
+using System.Collections.Generic;
+using Controller;
+using UnityEngine;
+using static Example.Scenes;
+
+namespace Example
+{
+	/// <summary>
+	/// The novel scene: the scenario engine, the message window, the choices, the backlog, and the
+	/// NGUI side menu with its dialogs.
+	/// </summary>
+	public static class NovelScene
+	{
+		public static void Build()
+		{
+			var input = Obj("GameInput", null, typeof(GameInput));
+
+			var manager = Obj("GameManager", null, typeof(ConfigCenter), typeof(ContentObserver), typeof(BacklogTexts),
+				typeof(PresentQueue), typeof(Threads), typeof(Sounds), typeof(WordTimer), typeof(PseudoGame));
+			manager.Add<GameManager>().resolution = new Vector2(1280, 720);
+			manager.Add<FontManager>().Set("fontMaterial", Load<Material>("Materials/Font"))
+				.Set("xmls", new List<TextAsset> { Load<TextAsset>("Font/charsets") });
+			manager.Add<Style.StyleTable>();
+			manager.Add<ObjectModel.Sprites>();
+			manager.Add<ObjectTable>().Set("objects", new List<TextAsset> { Load<TextAsset>("Objects/objects") });
+			manager.Add<Parser>().Set("collection", Load<TextAsset>("Collection/collection"));
+
+			Obj("Objects", null).Add<Objects>()
+				.Set("segmentPrefab", Prefab("Segment", typeof(SegmentController), typeof(SpriteRenderer)))
+				.Set("transitionImage", Prefab("TransitionImage", typeof(TransitionController), typeof(Renderer)))
+				.Set("moviePrefab", Prefab("Movie", typeof(MovieController), typeof(Renderer)))
+				.Set("mobileMoviePrefab", Prefab("MobileMovie", typeof(MobileMovieController), typeof(MMT.MobileMovieTexture), typeof(Renderer)))
+				.Set("objectPrefab", Prefab("Object", typeof(ActionController), typeof(SingleImageController)))
+				.Set("screenPrefab", Prefab("Screen", typeof(ActionController), typeof(ScreenController), typeof(Renderer)))
+				.Set("tile4Prefab", Prefab("Tile4", typeof(Tile4Controller), typeof(Renderer)))
+				.Set("patcheryPrefab", Prefab("Patchery", typeof(PatcheryController), typeof(Renderer)))
+				.Set("layerSetCameraPrefab", Prefab("LayerSet", typeof(Camera), typeof(ActionController), typeof(LayerSetController)))
+				.Set("rootCameraPrefab", Prefab("RootLayerSet", typeof(Camera), typeof(ActionController), typeof(LayerSetController)));
+
+			Obj("Curtain", null, typeof(Renderer)).Add<Curtain>().Set("delay", 0.2f).Set("duration", 0.6f);
+
+			// Message window: the window image, the text (final lines and fading characters), the wait and auto icons.
+			var window = Obj("MessageWindow", null, typeof(Animator));
+			var windowImage = Obj("WindowImage", window, typeof(SpriteRenderer));
+			windowImage.Add<WindowImageController>().Set("_renderer", windowImage.GetComponent<SpriteRenderer>()).animatedOpacity = 1f;
+			var message = Obj("Message", window).Add<MessageController>();
+			message.defaultInterval = 0.05f;
+			message.Set("charPrefab", CharPrefab("Char"))
+				.Set("textLines", Lines("TextLines", message.gameObject))
+				.Set("messageLines", Lines("MessageLines", message.gameObject, true));
+			var wait = Obj("Wait", window, typeof(SpriteRenderer));
+			wait.SetActive(false);
+			window.Add<MessageWindowController>().Set("anime", window.GetComponent<Animator>()).Set("message", message)
+				.Set("wait", wait).Set("autoPlay", Obj("AutoPlay", window).Add<SpriteRenderer>());
+
+			var option = CharPrefab("Option");
+			option.Add<OptionController>();
+			Obj("Select", null).Add<SelectController>().Set("optionPrefab", option);
+
+			Obj("MainThread", null).Add<MainThreadController>().Set("initialScenarioId", 1);
+
+			Backlog();
+			Obj("Camera", null, typeof(Camera));
+			GUISound();
+
+			var root = Obj("UI Root", null, typeof(UIRoot));
+			var dialogs = Obj("DialogPanel", root, typeof(UIPanel));
+			Dialogs(dialogs, input);
+			TempWindows(Obj("TempWindowPanel", root, typeof(UIPanel)));
+			SideMenu(Obj("ControlPanel", root, typeof(UIPanel)), input);
+			Activate();
+		}
+
+		// A text object as CharactersController draws it.
+		static GameObject CharPrefab(string name)
+		{
+			return Prefab(name, typeof(TextMesh), typeof(Renderer), typeof(CharactersController));
+		}
+
+		static Helper.TextLinesController Lines(string name, GameObject parent, bool single = false)
+		{
+			var go = Obj(name, parent);
+			Helper.TextLinesController lines = single ? go.Add<MessageLinesController>() : go.Add<Helper.TextLinesController>();
+			return lines.Set("linePrefab", CharPrefab("Line"));
+		}
+
+		static void Backlog()
+		{
+			var backlog = Obj("Backlog", null, typeof(UIPanel));
+			var screen = Obj("BacklogScreen", backlog).Add<UIWidget>();
+			var scroll = Obj("Scroll View", backlog, typeof(UIPanel), typeof(UIScrollView), typeof(SpringPanel));
+			var list = Obj("List", scroll, typeof(BacklogSnap));
+			var item = Prefab("BacklogItem");
+			item.Add<BacklogItemController>()
+				.Set("speaker", Obj("Speaker", item, typeof(TextMesh), typeof(Renderer)).Add<CharactersController>())
+				.Set("textLines", Lines("Text", item));
+			var ctrl = backlog.Add<BacklogScreen>();
+			Button("CloseButton", backlog, ctrl.OnCloseButton);
+			var show = Tween<TweenAlpha>(screen.gameObject, 0);
+			var hide = Tween<TweenAlpha>(screen.gameObject, 1);
+			show.onFinished.Add(new EventDelegate(ctrl.StopOpcity));
+			hide.onFinished.Add(new EventDelegate(ctrl.OnMyClear));
+			ctrl.Set("listObject", list).Set("itemPrefab", item).Set("screen", screen)
+				.Set("scrollView", scroll.GetComponent<UIScrollView>()).Set("showTween", show).Set("hideTween", hide);
+			ctrl.enabled = false;
+			foreach (Transform t in backlog.transform) t.gameObject.SetActive(false);
+		}
+
+		// The dialogs DialogController shows over a darkened screen.
+		public static void Dialogs(GameObject parent, GameObject input)
+		{
+			var dc = Obj("DialogController", parent).Add<DialogController>();
+			Obj("DialogScreen", dc.gameObject, typeof(UITexture)).SetActive(false);
+			var button = Prefab("DialogButton", typeof(UIButton), typeof(BoxCollider), typeof(UISprite), typeof(ButtonAudioController));
+			Label("Label", button);
+			dc.buttonPrefab = button;
+			dc.gameInput = input;
+			dc.noButtonPrefab = Dialog("DialogNoButton", typeof(DialogBase));
+			dc.yesPrefab = Dialog("DialogYes", typeof(DialogYes));
+			dc.yesPrefab.GetComponent<DialogYes>().buttonPrefab = button;
+			dc.yesnoPrefab = Dialog("DialogYesNo", typeof(DialogYesNo));
+			dc.yesnoPrefab.GetComponent<DialogYesNo>().buttonPrefab = button;
+			dc.errorPrefab = Prefab("DialogError");
+			Label("ErrorTitleLabel", dc.errorPrefab);
+			Label("ErrorBodyLabel", dc.errorPrefab);
+		}
+
+		// A dialog prefab: its fades, a back sprite and its message label.
+		static GameObject Dialog(string name, System.Type type)
+		{
+			var go = Prefab(name, type);
+			DialogTweens(go);
+			Obj("Sprite", go, typeof(UISprite));
+			Label("Label", go);
+			return go;
+		}
+
+		static GameObject Close(GameObject dialog)
+		{
+			return Button("CloseButton", dialog, () => Clicked<DialogBase>().HideDialogue(), "Close");
+		}
+
+		// The side menu's dialogs.
+		public static void TempWindows(GameObject parent)
+		{
+			var go = Obj("TempWindowController", parent);
+			var screen = Obj("WindowScreen", go, typeof(UITexture));
+			screen.SetActive(false);
+			var twc = go.Add<TempWindowController>();
+			twc.windowScreen = screen;
+
+			twc.lifeDialogPrefab = Dialog("LifePointDialog", typeof(LifePointDialog));
+			Label("LifeIndicator", twc.lifeDialogPrefab);
+			Button("GetPointButton_1", twc.lifeDialogPrefab, () => { }, "");
+			Button("PointGetWallButton", twc.lifeDialogPrefab, () => Clicked<LifePointDialog>().ShowPointGetWallDialog(), "Offers");
+			Close(twc.lifeDialogPrefab);
+			var bonus = Prefab("DailyBonus");
+			Obj("CloudRistrictPanel", bonus).Add<BRALANO.CloudController>().cloudSpritePrefab = Prefab("CloudSprite", typeof(UISprite), typeof(BRALANO.CloudSprite));
+			bonus.GetComponentInChildren<BRALANO.CloudController>().needleSprite = Obj("NeedleSprite", bonus, typeof(UISprite));
+			bonus.GetComponentInChildren<BRALANO.CloudController>().pointMeterPanel = Obj("PointMeterPanel", bonus, typeof(UIPanel));
+			Button("DialogButton", bonus, () => { }, "OK");
+			twc.lifeDialogPrefab.GetComponent<LifePointDialog>().dailyBonusPrefab = bonus;
+
+			twc.saveDialogPrefab = Dialog("SaveLoadPanel", typeof(SaveLoadPanel));
+			Label("SaveOrLoadLabel", twc.saveDialogPrefab);
+			Obj("Grid", Obj("Scroll View", twc.saveDialogPrefab, typeof(UIScrollView)), typeof(UIGrid));
+			Close(twc.saveDialogPrefab);
+			var panel = Prefab("DataPanel", typeof(UISprite), typeof(UIButton), typeof(BoxCollider));
+			Tween<TweenAlpha>(panel, 1);
+			foreach (var n in new[] { "SaveNumberLabel", "SaveDateLabel", "SaveDesctiptionLabel" }) Label(n, panel);
+			Obj("ScreenShotTexture", panel, typeof(UITexture));
+			twc.saveDialogPrefab.GetComponent<SaveLoadPanel>().dataPanel = panel;
+
+			twc.configDialogPrefab = Dialog("DialogConfig", typeof(DialogConfig));
+			var grid = Obj("Grid", Obj("Scroll View", twc.configDialogPrefab, typeof(UIScrollView)), typeof(UIGrid));
+			foreach (var n in new[] { "0_BGM", "1_SE", "3_Autoplay", "4_Message", "6_Window" })
+				Obj("Slider", Obj(n, grid), typeof(UISlider));
+			foreach (var n in new[] { "7_Movie", "8_Push" }) {
+				var toggle = Obj("Toggle", Obj(n, grid), typeof(BoxCollider));
+				toggle.Add<SlideToggle>().Set("foregroundSprite", Obj("Foreground", toggle).Add<UISprite>())
+					.Set("backgroundSprite", Obj("Background", toggle).Add<UISprite>()).Set("thumbSprite", Obj("Thumb", toggle).Add<UISprite>());
+			}
+			Button("ResetButton", twc.configDialogPrefab, () => Clicked<DialogConfig>().OnResetButton(), "Reset");
+			Close(twc.configDialogPrefab);
+
+			twc.submitPrefab = Dialog("DialogSubmitForm", typeof(DialogSubmitForm));
+			Label("Mail address", twc.submitPrefab);
+			Label("Body", twc.submitPrefab);
+			Button("SendButton", twc.submitPrefab, () => Clicked<DialogSubmitForm>().OnSendButton(), "Send");
+			Close(twc.submitPrefab);
+
+			twc.creditPrefab = Dialog("DialogCredit", typeof(DialogBase));
+			Close(twc.creditPrefab);
+		}
+
+		// The left side menu: its button, the items routed by their number, and the outside-tap catcher.
+		static void SideMenu(GameObject parent, GameObject input)
+		{
+			var bar = Obj("SideMenuBaseSprite", parent, typeof(UITexture));
+			var menu = bar.Add<SideMenuBar>();
+			menu.gameInput = input;
+			menu.spacingDummyPrefab = Prefab("SpacingDummy", typeof(UIWidget));
+			Tween<TweenPosition>(bar, 0);
+			Tween<TweenPosition>(bar, 1);
+			Obj("LeftSideMenuHideTexture", parent, typeof(UITexture));
+			var lmenu = Button("LMenuButton", parent, menu.OnMenuButton);
+			for (int g = 0; g < 4; g++) Tween<TweenAlpha>(lmenu, g);
+			var grid = Obj("Grid", Obj("Scroll View", bar, typeof(UIScrollView)), typeof(UIGrid));
+			Label("PointLabel", Obj("00_PointPanel", grid, typeof(UIWidget)));
+			foreach (var n in new[] { "01_LifeButton", "02_HideWindowButton", "03_AutoButton", "04_BacklogButton", "05_SaveButton",
+				"06_LoadButton", "07_TitleButton", "08_ConfigButton", "09_SupportButton", "10_ContactButton" })
+				Button(n, grid, menu.OnSideMenuButton, n.Substring(3));
+			Obj("FallThrough", parent, typeof(FallThroughManager));
+		}
+	}
+}

@@ -1,0 +1,115 @@
+using System;
+using System.Collections;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace Example
+{
+	/// <summary>
+	/// Loads the scene named by the first argument (Splash by default), then runs one command a line
+	/// from standard input and prints what the screen shows after it.
+	/// </summary>
+	public static class Program
+	{
+		static int logShown;
+
+		public static void Main(string[] args)
+		{
+			Scenes.RegisterAll();
+			Application.LoadLevel(args.Length > 0 ? args[0] : "Splash");
+			Frames(10);
+			Print();
+			string line;
+			while ((line = Console.ReadLine()) != null) {
+				var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				if (w.Length == 0) continue;
+				Console.WriteLine("> " + line);
+				if (w[0] == "quit") break;
+				try { Run(w); } catch (Exception e) { Console.WriteLine("! " + e.Message); }
+				Frames(3);
+				Print();
+			}
+		}
+
+		static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+		static void Frames(int n) { for (int i = 0; i < n; i++) EngineHost.Step(); }
+
+		public static void Run(string[] w)
+		{
+			var input = GameObject.Find("GameInput");
+			Vector2 at = w.Length > 2 ? new Vector2(F(w[1]), F(w[2])) : Vector2.zero;
+			switch (w[0]) {
+			case "tap":
+				// A touch that hits no UI object goes to the fall-through object, and to the gestures.
+				if (UICamera.fallThrough != null) UIHost.Click(null);
+				else if (input != null) {
+					input.SendMessage("OnFingerDown", new FingerDownEvent { Position = at });
+					input.SendMessage("OnTap", new TapGesture { StartPosition = at });
+					input.SendMessage("OnFingerUp", new FingerUpEvent { Position = at });
+				}
+				break;
+			case "swipe":
+				input?.SendMessage("OnSwipe", new SwipeGesture { StartPosition = at, Move = new Vector2(F(w[3]), F(w[4])) });
+				break;
+			case "pinch":
+				input?.SendMessage("OnPinch", new PinchGesture { StartPosition = at, Delta = F(w[3]) });
+				break;
+			case "hold":
+				EngineHost.SetButton("Skip", true);
+				EngineHost.Step();
+				EngineHost.SetButton("Skip", false);
+				break;
+			case "click":
+				var name = string.Join(" ", w.Skip(1));
+				if (!UIHost.Click(Objects().LastOrDefault(o => o.name == name && Active(o)))) Console.WriteLine("! nothing to click: " + name);
+				break;
+			case "wait":
+				EngineHost.StepSeconds(F(w[1]));
+				break;
+			case "pause":
+				EngineHost.SendMessageToAll("OnApplicationPause", true);
+				EngineHost.SendMessageToAll("OnApplicationFocus", false);
+				break;
+			case "resume":
+				EngineHost.SendMessageToAll("OnApplicationFocus", true);
+				EngineHost.SendMessageToAll("OnApplicationPause", false);
+				break;
+			default:
+				Console.WriteLine("! commands: tap X Y, swipe X Y DX DY, pinch X Y AMOUNT, hold, click NAME, wait SECONDS, pause, resume, quit");
+				break;
+			}
+		}
+
+		// Every object of the engine, in creation order.
+		public static GameObject[] Objects()
+		{
+			var list = (IEnumerable)typeof(EngineHost).GetField("objects", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+			return list.Cast<GameObject>().ToArray();
+		}
+
+		public static bool Active(GameObject go)
+		{
+			return (bool)typeof(GameObject).GetProperty("Active", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(go);
+		}
+
+		static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }
+
+		// The scene, the message window, then every active text (NGUI labels, uGUI texts, text meshes) and button, and the new log lines.
+		public static void Print()
+		{
+			Console.WriteLine("[" + Application.loadedLevelName + "] t=" + Time.time.ToString("0.00", CultureInfo.InvariantCulture));
+			foreach (var go in Objects().Where(Active)) {
+				string text = go.GetComponent<UILabel>()?.text ?? go.GetComponent<UnityEngine.UI.Text>()?.text;
+				var mesh = go.GetComponent<TextMesh>();
+				if (mesh != null && go.renderer != null && go.renderer.enabled) text = mesh.text;
+				bool button = go.GetComponent<UIButton>() != null || go.GetComponent<UnityEngine.UI.Button>() != null;
+				if (!string.IsNullOrEmpty(text) || button)
+					Console.WriteLine((button ? "  [button] " : "  ") + Path(go.transform) + ": " + (text ?? "").Replace("\r", "").Replace("\n", "\\n"));
+			}
+			for (; logShown < EngineHost.Log.Count; logShown++) Console.WriteLine("  log: " + EngineHost.Log[logShown]);
+		}
+	}
+}

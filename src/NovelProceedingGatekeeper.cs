@@ -1,0 +1,73 @@
+using System;
+using UnityEngine;
+using Controller;
+
+/// <summary>
+/// Sits in the Novel scene's input before the main thread: a tap runs the one-time override when
+/// one is set instead of advancing the story. The menu buttons reach the main thread through it.
+/// </summary>
+public class NovelProceedingGatekeeper : MonoBehaviour
+{
+    public static NovelProceedingGatekeeper Instance { get; private set; }
+
+    private Action onceOnPress;
+    private bool swallowUp;
+    private bool windowHidden;
+
+    public Action OnceOnPressOverride { set { onceOnPress = value; } }
+
+    private void Awake()
+    {
+        Instance = this;
+    }
+
+    private void Start()
+    {
+        var ev = Singleton<GameInput>.Instance.GetHandler(GameInput.HandleOrder.controllPanel);
+        ev.down = (point) => {
+            if (onceOnPress == null) return false;
+            var act = onceOnPress;
+            onceOnPress = null;
+            swallowUp = true;
+            act();
+            return true;
+        };
+        // The release of a tap that ran the override does not advance either.
+        ev.up = (point) => {
+            var swallow = swallowUp;
+            swallowUp = false;
+            return swallow;
+        };
+    }
+
+    public void RemoveOncePress()
+    {
+        onceOnPress = null;
+    }
+
+    public void OnAutoPlayButton()
+    {
+        Singleton<WordTimer>.Instance.AutoPlay = !Singleton<WordTimer>.Instance.AutoPlay;
+    }
+
+    /// <summary>
+    /// Hides the message window, or shows it again when hidden.
+    /// </summary>
+    public void OnWindowHideButton()
+    {
+        windowHidden = !windowHidden;
+        if (windowHidden) {
+            Singleton<MessageWindowController>.Instance.HideWindow();
+        } else {
+            Singleton<MessageWindowController>.Instance.ShowWindow();
+        }
+    }
+
+    /// <summary>
+    /// Skips through the story until the next tap.
+    /// </summary>
+    public void OnSkipButton()
+    {
+        Singleton<MainThreadController>.Instance.StartSkip();
+    }
+}

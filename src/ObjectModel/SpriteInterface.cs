@@ -1,0 +1,7 @@
+namespace ObjectModel
+{
+	public interface SpriteInterface
+	{
+		SpriteBody SpriteBody { get; }
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace Title
+{
+	/// <summary>
+	/// Dialog with the news that the start call of the title brought.
+	/// </summary>
+	public class NewsPanel : Controller.DialogBase
+	{
+		public void SetNews(object news)
+		{
+			GetComponentInChildren<UILabel>().text = System.Convert.ToString(news);
+		}
+	}
+}

@@ -1,0 +1,29 @@
+// Local-notification device stand-in: keeps the one alarm registered (no notification is shown).
+using System;
+
+public class Alarm
+{
+	public static Alarm Instance { get; } = new Alarm();
+
+	// The registered alarm; Time is null when none is.
+	public DateTime? Time { get; private set; }
+	public string Title { get; private set; }
+	public string Message { get; private set; }
+	public string SubMessage { get; private set; }
+	public string SoundFile { get; private set; }
+
+	public void Register(DateTime time, string title, string message, string subMessage, string soundFile)
+	{
+		Time = time;
+		Title = title;
+		Message = message;
+		SubMessage = subMessage;
+		SoundFile = soundFile;
+	}
+
+	public void UnRegister()
+	{
+		Time = null;
+		Title = Message = SubMessage = SoundFile = null;
+	}
+}

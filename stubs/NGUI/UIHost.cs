@@ -1,0 +1,40 @@
+// Host hooks of the UI stand-ins: clicks an object the way a touch on the screen would.
+using UnityEngine;
+
+public static class UIHost
+{
+	// Clicks go (or, if null, UICamera.fallThrough). A uGUI Button runs its onClick if interactable; otherwise the
+	// object gets OnPress(true), its UIButton's onClick (with UIButton.current set), OnClick and OnPress(false),
+	// with UICamera.currentTouch.current on it meanwhile. False if nothing could be clicked.
+	public static bool Click(GameObject go)
+	{
+		if (go == null) go = UICamera.fallThrough;
+		if (go == null) return false;
+		var b = go.GetComponent<UnityEngine.UI.Button>();
+		if (b != null)
+		{
+			if (!b.interactable || !b.enabled) return false;
+			b.onClick.Invoke();
+			return true;
+		}
+		UICamera.currentTouch.current = go;
+		try
+		{
+			go.SendMessage("OnPress", true);
+			var button = go.GetComponent<UIButton>();
+			if (button != null && button.enabled)
+			{
+				UIButton.current = button;
+				EventDelegate.Execute(button.onClick);
+			}
+			go.SendMessage("OnClick");
+			go.SendMessage("OnPress", false);
+		}
+		finally
+		{
+			UIButton.current = null;
+			UICamera.currentTouch.current = null;
+		}
+		return true;
+	}
+}

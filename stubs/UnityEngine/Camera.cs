@@ -1,0 +1,13 @@
+// Engine stand-in: a camera holding its settings; Render draws nothing and only counts the calls.
+namespace UnityEngine
+{
+	public sealed class Camera : Behaviour
+	{
+		public float depth { get; set; }
+		public float orthographicSize { get; set; } = 5;
+		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
+		public RenderTexture targetTexture { get; set; }
+		public int renderCount { get; private set; }
+		public void Render() { renderCount++; }
+	}
+}

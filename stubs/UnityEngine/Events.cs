@@ -1,0 +1,19 @@
+// Engine stand-in: events that UI controls raise to the listeners scripts add.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+
+	public abstract class UnityEventBase
+	{
+		internal readonly List<UnityAction> calls = new List<UnityAction>();
+		public void RemoveAllListeners() { calls.Clear(); }
+	}
+
+	public class UnityEvent : UnityEventBase
+	{
+		public void AddListener(UnityAction call) { calls.Add(call); }
+		public void Invoke() { foreach (var c in calls.ToArray()) c(); }
+	}
+}
