@@ -13,6 +13,7 @@ namespace Example
 	{
 		public static void Build()
 		{
+			Obj("APIInit", null, typeof(APIInitForTest));
 			var input = Obj("GameInput", null, typeof(GameInput));
 
 			var manager = Obj("GameManager", null, typeof(ConfigCenter), typeof(ContentObserver), typeof(BacklogTexts),
@@ -37,7 +38,9 @@ namespace Example
 				.Set("layerSetCameraPrefab", Prefab("LayerSet", typeof(Camera), typeof(ActionController), typeof(LayerSetController)))
 				.Set("rootCameraPrefab", Prefab("RootLayerSet", typeof(Camera), typeof(ActionController), typeof(LayerSetController)));
 
-			Obj("Curtain", null, typeof(Renderer)).Add<Curtain>().Set("delay", 0.2f).Set("duration", 0.6f);
+			var curtain = Obj("Curtain", null, typeof(Renderer));
+			curtain.renderer.material = Load<Material>("Materials/Default");
+			curtain.Add<Curtain>().Set("delay", 0.2f).Set("duration", 0.6f);
 
 			// Message window: the window image, the text (final lines and fading characters), the wait and auto icons.
 			var window = Obj("MessageWindow", null, typeof(Animator));
@@ -141,7 +144,7 @@ namespace Example
 		}
 
 		// The side menu's dialogs.
-		public static void TempWindows(GameObject parent)
+		public static TempWindowController TempWindows(GameObject parent)
 		{
 			var go = Obj("TempWindowController", parent);
 			var screen = Obj("WindowScreen", go, typeof(UITexture));
@@ -191,6 +194,7 @@ namespace Example
 
 			twc.creditPrefab = Dialog("DialogCredit", typeof(DialogBase));
 			Close(twc.creditPrefab);
+			return twc;
 		}
 
 		// The left side menu: its button, the items routed by their number, and the outside-tap catcher.
@@ -209,7 +213,7 @@ namespace Example
 			Label("PointLabel", Obj("00_PointPanel", grid, typeof(UIWidget)));
 			foreach (var n in new[] { "01_LifeButton", "02_HideWindowButton", "03_AutoButton", "04_BacklogButton", "05_SaveButton",
 				"06_LoadButton", "07_TitleButton", "08_ConfigButton", "09_SupportButton", "10_ContactButton" })
-				Button(n, grid, menu.OnSideMenuButton, n.Substring(3));
+				Button(n, grid, menu.OnSideMenuButton);
 			Obj("FallThrough", parent, typeof(FallThroughManager));
 		}
 	}

@@ -85,8 +85,7 @@ namespace Example
 			var root = Obj("UI Root", null, typeof(UIRoot));
 			Obj("FadeManager", root, typeof(Title.FadeManager));
 			NovelScene.Dialogs(Obj("DialogPanel", root, typeof(UIPanel)), null);
-			NovelScene.TempWindows(Obj("TempWindowPanel", root, typeof(UIPanel)));
-			var twc = root.GetComponentInChildren<TempWindowController>();
+			var twc = NovelScene.TempWindows(Obj("TempWindowPanel", root, typeof(UIPanel)));
 			Button("StartButton", root, twc.StartNovel, "Start");
 			Button("LoadButton", root, () => twc.LoadDialog(), "Load");
 			Activate();
@@ -101,7 +100,7 @@ namespace Example
 		public static void Build()
 		{
 			GUISound();
-			Obj("GameManager", null, typeof(ConfigCenter), typeof(PresentQueue));
+			Obj("GameManager", null, typeof(APIInitForTest), typeof(ConfigCenter), typeof(PresentQueue));
 			var root = Obj("UI Root", null, typeof(UIRoot));
 			var fader = Obj("FadeManager", root, typeof(Title.FadeManager));
 			Obj("HideTexture1", root, typeof(UITexture));

@@ -97,18 +97,29 @@ namespace Example
 
 		static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }
 
-		// The scene, the message window, then every active text (NGUI labels, uGUI texts, text meshes) and button, and the new log lines.
+		static bool IsButton(GameObject go) { return go != null && (go.GetComponent<UIButton>() != null || go.GetComponent<UnityEngine.UI.Button>() != null); }
+
+		static string Text(GameObject go)
+		{
+			var mesh = go.GetComponent<TextMesh>();
+			if (mesh != null) return go.renderer != null && go.renderer.enabled ? mesh.text : null;
+			return go.GetComponent<UILabel>()?.text ?? go.GetComponent<UnityEngine.UI.Text>()?.text;
+		}
+
+		// The active texts (text meshes of the message window and choices, NGUI labels, uGUI texts) by their path, then the
+		// active buttons with their captions, then the new log lines. Characters still fading in are left out.
 		public static void Print()
 		{
 			Console.WriteLine("[" + Application.loadedLevelName + "] t=" + Time.time.ToString("0.00", CultureInfo.InvariantCulture));
-			foreach (var go in Objects().Where(Active)) {
-				string text = go.GetComponent<UILabel>()?.text ?? go.GetComponent<UnityEngine.UI.Text>()?.text;
-				var mesh = go.GetComponent<TextMesh>();
-				if (mesh != null && go.renderer != null && go.renderer.enabled) text = mesh.text;
-				bool button = go.GetComponent<UIButton>() != null || go.GetComponent<UnityEngine.UI.Button>() != null;
-				if (!string.IsNullOrEmpty(text) || button)
-					Console.WriteLine((button ? "  [button] " : "  ") + Path(go.transform) + ": " + (text ?? "").Replace("\r", "").Replace("\n", "\\n"));
+			var active = Objects().Where(Active).ToList();
+			foreach (var go in active) {
+				var parent = go.transform.parent?.gameObject;
+				var text = Text(go);
+				if (!string.IsNullOrEmpty(text) && !IsButton(parent) && parent?.GetComponent<Controller.MessageLinesController>() == null)
+					Console.WriteLine("  " + Path(go.transform) + ": " + text.Replace("\r", "").Replace("\n", "\\n"));
 			}
+			var buttons = active.Where(IsButton).Select(b => b.name + (b.GetComponentInChildren<UILabel>()?.text is string l && l != "" && l != b.name ? "(" + l + ")" : ""));
+			Console.WriteLine("  buttons: " + string.Join(", ", buttons));
 			for (; logShown < EngineHost.Log.Count; logShown++) Console.WriteLine("  log: " + EngineHost.Log[logShown]);
 		}
 	}

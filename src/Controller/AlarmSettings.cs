@@ -30,6 +30,7 @@ namespace Controller
 				hour = ES2.Load<int>(Save_FileName + ES2TagString + SaveKey_Hour);
 				minute = ES2.Load<int>(Save_FileName + ES2TagString + SaveKey_Minute);
 				isSet = ES2.Load<bool>(Save_FileName + ES2TagString + SaveKey_IsSet);
+				targetTime = DateTime.FromBinary(ES2.Load<long>(Save_FileName + ES2TagString + SaveKey_LastSet));
 
 				Debug.Log(targetTime.ToString("G"));
 

@@ -27,12 +27,13 @@ namespace Controller {
 		void OnApplicationFocus (bool focusFlag)
 		{
 			// A resume is reported only when focus is gained and the Novel level is not loaded;
-			// both callbacks ignore the result.
+			// on success the queued presents are shown.
 			if(Application.loadedLevelName != "Novel" && focusFlag)
 			{
 				Debug.Log ("Focus");
 				NovelAPI.SendResume (
 					(DataDefault NovelData) => { 
+						Singleton<PresentQueue>.Instance.SetCanShowPresent(true, null);
 					},
 					(string msg) => {
 					}

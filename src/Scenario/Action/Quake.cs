@@ -33,9 +33,8 @@ namespace Scenario.Action
 					// interval.
 					float sec = t * durationMax / interval;
 					Vector3 vec = new Vector3();
-					// Sign is +1 for t >= 0.5 and -1 before; it flips once on normalised time,
-					// whereas QuakeAll flips on sec.
-					vec.x = ((int)(t * 2) % 2 * 2 - 1);
+					// The sign flips every half interval, as in QuakeAll.
+					vec.x = ((int)(sec * 2) % 2 * 2 - 1);
 					vec.x = a * (1 - Mathf.Cos(2 * Mathf.PI * 4 * sec)) * 0.5f * vec.x;
 					vec.y = a * (1 - Mathf.Cos(2 * Mathf.PI * 4 * sec)) * 0.5f;
 					vars.Quake = vec;

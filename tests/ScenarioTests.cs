@@ -1,0 +1,116 @@
+using System.IO;
+using System.Linq;
+using Controller;
+using Example;
+using UnityEngine;
+using Xunit;
+
+// Scenarios of our own played through MainThreadController in the novel scene of the example, driven by taps.
+public class ScenarioTests
+{
+	static void Play(string scenarios)
+	{
+		EngineHost.Reset();
+		EngineHost.PersistentDataPath = Directory.CreateTempSubdirectory("scenario-").FullName;
+		EngineHost.RegisterPrefab("TestScenarios/script", new TextAsset("<novel><scenarios>" + scenarios + "</scenarios></novel>"));
+		NovelScene.Build();
+		Object.FindObjectOfType<Parser>().Set("scenarioPath", "TestScenarios");
+		EngineHost.StepSeconds(2);
+	}
+
+	// A tap at a screen point (top-left origin), then a little time.
+	static void Tap(float x = 640, float y = 300)
+	{
+		Program.Run(new[] { "tap", x.ToString(), y.ToString() });
+		EngineHost.StepSeconds(0.5f);
+	}
+
+	// The message window's text as shown.
+	static string Shown()
+	{
+		var lines = Singleton<MessageController>.Instance.transform.FindChild("TextLines");
+		return string.Join("\n", lines.Cast<Transform>().Select(t => t.GetComponent<TextMesh>().text));
+	}
+
+	static LocalSaveData Data { get { return Singleton<PseudoGame>.Instance.Data; } }
+
+	[Fact]
+	public void OneTapMovesFromTheFirstMessageToTheSecond()
+	{
+		Play("<scenario id='1'><word id='1' speaker='Kotori'>First.</word><word id='2' speaker='Amane'>Second.</word></scenario>");
+		Assert.Equal("First.", Shown());
+		Assert.Equal("Kotori", Singleton<MessageController>.Instance.Speaker);
+		Tap();
+		EngineHost.StepSeconds(1);
+		Assert.Equal("Second.", Shown());
+		Assert.Equal("Amane", Singleton<MessageController>.Instance.Speaker);
+		Assert.Equal(2, Data.wordId);
+	}
+
+	[Fact]
+	public void AScenarioOfEveryKindPlaysThroughTaps()
+	{
+		Play(@"<scenario id='1'>
+				<layer name='bg' index='0' x='640' y='360'/>
+				<act target='bg'><show image='room'/></act>
+				<bgm src='bgm01'/>
+				<thread name='t'><act target='bg' duration='3000'><move x='100' y='0'/></act></thread>
+				<word id='1' speaker='Kotori'>Hello.</word>
+				<join name='t'/>
+				<select><option target='2'>Go</option><option target='3'>Stay</option></select>
+			</scenario>
+			<scenario id='2'><eval>went = 1</eval><jump id='4'/></scenario>
+			<scenario id='3'><jump id='4'/></scenario>
+			<scenario id='4'><switch><case target='5'>went == 1</case><case target='6'>true</case></switch></scenario>
+			<scenario id='5'><word id='1'>Went.</word></scenario>
+			<scenario id='6'><word id='1'>Stayed.</word></scenario>");
+		var bg = (SingleImageController)Singleton<Objects>.Instance.FindLayer(null, "bg");
+		Assert.Equal("room", bg.ImageModel.Key);
+		var bgm = Object.FindObjectOfType<Sounds>().GetComponent<AudioSource>();
+		Assert.True(bgm.isPlaying && bgm.loop);
+		Assert.Equal("bgm01", Data.bgm);
+		Assert.Equal("Hello.", Shown());
+
+		// The word ends, but the join waits for the thread's move.
+		Tap();
+		Assert.True(bg.Position.x > 0 && bg.Position.x < 1);
+		Assert.Equal(0, Singleton<SelectController>.Instance.transform.childCount);
+		EngineHost.StepSeconds(1);
+		Assert.Equal(1f, bg.Position.x, 3);
+		Assert.Equal(2, Singleton<SelectController>.Instance.transform.childCount);
+
+		Tap(640, 520);
+		EngineHost.StepSeconds(1);
+		Assert.Equal("Went.", Shown());
+		Assert.Equal(5, Data.scenarioId);
+	}
+
+	[Fact]
+	public void ASelectLeadsToItsTarget()
+	{
+		Play(@"<scenario id='1'><word id='1'>Where?</word>
+				<select><option target='2'>Station</option><option target='3'>Park</option></select></scenario>
+			<scenario id='2'><word id='7'>At the station.</word></scenario>
+			<scenario id='3'><word id='8'>At the park.</word></scenario>");
+		Tap();
+		Tap(640, 400);
+		EngineHost.StepSeconds(1);
+		Assert.Equal("At the park.", Shown());
+		Assert.Equal(3, Data.scenarioId);
+		Assert.Equal(8, Data.wordId);
+	}
+
+	[Theory]
+	[InlineData(1, "One.")]
+	[InlineData(2, "Two.")]
+	[InlineData(3, "None.")]
+	public void ASwitchTakesTheBranchWhoseCaseHolds(int v, string shown)
+	{
+		Play(@"<scenario id='1'><eval>v = " + v + @"</eval>
+				<switch><case target='2'>v == 1</case><case target='3'>v &gt; 1 &amp;&amp; v &lt; 3</case></switch>
+				<word id='1'>None.</word></scenario>
+			<scenario id='2'><word id='1'>One.</word></scenario>
+			<scenario id='3'><word id='1'>Two.</word></scenario>");
+		Assert.Equal(shown, Shown());
+	}
+}
