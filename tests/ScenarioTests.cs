@@ -14,7 +14,7 @@ public class ScenarioTests
 		EngineHost.PersistentDataPath = Directory.CreateTempSubdirectory("scenario-").FullName;
 		EngineHost.RegisterPrefab("TestScenarios/script", new TextAsset("<novel><scenarios>" + scenarios + "</scenarios></novel>"));
 		NovelScene.Build();
-		Object.FindObjectOfType<Parser>().Set("scenarioPath", "TestScenarios");
+		Singleton<Parser>.Instance.Set("scenarioPath", "TestScenarios");
 		EngineHost.StepSeconds(2);
 	}
 
@@ -66,7 +66,7 @@ public class ScenarioTests
 			<scenario id='6'><word id='1'>Stayed.</word></scenario>");
 		var bg = (SingleImageController)Singleton<Objects>.Instance.FindLayer(null, "bg");
 		Assert.Equal("room", bg.ImageModel.Key);
-		var bgm = Object.FindObjectOfType<Sounds>().GetComponent<AudioSource>();
+		var bgm = Singleton<Sounds>.Instance.GetComponent<AudioSource>();
 		Assert.True(bgm.isPlaying && bgm.loop);
 		Assert.Equal("bgm01", Data.bgm);
 		Assert.Equal("Hello.", Shown());

@@ -90,7 +90,7 @@ namespace Controller
 		{
 			if(Application.loadedLevelName == "Novel")
 			{
-				SideMenuBar comp = GameObject.Find("ControlPanel").GetComponent<SideMenuBar>();
+				SideMenuBar comp = GameObject.Find("SideMenuBaseSprite").GetComponent<SideMenuBar>();
 				comp.Hide();
 			}
 				

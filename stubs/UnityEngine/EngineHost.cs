@@ -134,6 +134,8 @@ namespace UnityEngine
 			if (o is GameObject go)
 			{
 				foreach (var k in go.transform.kids.ToArray()) Kill(k.gameObject);
+				// Every script is told before any component goes, as OnDestroy may still use them.
+				foreach (var c in go.comps.ToArray()) if (c is MonoBehaviour b) Retire(b);
 				foreach (var c in go.comps.ToArray()) if (!(c is Transform)) Kill(c);
 				go.transform.destroyed = true;
 				go.transform.parent?.kids.Remove(go.transform);
@@ -142,16 +144,18 @@ namespace UnityEngine
 			else if (o is Transform) return;
 			else if (o is Component c)
 			{
-				if (c is MonoBehaviour b)
-				{
-					if (b.live) { b.live = false; Call(b, "OnDisable", null); }
-					b.StopAllCoroutines();
-					if (b.awake) Call(b, "OnDestroy", null);
-					behaviours.Remove(b);
-				}
+				if (c is MonoBehaviour b) Retire(b);
 				c.gameObject.comps.Remove(c);
 			}
 			o.destroyed = true;
+		}
+
+		static void Retire(MonoBehaviour b)
+		{
+			if (!behaviours.Remove(b)) return;
+			if (b.live) { b.live = false; Call(b, "OnDisable", null); }
+			b.StopAllCoroutines();
+			if (b.awake) Call(b, "OnDestroy", null);
 		}
 
 		static void Resume(bool eof)
