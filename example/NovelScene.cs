@@ -62,11 +62,11 @@ namespace Example
 
 			Obj("MainThread", null).Add<MainThreadController>().Set("initialScenarioId", 1);
 
-			Backlog();
 			Obj("Camera", null, typeof(Camera));
 			GUISound();
 
 			var root = Obj("UI Root", null, typeof(UIRoot));
+			Backlog(root);
 			var dialogs = Obj("DialogPanel", root, typeof(UIPanel));
 			Dialogs(dialogs, input);
 			TempWindows(Obj("TempWindowPanel", root, typeof(UIPanel)));
@@ -87,20 +87,22 @@ namespace Example
 			return lines.Set("linePrefab", CharPrefab("Line"));
 		}
 
-		static void Backlog()
+		// The backlog, in UI pixels: rows stack upward from the bottom of the screen, the newest first.
+		static void Backlog(GameObject root)
 		{
-			var backlog = Obj("Backlog", null, typeof(UIPanel));
+			var backlog = Obj("Backlog", root, typeof(UIPanel));
 			var screen = Obj("BacklogScreen", backlog).Add<UIWidget>();
 			var scroll = Obj("Scroll View", backlog, typeof(UIPanel), typeof(UIScrollView), typeof(SpringPanel));
 			var list = Obj("List", scroll, typeof(BacklogSnap));
+			list.transform.localPosition = new Vector3(-560, -270, 0);
 			var item = Prefab("BacklogItem");
 			item.Add<BacklogItemController>()
 				.Set("speaker", Obj("Speaker", item, typeof(TextMesh), typeof(Renderer)).Add<CharactersController>())
 				.Set("textLines", Lines("Text", item));
 			var ctrl = backlog.Add<BacklogScreen>();
-			Button("CloseButton", backlog, ctrl.OnCloseButton);
-			var show = Tween<TweenAlpha>(screen.gameObject, 0);
-			var hide = Tween<TweenAlpha>(screen.gameObject, 1);
+			Button("CloseButton", backlog, ctrl.OnCloseButton).transform.localPosition = new Vector3(580, 320, 0);
+			var show = Fade(screen.gameObject, 0, 0f, 1f);
+			var hide = Fade(screen.gameObject, 1, 1f, 0f);
 			show.onFinished.Add(new EventDelegate(ctrl.StopOpcity));
 			hide.onFinished.Add(new EventDelegate(ctrl.OnMyClear));
 			ctrl.Set("listObject", list).Set("itemPrefab", item).Set("screen", screen)
@@ -166,18 +168,21 @@ namespace Example
 
 			twc.saveDialogPrefab = Dialog("SaveLoadPanel", typeof(SaveLoadPanel));
 			Label("SaveOrLoadLabel", twc.saveDialogPrefab);
-			Obj("Grid", Obj("Scroll View", twc.saveDialogPrefab, typeof(UIScrollView)), typeof(UIGrid));
+			Column(Obj("Scroll View", twc.saveDialogPrefab, typeof(UIScrollView)), 270f);
 			Close(twc.saveDialogPrefab);
 			var panel = Prefab("DataPanel", typeof(UISprite), typeof(UIButton), typeof(BoxCollider));
-			Tween<TweenAlpha>(panel, 1);
+			Fade(panel, 1, 1f, 0f);
 			foreach (var n in new[] { "SaveNumberLabel", "SaveDateLabel", "SaveDesctiptionLabel" }) Label(n, panel);
 			Obj("ScreenShotTexture", panel, typeof(UITexture));
 			twc.saveDialogPrefab.GetComponent<SaveLoadPanel>().dataPanel = panel;
 
 			twc.configDialogPrefab = Dialog("DialogConfig", typeof(DialogConfig));
-			var grid = Obj("Grid", Obj("Scroll View", twc.configDialogPrefab, typeof(UIScrollView)), typeof(UIGrid));
+			var grid = Column(Obj("Scroll View", twc.configDialogPrefab, typeof(UIScrollView)), 0f);
 			foreach (var n in new[] { "0_BGM", "1_SE", "3_Autoplay", "4_Message", "6_Window" })
 				Obj("Slider", Obj(n, grid), typeof(UISlider));
+			// Volume sliders apply at once; the others are stored when the dialog closes.
+			grid.transform.FindChild("0_BGM").GetComponentInChildren<UISlider>().onChange.Add(new EventDelegate(() => Config().OnChangeBgmSlider()));
+			grid.transform.FindChild("1_SE").GetComponentInChildren<UISlider>().onChange.Add(new EventDelegate(() => Config().OnChangeSeSlider()));
 			foreach (var n in new[] { "7_Movie", "8_Push" }) {
 				var toggle = Obj("Toggle", Obj(n, grid), typeof(BoxCollider));
 				toggle.Add<SlideToggle>().Set("foregroundSprite", Obj("Foreground", toggle).Add<UISprite>())
@@ -207,14 +212,50 @@ namespace Example
 			Tween<TweenPosition>(bar, 0);
 			Tween<TweenPosition>(bar, 1);
 			Obj("LeftSideMenuHideTexture", parent, typeof(UITexture));
+			// Menu slides in from off the left edge; the button fades in with the window (group 2) and out (group 3).
+			bar.transform.localPosition = new Vector3(-960, 0, 0);
+			Slide(bar, 0, -960f, -500f);
+			Slide(bar, 1, -500f, -960f);
+			var fall = Obj("FallThrough", parent).Add<FallThroughManager>();
 			var lmenu = Button("LMenuButton", parent, menu.OnMenuButton);
-			for (int g = 0; g < 4; g++) Tween<TweenAlpha>(lmenu, g);
-			var grid = Obj("Grid", Obj("Scroll View", bar, typeof(UIScrollView)), typeof(UIGrid));
+			lmenu.GetComponent<UIButton>().onClick.Add(new EventDelegate(fall.EnableFallThrough));
+			lmenu.transform.localPosition = new Vector3(-600, 320, 0);
+			Tween<TweenAlpha>(lmenu, 0);
+			Tween<TweenAlpha>(lmenu, 1);
+			Fade(lmenu, 2, 0f, 1f);
+			Fade(lmenu, 3, 1f, 0f);
+			var grid = Column(Obj("Scroll View", bar, typeof(UIScrollView)), 300f);
 			Label("PointLabel", Obj("00_PointPanel", grid, typeof(UIWidget)));
 			foreach (var n in new[] { "01_LifeButton", "02_HideWindowButton", "03_AutoButton", "04_BacklogButton", "05_SaveButton",
 				"06_LoadButton", "07_TitleButton", "08_ConfigButton", "09_SupportButton", "10_ContactButton" })
 				Button(n, grid, menu.OnSideMenuButton);
-			Obj("FallThrough", parent, typeof(FallThroughManager));
+		}
+
+		static DialogConfig Config() { return (DialogConfig)Object.FindObjectOfType(typeof(DialogConfig)); }
+
+		// A grid of one column of 60-pixel rows starting at y.
+		static GameObject Column(GameObject parent, float y)
+		{
+			var grid = Obj("Grid", parent).Add<UIGrid>();
+			grid.arrangement = UIGrid.Arrangement.Vertical;
+			grid.cellHeight = 60f;
+			grid.transform.localPosition = new Vector3(0, y, 0);
+			return grid.gameObject;
+		}
+
+		static TweenAlpha Fade(GameObject go, int group, float from, float to)
+		{
+			var t = Tween<TweenAlpha>(go, group);
+			t.from = from;
+			t.to = to;
+			return t;
+		}
+
+		static void Slide(GameObject go, int group, float from, float to)
+		{
+			var t = Tween<TweenPosition>(go, group);
+			t.from = new Vector3(from, 0, 0);
+			t.to = new Vector3(to, 0, 0);
 		}
 	}
 }

@@ -17,6 +17,9 @@ namespace Example
 
 		public static void Main(string[] args)
 		{
+			// The server stand-in runs in this process unless HTTP_PROXY names one already running.
+			if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("HTTP_PROXY")))
+				System.Net.Http.HttpClient.DefaultProxy = new System.Net.WebProxy("http://127.0.0.1:" + new StubServer.Server().Start());
 			Scenes.RegisterAll();
 			Application.LoadLevel(args.Length > 0 ? args[0] : "Splash");
 			Frames(10);
@@ -64,7 +67,9 @@ namespace Example
 				break;
 			case "click":
 				var name = string.Join(" ", w.Skip(1));
-				if (!UIHost.Click(Objects().LastOrDefault(o => o.name == name && Active(o)))) Console.WriteLine("! nothing to click: " + name);
+				// By object name, else by the caption of a shown button (dialog buttons share one name).
+				var target = Objects().LastOrDefault(o => o.name == name && Active(o)) ?? Objects().LastOrDefault(o => Shown(o) && IsButton(o) && Caption(o) == "(" + name + ")");
+				if (!UIHost.Click(target)) Console.WriteLine("! nothing to click: " + name);
 				break;
 			case "wait":
 				EngineHost.StepSeconds(F(w[1]));
@@ -78,7 +83,7 @@ namespace Example
 				EngineHost.SendMessageToAll("OnApplicationPause", false);
 				break;
 			default:
-				Console.WriteLine("! commands: tap X Y, swipe X Y DX DY, pinch X Y AMOUNT, hold, click NAME, wait SECONDS, pause, resume, quit");
+				Console.WriteLine("! commands (screen pixels, origin bottom-left): tap X Y, swipe X Y DX DY, pinch X Y AMOUNT, hold, click NAME|CAPTION, wait SECONDS, pause, resume, quit");
 				break;
 			}
 		}
@@ -99,6 +104,21 @@ namespace Example
 
 		static bool IsButton(GameObject go) { return go != null && (go.GetComponent<UIButton>() != null || go.GetComponent<UnityEngine.UI.Button>() != null); }
 
+		// Shown: active, not faded out (its own and its parents' UI alpha), and on the 1280x720 screen (UI objects in
+		// pixels from their UI root, the others in world units of 100 pixels).
+		public static bool Shown(GameObject go)
+		{
+			if (!Active(go)) return false;
+			Transform root = null;
+			for (var t = go.transform; t != null; t = t.parent) {
+				var r = t.GetComponent<UIRect>();
+				if (r != null && r.alpha <= 0.01f) return false;
+				if (t.GetComponent<UIRoot>() != null) root = t;
+			}
+			var p = root != null ? go.transform.position - root.position : go.transform.position * Utility.PixelsToUnits;
+			return Mathf.Abs(p.x) <= 660f && Mathf.Abs(p.y) <= 380f;
+		}
+
 		static string Text(GameObject go)
 		{
 			var mesh = go.GetComponent<TextMesh>();
@@ -106,19 +126,27 @@ namespace Example
 			return go.GetComponent<UILabel>()?.text ?? go.GetComponent<UnityEngine.UI.Text>()?.text;
 		}
 
+		// A button's labels, and [image] when it shows a texture.
+		static string Caption(GameObject b)
+		{
+			var parts = b.transform.GetComponentsInChildren<UILabel>().Select(l => l.text).Where(l => !string.IsNullOrEmpty(l) && l != b.name).Select(l => l.Replace("\r", "").Replace("\n", " "));
+			if (b.transform.GetComponentsInChildren<UITexture>().Any(t => t.gameObject != b && t.mainTexture != null)) parts = parts.Append("[image]");
+			return parts.Any() ? "(" + string.Join(" | ", parts) + ")" : "";
+		}
+
 		// The active texts (text meshes of the message window and choices, NGUI labels, uGUI texts) by their path, then the
 		// active buttons with their captions, then the new log lines. Characters still fading in are left out.
 		public static void Print()
 		{
 			Console.WriteLine("[" + Application.loadedLevelName + "] t=" + Time.time.ToString("0.00", CultureInfo.InvariantCulture));
-			var active = Objects().Where(Active).ToList();
+			var active = Objects().Where(Shown).ToList();
 			foreach (var go in active) {
 				var parent = go.transform.parent?.gameObject;
 				var text = Text(go);
 				if (!string.IsNullOrEmpty(text) && !IsButton(parent) && parent?.GetComponent<Controller.MessageLinesController>() == null)
 					Console.WriteLine("  " + Path(go.transform) + ": " + text.Replace("\r", "").Replace("\n", "\\n"));
 			}
-			var buttons = active.Where(IsButton).Select(b => b.name + (b.GetComponentInChildren<UILabel>()?.text is string l && l != "" && l != b.name ? "(" + l + ")" : ""));
+			var buttons = active.Where(IsButton).Select(b => b.name + Caption(b));
 			Console.WriteLine("  buttons: " + string.Join(", ", buttons));
 			for (; logShown < EngineHost.Log.Count; logShown++) Console.WriteLine("  log: " + EngineHost.Log[logShown]);
 		}

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Http;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using Controller;
 using LanmeTia;
@@ -9,17 +11,14 @@ using LanmeTia.Json;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The server stand-in, started once in this process and set as the proxy of every request.</summary>
+/// <summary>The server stand-in, started when the tests load, before any request, as the proxy of every request.</summary>
 public static class TestServer
 {
-	public static readonly int Port = Start();
-
-	static int Start()
+	[ModuleInitializer]
+	internal static void Start()
 	{
-		int port = new StubServer.Server().Start();
-		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
+		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + new StubServer.Server().Start());
 		NovelAPI.Init("http://novel-api.example/novel/api/", "tester", "1", 1);
-		return port;
 	}
 
 	// Runs frames until the answer has come back.
@@ -40,19 +39,24 @@ public class ServerTests
 	public ServerTests()
 	{
 		EngineHost.Reset();
-		Assert.NotEqual(0, TestServer.Port);
 	}
 
 	[Fact]
-	public void ReadBringsThePresentsAfterSinceId()
+	public void ScenarioStartBringsTheListedPresentAsADialogThatAddsItsPoints()
 	{
-		new GameObject("Queue").AddComponent<PresentQueue>();
-		NovelAPI.sinceID = 0;
-		NovelAPI.SendRead("1", null, null);
+		EngineHost.PersistentDataPath = Directory.CreateTempSubdirectory("server-").FullName;
+		Example.Scenes.RegisterAll();
+		NovelUI.BaseNovelController.Load = NovelUI.BaseNovelController.Jump = false;
+		Application.LoadLevel("Novel");
 		TestServer.StepUntil(() => EngineHost.Log.Contains("New Present Arrival: A present for you: 100 points!"));
+		int life = SaveManager.Instance.GetCurrentLife();
+		Singleton<PresentQueue>.Instance.SetCanShowPresent(true, null);
+		EngineHost.Step();
+		Assert.Equal(life + 100, SaveManager.Instance.GetCurrentLife());
+		Assert.Equal(1, NovelAPI.sinceID);
+		Assert.Contains(Example.Program.Objects(), o => o.GetComponent<UILabel>()?.text == "A present for you: 100 points!");
 
 		DataDefault answer = null;
-		NovelAPI.sinceID = 1;
 		NovelAPI.SendRead("1", d => answer = d, null);
 		TestServer.StepUntil(() => answer != null);
 		Assert.Empty(answer.present);

@@ -62,7 +62,7 @@ namespace Akomachi
 		/// </summary>
 		public class Value : Kotori.Lib.Xkomachi.IIntType {
 			public readonly object raw;
-			public Value(object raw) { this.raw = raw is int ? (double)(int)raw : raw; }
+			public Value(object raw) { this.raw = raw; }
 			public int ToInt() { return (int)Num(this); }
 			public override string ToString() {
 				if (raw == null) return "null";

@@ -22,7 +22,7 @@ namespace Scenario
 		public bool Next {
 			get {
 				// Next is true once the thread has ended, or after a skip or quit.
-				return threadsController.ExistsThread (name) || isQuit;
+				return !threadsController.ExistsThread (Name) || isQuit;
 			}
 		}
 

@@ -5,11 +5,13 @@ public static class UIHost
 {
 	// Clicks go (or, if null, UICamera.fallThrough). A uGUI Button runs its onClick if interactable; otherwise the
 	// object gets OnPress(true), its UIButton's onClick (with UIButton.current set), OnClick and OnPress(false),
-	// with UICamera.currentTouch.current on it meanwhile. False if nothing could be clicked.
+	// with UICamera.currentTouch.current on it meanwhile. False if nothing could be clicked (none, or its collider is off).
 	public static bool Click(GameObject go)
 	{
 		if (go == null) go = UICamera.fallThrough;
 		if (go == null) return false;
+		var col = go.GetComponent<Collider>();
+		if (col != null && !col.enabled) return false;
 		var b = go.GetComponent<UnityEngine.UI.Button>();
 		if (b != null)
 		{
