@@ -48,10 +48,13 @@ namespace Example
 			GUISound();
 			Obj("GameManager", null, typeof(ConfigCenter));
 			var root = Obj("UI Root", null, typeof(UIRoot));
-			var fader = Obj("FadeManager", root, typeof(Title.FadeManager));
+			var fader = Obj("FadeManager", root, typeof(UITexture), typeof(Title.FadeManager));
 			NovelScene.Dialogs(Obj("DialogPanel", root, typeof(UIPanel)), null);
 			var over = Obj("Gameover", root).Add<SimpleGameover>().Set("fadeManagerObject", fader);
-			var buttons = Obj("ButtonPanel", root, typeof(UIPanel), typeof(TweenAlpha));
+			// The buttons show once the thank-you dialog is closed.
+			var buttons = Obj("ButtonPanel", root, typeof(UIPanel));
+			buttons.GetComponent<UIPanel>().alpha = 0f;
+			Tween<TweenAlpha>(buttons, 0).from = 0f;
 			Button("TitleButton", buttons, over.OnTitleButton, "Title");
 			Button("OfficialSiteButton", buttons, over.OnOfficialSiteButton, "Official site");
 			Activate();

@@ -146,9 +146,11 @@ namespace Example
 				if (!string.IsNullOrEmpty(text) && !IsButton(parent) && parent?.GetComponent<Controller.MessageLinesController>() == null)
 					Console.WriteLine("  " + Path(go.transform) + ": " + text.Replace("\r", "").Replace("\n", "\\n"));
 			}
+			foreach (var s in active.Select(go => go.GetComponent<UISlider>()).Where(s => s != null))
+				Console.WriteLine("  " + Path(s.transform) + ": " + s.value.ToString("0.00", CultureInfo.InvariantCulture));
 			var buttons = active.Where(IsButton).Select(b => b.name + Caption(b));
 			Console.WriteLine("  buttons: " + string.Join(", ", buttons));
-			for (; logShown < EngineHost.Log.Count; logShown++) Console.WriteLine("  log: " + EngineHost.Log[logShown]);
+			for (; logShown < EngineHost.Log.Count; logShown++) Console.WriteLine("  log: " + EngineHost.Log[logShown].Split('\n')[0]);
 		}
 	}
 }
