@@ -23,7 +23,7 @@ namespace Example
 				.Set("xmls", new List<TextAsset> { Load<TextAsset>("Font/charsets") });
 			manager.Add<Style.StyleTable>();
 			manager.Add<ObjectModel.Sprites>();
-			manager.Add<ObjectTable>().Set("objects", new List<TextAsset> { Load<TextAsset>("Objects/objects") });
+			manager.Add<ObjectTable>().Set("objects", new List<TextAsset> { Load<TextAsset>("Objects/objects"), Load<TextAsset>("Objects/gallery") });
 			manager.Add<Parser>().Set("collection", Load<TextAsset>("Collection/collection"));
 
 			Obj("Objects", null).Add<Objects>()
@@ -71,6 +71,7 @@ namespace Example
 			Dialogs(dialogs, input);
 			TempWindows(Obj("TempWindowPanel", root, typeof(UIPanel)));
 			SideMenu(Obj("ControlPanel", root, typeof(UIPanel)), input);
+			NewerScenes.Novel();
 			Activate();
 		}
 
@@ -165,6 +166,7 @@ namespace Example
 			bonus.GetComponentInChildren<BRALANO.CloudController>().pointMeterPanel = Obj("PointMeterPanel", bonus, typeof(UIPanel));
 			Button("DialogButton", bonus, () => { }, "OK");
 			twc.lifeDialogPrefab.GetComponent<LifePointDialog>().dailyBonusPrefab = bonus;
+			ServerJobScenes.DailyBonus(bonus);
 
 			twc.saveDialogPrefab = Dialog("SaveLoadPanel", typeof(SaveLoadPanel));
 			Label("SaveOrLoadLabel", twc.saveDialogPrefab);

@@ -134,9 +134,8 @@ public class AlarmPanel : MonoBehaviour
         var target = DateTime.Now;
         var targetDate = target.Date;
         // If the chosen time has already passed today, the alarm moves to tomorrow. For example,
-        // at 08:10 a choice of 07:00 is set for the next day. The current minute itself stays on
-        // today.
-        if (target.Hour > hour || (target.Hour == hour && target.Minute > minute)) {
+        // at 08:10 a choice of 07:00 or 08:10 is set for the next day.
+        if (target.Hour > hour || (target.Hour == hour && target.Minute >= minute)) {
             targetDate = targetDate.AddDays(1);
         }
 

@@ -54,6 +54,11 @@ public class MultiSceneSound : MonoBehaviour
 /// </summary>
 public class NovelMultiSceneSound : MultiSceneSound
 {
+    private void OnLevelWasLoaded(int level)
+    {
+        if (Application.loadedLevelName == "Novel") FadeOutAndDestroy(1.0f);
+    }
+
     public void FadeOutAndDestroy(float duration)
     {
         StopAllCoroutines();

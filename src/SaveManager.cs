@@ -219,8 +219,12 @@ public class SaveManager
 	public void LoadIndividualSaveState(int index, bool initial)
 	{
 		var game = Singleton<PseudoGame>.Instance;
+		var playing = game.Data;
 		game.Load(SlotFile(index));
-		Singleton<MainThreadController>.Instance.LoadFrom(game.Data, initial);
+		var loaded = game.Data;
+		// The running story keeps its state until LoadFrom puts the loaded one in place.
+		game.Data = playing;
+		Singleton<MainThreadController>.Instance.LoadFrom(loaded, initial);
 	}
 
 	public SaveStructure.IndividualSaveInformation LoadIndividualSaveInformation(int index)

@@ -104,6 +104,7 @@ public class TitleSceneController : MonoBehaviour
             RouteSelectPanel.ProgressLimit = s.progress_limit;
             // The shop opens from progress 4, which is the first character-route threshold.
             shopButton.interactable = s.progress_limit >= 4;
+            Singleton<Controller.TempWindowController>.Instance.NewsDialog(s);
             // The purchase list is requested only after the start call succeeds. Failures are
             // ignored, so the stored limit and the hidden indicator stay as they were.
             ShopAPI();

@@ -121,9 +121,8 @@ public class TutorialWindow : MonoBehaviour
     // page.
     int newIndex = Mathf.FloorToInt((this.scrollView.localPosition.x + 54) / -656);
 
-    // The bound of 12 is fixed, so in the 3-page layout indexes up to 11 are accepted without a
-    // matching dot.
-    if (newIndex > -1 && newIndex < 12 && newIndex != this.currentIndex)
+    // Only pages with a matching dot are accepted.
+    if (newIndex > -1 && newIndex < this.transform.FindChild("Grid").childCount && newIndex != this.currentIndex)
     {
       if (newIndex < 2)
       {

@@ -96,7 +96,7 @@ namespace Controller {
 	    }
 	
 	    Vector2 Normalize(Vector2 x) {
-	        // Flips y against the GameManager resolution so that the origin is the bottom-left;
+	        // Flips y against the GameManager resolution so that the origin is the top-left;
 	        // with height 960, y 100 becomes 860.
 	        x.y = Singleton<GameManager>.Instance.resolution.y - x.y;
 	        return x;

@@ -210,9 +210,11 @@ public class MainThreadController : ThreadController
 		// through LoadFrom.
 		bool loadResult = SaveManager.Instance.InitialLoad();
 		if(!loadResult) {
-			StartWith(initialScenarioId);
+			StartWith(NovelUI.BaseNovelController.Jump ? Singleton<Parser>.Instance.FindId(NovelUI.BaseNovelController.JumpScenarioName) : initialScenarioId);
 			Enable();
 		}
+		// The hand-off from the screen that loaded this scene is used once.
+		NovelUI.BaseNovelController.Load = NovelUI.BaseNovelController.Jump = false;
 		base.Start();
 	}
 }

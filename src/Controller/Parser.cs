@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Linq;
 using ObjectModel;
 using Scenario.Action;
 using Extra.Collection;
@@ -97,6 +98,15 @@ namespace Controller
                 int id = (int)node.attrInt("id");
                 parsedScenario.Add(id, node);
             }
+        }
+
+        /// <summary>
+        /// The id of the scenario named by its name attribute, as the newer screens start one.
+        /// </summary>
+        public int FindId(string name)
+        {
+            foreach (int id in resources.Keys.ToList()) FindXml(id);
+            return parsedScenario.First(p => p.Value.attrString("name") == name).Key;
         }
 
         public XmlNode FindXml(int id)

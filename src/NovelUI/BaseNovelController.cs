@@ -33,7 +33,10 @@ namespace NovelUI
             var id = Singleton<PseudoGame>.Instance.Data.scenarioId;
             if (id == scenarioId) return;
             scenarioId = id;
-            if (novel.OnScenarioStart != null) novel.OnScenarioStart(id.ToString(), string.Empty);
+            // A scenario is reported, and recorded as entered, under its name where it has one.
+            var name = Singleton<Parser>.Instance.FindXml(id).attrString("name") ?? id.ToString();
+            BRALANOProgressUtil.StepIn(name);
+            if (novel.OnScenarioStart != null) novel.OnScenarioStart(name, string.Empty);
         }
     }
 

@@ -54,11 +54,18 @@ namespace UnityEngine
 		// One frame: Start of new scripts, Update, coroutines, end of frame, pending Destroy, pending level load.
 		public static void Step(float deltaTime = 1f / 60)
 		{
+			// While a request is open a frame lasts its time, so that the answer comes within the frames it takes.
+			if (WWW.open > 0) System.Threading.Thread.Sleep((int)(deltaTime * 1000));
 			frame++;
 			now += deltaTime;
 			Time.deltaTime = deltaTime;
-			foreach (var b in behaviours.ToArray())
-				if (b.live && !b.started) { b.started = true; Call(b, "Start", null); }
+			// Scripts that a Start makes start in the same frame too.
+			for (bool again = true; again;)
+			{
+				again = false;
+				foreach (var b in behaviours.ToArray())
+					if (b.live && !b.started) { b.started = again = true; Call(b, "Start", null); }
+			}
 			foreach (var b in behaviours.ToArray())
 				if (b.live && b.started) Call(b, "Update", null);
 			Resume(false);

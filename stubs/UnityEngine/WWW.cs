@@ -24,6 +24,7 @@ namespace UnityEngine
 		readonly CancellationTokenSource cancel = new CancellationTokenSource();
 		volatile Answer answer;
 		long received, total = -1;
+		internal static int open;
 
 		public WWW(string url) : this(url, null, null) { }
 		public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
@@ -31,6 +32,7 @@ namespace UnityEngine
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
 			this.url = url;
+			Interlocked.Increment(ref open);
 			Task.Run(() => Fetch(postData, headers));
 		}
 
@@ -85,6 +87,7 @@ namespace UnityEngine
 			}
 			result.bytes = result.bytes ?? new byte[0];
 			answer = result;
+			Interlocked.Decrement(ref open);
 		}
 
 		async Task Download(Answer result, byte[] postData, Dictionary<string, string> headers)

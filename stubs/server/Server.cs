@@ -18,6 +18,8 @@ namespace StubServer
 	{
 		readonly string root;
 		TcpListener listener;
+		/// <summary>How far the server's clock is set off the real time (the host's hook; a second argument in hours).</summary>
+		public static TimeSpan ClockOffset;
 
 		public Server(string root = null)
 		{
@@ -130,7 +132,7 @@ namespace StubServer
 		string Answer(string api, Dictionary<string, string> form)
 		{
 			var data = JsonNode.Parse(File.ReadAllText(Path.Combine(root, "data.json")));
-			var answer = new JsonObject { ["result"] = true, ["unixtime"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
+			var answer = new JsonObject { ["result"] = true, ["unixtime"] = DateTimeOffset.UtcNow.Add(ClockOffset).ToUnixTimeSeconds() };
 			string value;
 			if (!form.TryGetValue("secret", out value) || value == string.Empty)
 				return Error(answer, "secret is missing");
@@ -164,6 +166,8 @@ namespace StubServer
 
 		static void Main(string[] args)
 		{
+			if (args.Length > 1)
+				ClockOffset = TimeSpan.FromHours(double.Parse(args[1]));
 			int port = new Server().Start(args.Length > 0 ? int.Parse(args[0]) : 8931);
 			Console.WriteLine("Stand-in server on 127.0.0.1:" + port + "; set HTTP_PROXY=http://127.0.0.1:" + port);
 			Thread.Sleep(Timeout.Infinite);

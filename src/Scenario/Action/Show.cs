@@ -60,6 +60,7 @@ namespace Scenario.Action
 		{
 			layer.objectName = objectName;
 			layer.imageName = imageName;
+			Extra.Collection.Gallery.Unlock(objectName, imageName);
 		}
 		public override void SetContentId (int scenarioId, int contentId)
 		{

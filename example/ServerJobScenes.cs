@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using static Example.Scenes;
+
+namespace Example
+{
+	/// <summary>
+	/// What the jobs that go through the server add to the scenes: the daily bonus's closing fade, the title's alarm button
+	/// with its panel, and the shop panel.
+	/// </summary>
+	public static class ServerJobScenes
+	{
+		// The bonus panel fades out (group 1) once its points dialog is closed, and then goes; its meter shows when the flight starts.
+		public static void DailyBonus(GameObject bonus)
+		{
+			bonus.Add<UIPanel>();
+			var fade = Tween<TweenAlpha>(bonus, 1);
+			fade.to = 0f;
+			fade.onFinished.Add(new EventDelegate(() => GameObject.Find("CloudRistrictPanel").GetComponent<BRALANO.CloudController>().VanishDalyBonusPanel()));
+			bonus.transform.FindChild("PointMeterPanel").gameObject.SetActive(false);
+		}
+
+		// The alarm button beside the title's alarm icon; it opens the alarm panel.
+		public static void AlarmButton(GameObject parent)
+		{
+			var panel = Panel("AlarmPanel", typeof(AlarmPanel));
+			var voice = UObj("VoiceSelection", panel, typeof(ScrollRect), typeof(uLUUI.uLUUIScrollSnap));
+			var hour = UObj("HourSelection", panel, typeof(ScrollRect), typeof(uLUUI.uLUUIScrollSnap));
+			var minute = UObj("MinuteSelection", panel, typeof(ScrollRect), typeof(uLUUI.uLUUIScrollSnap));
+			UButton("SampleVoiceButton", panel, go => Up<AlarmPanel>(go).OnSampleVoiceButton());
+			UButton("SetButton", panel, go => Up<AlarmPanel>(go).OnSetButton());
+			// Page 0 of the voices is the random one.
+			panel.GetComponent<AlarmPanel>().Set("voiceSelection", voice.GetComponent<uLUUI.uLUUIScrollSnap>())
+				.Set("hourSelection", hour.GetComponent<uLUUI.uLUUIScrollSnap>()).Set("minuteSelection", minute.GetComponent<uLUUI.uLUUIScrollSnap>())
+				.Set("characterImage", UObj("CharacterImage", panel).Add<Image>()).Set("alarmSetButtonText", Text("SetButtonText", panel, "Set Alarm"))
+				.Set("characterSprites", Sprites("alarm_chara", 7))
+				.Set("alarmVoice", new[] { "01", "02", "03", "04", "05", "06" }.Select(n => new AudioClip("alarm_voice" + n)).ToArray());
+			var button = UObj("AlarmButton", parent, typeof(Image), typeof(Button));
+			var sprites = Sprites("alarm_button", 2);
+			button.Add<AlarmButton>().Set("onSprite", sprites[1]).Set("offSprite", sprites[0]).Set("alarmPanelPrefab", panel);
+			button.GetComponent<Image>().sprite = sprites[0];
+		}
+
+		// The shop panel that the route-select panel opens: a row per passport (innerId 0-2) and the club house (100).
+		public static GameObject ShopPanel()
+		{
+			var panel = Panel("ShopPanel", typeof(BRALANOShopPanel));
+			var items = UObj("ShopItems", panel);
+			items.SetActive(false);
+			var indicator = UObj("DiscountIndicator", panel).Add<Image>();
+			indicator.gameObject.SetActive(false);
+			var buttons = new List<BRALANOShopItemButton>();
+			var names = new[] { "Kotori", "Amane", "Others", "ClubHouse" };
+			var ids = new[] { 0, 1, 2, 100 };
+			for (int i = 0; i < names.Length; i++) {
+				var row = UObj(names[i] + "Item", items);
+				buttons.Add(row.Add<BRALANOShopItemButton>().Set("innerId", ids[i]).Set("comingSoonSprite", Sprites("comingsoon", 1)[0])
+					.Set("button", UObj("BuyButton", row).Add<Button>()).Set("text", Text("PriceText", row, ""))
+					.Set("nameText", Text("NameText", row, names[i])).Set("image", UObj("Image", row).Add<Image>())
+					.Set("discountImage", UObj("DiscountImage", row).Add<Image>()).Set("discountIndicatorImage", indicator));
+			}
+			var discounts = Sprites("discount", 3);
+			panel.GetComponent<BRALANOShopPanel>().Set("shopItemsRoot", items).Set("itemButtons", buttons)
+				.Set("discount33", discounts[0]).Set("discount66", discounts[1]).Set("discountSP", discounts[2]);
+			UButton("RestoreButton", panel, go => Up<BRALANOShopPanel>(go).OnRestoreButton());
+			return panel;
+		}
+
+		// A modal panel prefab: its title and its close button.
+		static GameObject Panel(string name, Type type)
+		{
+			var panel = Prefab(name, typeof(RectTransform), typeof(BRALANOModalPanelBase), type);
+			panel.GetComponent<BRALANOModalPanelBase>().Set("titleText", Text("TitleText", panel, ""));
+			UButton("CloseButton", panel, go => Up<BRALANOModalPanelBase>(go).Close());
+			return panel;
+		}
+
+		static GameObject UObj(string name, GameObject parent, params Type[] components)
+		{
+			var go = Obj(name, parent, components);
+			go.Add<RectTransform>();
+			return go;
+		}
+
+		static Text Text(string name, GameObject parent, string text)
+		{
+			var t = UObj(name, parent).Add<Text>();
+			t.text = text;
+			return t;
+		}
+
+		// A uGUI button whose click, as stored in a scene file, stays with the clones of its prefab.
+		static void UButton(string name, GameObject parent, Action<GameObject> act)
+		{
+			UObj(name, parent, typeof(Image), typeof(Button)).Add<PersistentClick>().act = act;
+		}
+
+		static T Up<T>(GameObject go) where T : Component
+		{
+			for (var t = go.transform; t != null; t = t.parent)
+				if (t.GetComponent<T>() != null) return t.GetComponent<T>();
+			return null;
+		}
+
+		// Blank sprites named prefix0, prefix1, ...
+		static Sprite[] Sprites(string prefix, int count)
+		{
+			var sprites = new Sprite[count];
+			for (int i = 0; i < count; i++) sprites[i] = new Sprite { name = prefix + i };
+			return sprites;
+		}
+	}
+
+	/// <summary>A button listener that a prefab's clones keep.</summary>
+	public class PersistentClick : MonoBehaviour
+	{
+		public Action<GameObject> act;
+
+		void Awake()
+		{
+			GetComponent<Button>().onClick.AddListener(() => act(gameObject));
+		}
+	}
+}
