@@ -58,6 +58,8 @@ namespace Example
 			var panel = Obj("UIPanel", canvas, typeof(RectTransform), typeof(Image));
 			panel.GetComponent<Image>().color = new Color(1, 1, 1, 0);
 			var shop = Obj("ShopButton", panel, typeof(RectTransform), typeof(Image), typeof(Button));
+			var shopPanel = ServerJobScenes.ShopPanel();
+			shop.GetComponent<Button>().onClick.AddListener(() => BRALANOModalPanelShower.Show(shopPanel, "Shop"));
 			var discount = Obj("DiscountIndicator", shop, typeof(RectTransform), typeof(Image));
 			var alarm = Obj("AlarmIcon", panel, typeof(RectTransform), typeof(Image));
 			ServerJobScenes.AlarmButton(panel);
@@ -75,6 +77,7 @@ namespace Example
 			twc.tutorialPrefab = Tutorial();
 			Button("StartButton", root, twc.StartNovel, "Start");
 			Button("LoadButton", root, () => twc.LoadDialog(), "Load");
+			Button("TutorialButton", root, () => twc.TutorialDialog(), "How to get Wings");
 			Activate();
 		}
 

@@ -1,2 +1,0 @@
-namespace UnityEngine.Events { }
-namespace UnityEngine.EventSystems { }
