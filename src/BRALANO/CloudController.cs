@@ -92,7 +92,7 @@ namespace BRALANO
 				var rotation = needleSprite.transform.localRotation;
 				var euler = rotation.eulerAngles;
 				// Each score step is 30 degrees on the dial, so an index of 2 stops the needle
-				// once its z angle falls below 330.
+				// once its z angle falls below 300.
 				if(euler.z < 360-finalScoreIndex*30)
 				{	//止まる
 					Debug.Log("Rising Finished");
