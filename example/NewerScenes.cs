@@ -1,5 +1,3 @@
-using System;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using static Example.Scenes;
@@ -18,47 +16,20 @@ namespace Example
 			EngineHost.RegisterScene("WaitForUpdate", WaitForUpdate);
 		}
 
-		// A uGUI object; roots are held back until Activate like the other scene objects.
-		static GameObject U(string name, GameObject parent, params Type[] components)
-		{
-			return Obj(name, parent, components.Prepend(typeof(RectTransform)).ToArray());
-		}
-
-		static Text Text(string name, GameObject parent, string text = "")
-		{
-			var t = U(name, parent).Add<Text>();
-			t.text = text;
-			return t;
-		}
-
-		// A uGUI button; act gets the clicked object (a prefab clone its own), as the server jobs' buttons do.
-		static GameObject UButton(string name, GameObject parent, Action<GameObject> act)
-		{
-			var go = U(name, parent, typeof(Image), typeof(Button));
-			go.Add<PersistentClick>().act = act;
-			return go;
-		}
-
-		static T Up<T>(GameObject go) where T : Component
-		{
-			for (var t = go.transform; t != null; t = t.parent) if (t.GetComponent<T>() != null) return t.GetComponent<T>();
-			return null;
-		}
-
 		static GameObject Canvas()
 		{
 			Obj("GameManager", null, typeof(ConfigCenter));
 			var root = Obj("UI Root", null, typeof(UIRoot));
 			NovelScene.Dialogs(Obj("DialogPanel", root, typeof(UIPanel)), null);
-			return U("Canvas", null, typeof(uLUUI.uLUUIRoot));
+			return UObj("Canvas", null, typeof(uLUUI.uLUUIRoot));
 		}
 
 		// The route select: the common routes and the character routes with their shop badge, name and progress.
 		static void RouteSelect()
 		{
 			GUISound();
-			var panel = U("RouteSelectPanel", Canvas());
-			var locked = new Sprite();
+			var panel = UObj("RouteSelectPanel", Canvas());
+			var locked = new Sprite { name = "locked" };
 			var select = panel.Add<RouteSelectPanel>();
 			foreach (var n in new[] { "wh", "jc", "fc" }) {
 				var b = UButton(n, panel, go => { }).Add<BRALANOCommonRouteButton>();
@@ -69,7 +40,7 @@ namespace Example
 				var b = UButton(names[i], panel, go => { }).Add<BRALANOCharaRouteButton>();
 				b.GetComponent<Image>().sprite = new Sprite();
 				b.passportId = i;
-				b.Set("routeId", i).Set("unavailableSprite", locked).Set("shopImage", U("Shop", b.gameObject).Add<Image>())
+				b.Set("routeId", i).Set("unavailableSprite", locked).Set("shopImage", UObj("Shop", b.gameObject).Add<Image>())
 					.Set("nameText", Text("Name", b.gameObject, names[i])).Set("progressText", Text("Progress", b.gameObject));
 				select.Set(names[i], b);
 			}
@@ -84,11 +55,11 @@ namespace Example
 			var controller = Obj("NovelController", null).Add<MultiLanguageNovelController>();
 			controller.gameObject.Add<NovelProceedingGatekeeper>();
 			controller.gameObject.Add<AutoSaveController>().Set("novelController", controller);
-			var canvas = U("Canvas", null, typeof(uLUUI.uLUUIRoot));
-			var ui = U("NovelUIPanel", canvas).Add<NovelUIPanel>();
+			var canvas = UObj("Canvas", null, typeof(uLUUI.uLUUIRoot));
+			var ui = UObj("NovelUIPanel", canvas).Add<NovelUIPanel>();
 			var menu = UButton("MenuButton", ui.gameObject, go => { });
 			menu.Add<TweenPosition>().enabled = false;
-			var sidebar = U("Sidebar", ui.gameObject);
+			var sidebar = UObj("Sidebar", ui.gameObject);
 			sidebar.Add<TweenPosition>().enabled = false;
 			UButton("SaveButton", sidebar, go => ui.OnSaveLoadButton(true));
 			UButton("LoadButton", sidebar, go => ui.OnSaveLoadButton(false));
@@ -107,10 +78,10 @@ namespace Example
 			panel.Add<BRALANOModalPanelBase>().Set("titleText", Text("PanelTitle", panel));
 			UButton("CloseButton", panel, go => Up<BRALANOModalPanelBase>(go).Close());
 			var row = Prefab("SaveDataItem", typeof(RectTransform), typeof(Image), typeof(Button));
-			U("Image", row, typeof(RawImage));
+			UObj("Image", row, typeof(RawImage));
 			foreach (var n in new[] { "Title", "Date", "Body", "Number" }) Text(n, row);
-			var list = U("ScrollView", panel);
-			list.Add<BRALANOSaveDataScrollViewItemFeeder>().Set("itemPrefab", row).Set("contentRoot", U("Content", list));
+			var list = UObj("ScrollView", panel);
+			list.Add<BRALANOSaveDataScrollViewItemFeeder>().Set("itemPrefab", row).Set("contentRoot", UObj("Content", list));
 			return panel;
 		}
 
@@ -118,7 +89,7 @@ namespace Example
 		static void WaitForUpdate()
 		{
 			NovelScene.Build();
-			var panel = U("WaitForUpdatePanel", GameObject.Find("Canvas"));
+			var panel = UObj("WaitForUpdatePanel", GameObject.Find("Canvas"));
 			var wait = panel.Add<WaitForUpdatePanel>();
 			var shop = UButton("ShopButton", panel, go => { });
 			var route = UButton("RouteSelectButton", panel, go => Application.LoadLevel("RouteSelect"));

@@ -132,7 +132,7 @@ namespace Example
 		}
 
 		// A dialog prefab: its fades, a back sprite and its message label.
-		static GameObject Dialog(string name, System.Type type)
+		public static GameObject Dialog(string name, System.Type type)
 		{
 			var go = Prefab(name, type);
 			DialogTweens(go);
@@ -141,7 +141,7 @@ namespace Example
 			return go;
 		}
 
-		static GameObject Close(GameObject dialog)
+		public static GameObject Close(GameObject dialog)
 		{
 			return Button("CloseButton", dialog, () => Clicked<DialogBase>().HideDialogue(), "Close");
 		}

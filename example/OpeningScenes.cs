@@ -50,45 +50,36 @@ namespace Example
 			GUISound();
 			Obj("GameManager", null, typeof(ConfigCenter), typeof(PresentQueue), typeof(StartUp));
 			Obj("NovelMultiSceneSound", null, typeof(AudioSource), typeof(NovelMultiSceneSound));
-			var canvas = Obj("Canvas", null, typeof(RectTransform), typeof(uLUUI.uLUUIRoot));
+			var canvas = UObj("Canvas", null, typeof(uLUUI.uLUUIRoot));
 			canvas.GetComponent<RectTransform>().sizeDelta = new Vector2(1280, 720);
-			var bg = Obj("Background", canvas, typeof(RectTransform), typeof(Image));
+			var bg = UObj("Background", canvas, typeof(Image));
 			bg.GetComponent<RectTransform>().sizeDelta = new Vector2(1280, 1440);
 			// The menu shows once the background has scrolled or a tap skips it.
-			var panel = Obj("UIPanel", canvas, typeof(RectTransform), typeof(Image));
+			var panel = UObj("UIPanel", canvas, typeof(Image));
 			panel.GetComponent<Image>().color = new Color(1, 1, 1, 0);
-			var shop = Obj("ShopButton", panel, typeof(RectTransform), typeof(Image), typeof(Button));
+			var shop = UObj("ShopButton", panel, typeof(Image), typeof(Button));
 			var shopPanel = ServerJobScenes.ShopPanel();
 			shop.GetComponent<Button>().onClick.AddListener(() => BRALANOModalPanelShower.Show(shopPanel, "Shop"));
-			var discount = Obj("DiscountIndicator", shop, typeof(RectTransform), typeof(Image));
-			var alarm = Obj("AlarmIcon", panel, typeof(RectTransform), typeof(Image));
+			var discount = UObj("DiscountIndicator", shop, typeof(Image));
+			var alarm = UObj("AlarmIcon", panel, typeof(Image));
 			ServerJobScenes.AlarmButton(panel);
 			var title = Obj("TitleSceneController", canvas).Add<TitleSceneController>();
 			title.Set("shopButton", shop.GetComponent<Button>()).Set("backgroundImage", bg.GetComponent<Image>())
 				.Set("discountIndicatorImage", discount.GetComponent<Image>()).Set("uiPanel", panel).Set("alarmIcon", alarm)
 				.Set("titleBGM", Load<AudioClip>("Sounds/bgm01"));
-			Obj("GalleryButton", panel, typeof(RectTransform), typeof(Button)).GetComponent<Button>().onClick.AddListener(title.OnGalleryButton);
-			Obj("OnPressListener", canvas, typeof(RectTransform), typeof(OnPressListener));
+			UObj("GalleryButton", panel, typeof(Button)).GetComponent<Button>().onClick.AddListener(title.OnGalleryButton);
+			UObj("OnPressListener", canvas, typeof(OnPressListener));
 			var root = Obj("UI Root", null, typeof(UIRoot));
 			Obj("FadeManager", root, typeof(UITexture), typeof(Title.FadeManager));
 			NovelScene.Dialogs(Obj("DialogPanel", root, typeof(UIPanel)), null);
 			var twc = NovelScene.TempWindows(Obj("TempWindowPanel", root, typeof(UIPanel)));
-			twc.newsPrefab = Dialog("NewsPanel", typeof(Title.NewsPanel));
+			twc.newsPrefab = NovelScene.Dialog("NewsPanel", typeof(Title.NewsPanel));
+			NovelScene.Close(twc.newsPrefab);
 			twc.tutorialPrefab = Tutorial();
 			Button("StartButton", root, twc.StartNovel, "Start");
 			Button("LoadButton", root, () => twc.LoadDialog(), "Load");
 			Button("TutorialButton", root, () => twc.TutorialDialog(), "How to get Wings");
 			Activate();
-		}
-
-		// A dialog prefab: its fades, its message label and its close button.
-		static GameObject Dialog(string name, System.Type type)
-		{
-			var go = Prefab(name, type);
-			DialogTweens(go);
-			Label("Label", go);
-			Button("CloseButton", go, () => Clicked<DialogBase>().HideDialogue(), "Close");
-			return go;
 		}
 
 		// The tutorial: pages of text in a scroll view (656 pixels apart, 54 off centre), the dots, the step picture and the buttons.

@@ -119,7 +119,7 @@ namespace Example
 			return Mathf.Abs(p.x) <= 660f && Mathf.Abs(p.y) <= 380f;
 		}
 
-		static string Text(GameObject go)
+		public static string Text(GameObject go)
 		{
 			var mesh = go.GetComponent<TextMesh>();
 			if (mesh != null) return go.renderer != null && go.renderer.enabled ? mesh.text : null;

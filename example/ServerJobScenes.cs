@@ -58,7 +58,7 @@ namespace Example
 			for (int i = 0; i < names.Length; i++) {
 				var row = UObj(names[i] + "Item", items);
 				buttons.Add(row.Add<BRALANOShopItemButton>().Set("innerId", ids[i]).Set("comingSoonSprite", Sprites("comingsoon", 1)[0])
-					.Set("button", UObj("BuyButton", row).Add<Button>()).Set("text", Text("PriceText", row, ""))
+					.Set("button", UObj("BuyButton", row).Add<Button>()).Set("text", Text("PriceText", row))
 					.Set("nameText", Text("NameText", row, names[i])).Set("image", UObj("Image", row).Add<Image>())
 					.Set("discountImage", UObj("DiscountImage", row).Add<Image>()).Set("discountIndicatorImage", indicator));
 			}
@@ -73,36 +73,9 @@ namespace Example
 		static GameObject Panel(string name, Type type)
 		{
 			var panel = Prefab(name, typeof(RectTransform), typeof(BRALANOModalPanelBase), type);
-			panel.GetComponent<BRALANOModalPanelBase>().Set("titleText", Text("TitleText", panel, ""));
+			panel.GetComponent<BRALANOModalPanelBase>().Set("titleText", Text("TitleText", panel));
 			UButton("CloseButton", panel, go => Up<BRALANOModalPanelBase>(go).Close());
 			return panel;
-		}
-
-		static GameObject UObj(string name, GameObject parent, params Type[] components)
-		{
-			var go = Obj(name, parent, components);
-			go.Add<RectTransform>();
-			return go;
-		}
-
-		static Text Text(string name, GameObject parent, string text)
-		{
-			var t = UObj(name, parent).Add<Text>();
-			t.text = text;
-			return t;
-		}
-
-		// A uGUI button whose click, as stored in a scene file, stays with the clones of its prefab.
-		static void UButton(string name, GameObject parent, Action<GameObject> act)
-		{
-			UObj(name, parent, typeof(Image), typeof(Button)).Add<PersistentClick>().act = act;
-		}
-
-		static T Up<T>(GameObject go) where T : Component
-		{
-			for (var t = go.transform; t != null; t = t.parent)
-				if (t.GetComponent<T>() != null) return t.GetComponent<T>();
-			return null;
 		}
 
 		// Blank sprites named prefix0, prefix1, ...
@@ -111,17 +84,6 @@ namespace Example
 			var sprites = new Sprite[count];
 			for (int i = 0; i < count; i++) sprites[i] = new Sprite { name = prefix + i };
 			return sprites;
-		}
-	}
-
-	/// <summary>A button listener that a prefab's clones keep.</summary>
-	public class PersistentClick : MonoBehaviour
-	{
-		public Action<GameObject> act;
-
-		void Awake()
-		{
-			GetComponent<Button>().onClick.AddListener(() => act(gameObject));
 		}
 	}
 }

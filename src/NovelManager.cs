@@ -36,8 +36,8 @@ public class NovelManager
     public static void DeleteCache()
     {
         var storage = Asset.StorageObserver.Instance;
-        foreach (var path in Directory.GetFiles(storage.RootDir, "*", SearchOption.AllDirectories)) {
-            if (!storage.Remove(path)) File.Delete(path);
+        foreach (var path in Helper.FileUtils.List(storage.RootDir)) {
+            if (!storage.Remove(path)) Helper.FileUtils.Delete(path);
         }
     }
 }

@@ -239,7 +239,7 @@ public class SaveManager
 		return info;
 	}
 
-	public Texture LoadIndividualSaveScreenShot(int index)
+	public Texture2D LoadIndividualSaveScreenShot(int index)
 	{
 		return ES2.LoadImage(ScreenShotFile(index));
 	}
@@ -250,7 +250,7 @@ public class SaveManager
 		if (!DoesIndividualSaveExist(index))
 			return null;
 		var info = LoadIndividualSaveInformation(index);
-		info.screenShot = ES2.LoadImage(ScreenShotFile(index));
+		info.screenShot = LoadIndividualSaveScreenShot(index);
 		return info;
 	}
 	#endregion

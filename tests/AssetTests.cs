@@ -1,5 +1,4 @@
 using System.IO;
-using System.Threading;
 using Asset;
 using UnityEngine;
 using Xunit;
@@ -10,9 +9,8 @@ public class AssetTests
 	[Fact]
 	public void CacheDeletesTheOldestDownloadsPastItsMaximum()
 	{
-		EngineHost.Reset();
+		TestHost.Fresh();
 		var cache = Path.Combine(Application.persistentDataPath, "cache");
-		if (Directory.Exists(cache)) Directory.Delete(cache, true);
 		StorageObserver.Instance.MaxCacheSize = 2500;
 		var names = new[] { "a.png", "b.png", "c.png" };
 		foreach (var name in names)
@@ -21,8 +19,7 @@ public class AssetTests
 			var picture = new AssetCounter<Picture>(new Picture(), new LocalLocation(name));
 			bool done = false;
 			picture.Download(() => done = true);
-			for (int i = 0; i < 1000 && !done; i++) { EngineHost.Step(); Thread.Sleep(2); }
-			Assert.True(done);
+			TestHost.StepUntil(() => done);
 			Assert.True(picture.IsOnLocal);
 		}
 		Assert.False(File.Exists(Path.Combine(cache, "a.png")));

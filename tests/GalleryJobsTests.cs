@@ -1,34 +1,17 @@
 using System.IO;
 using System.Linq;
+using System.Xml;
 using Controller;
 using Example;
 using NovelUI;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
+using static TestHost;
 
-// The gallery scene, the asset cache and the newer screens, run as the example's builders join them.
+// The gallery scene and its album, and the newer screens, run as the example's builders join them.
 public class GalleryJobsTests
 {
-	static void Start(string scene)
-	{
-		EngineHost.Reset();
-		EngineHost.PersistentDataPath = Directory.CreateTempSubdirectory("gallery-").FullName;
-		Scenes.RegisterAll();
-		BaseNovelController.Load = BaseNovelController.Jump = false;
-		SaveManager.Instance.nonConsumableItems.Clear();
-		AlbumManager.Instance.InitUnlockedCGList();
-		Application.LoadLevel(scene);
-		EngineHost.StepSeconds(1.5f);
-	}
-
-	static void Do(params string[] command)
-	{
-		Program.Run(command);
-		EngineHost.StepSeconds(1f);
-	}
-
-	static GameObject Find(string name) { return Program.Objects().LastOrDefault(o => o.name == name && Program.Active(o)); }
-
 	[Fact]
 	public void StoryUnlocksTheGridWhoseCGOpensZoomsAndClosesAndSpecialsComeFromTheServer()
 	{
@@ -36,7 +19,7 @@ public class GalleryJobsTests
 		// The special list is kept for a day in the process; this run fetches it afresh.
 		typeof(Gallery.SPContentsContainer).GetField("_instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
 		Application.LoadLevel("Gallery");
-		TestServer.StepUntil(() => ES2.Exists("icon1.png") && File.Exists(Application.persistentDataPath + "/cache/street.png"));
+		StepUntil(() => ES2.Exists("icon1.png") && File.Exists(Application.persistentDataPath + "/cache/street.png"));
 		Do("click", "EventButton");
 		// The room was shown: its CG has a thumbnail and opens; the girl's is still locked.
 		Assert.NotNull(Find("000").GetComponent<UITexture>().mainTexture);
@@ -60,15 +43,68 @@ public class GalleryJobsTests
 		Assert.NotNull(Find("SpIcon").GetComponent<UITexture>().mainTexture);
 	}
 
+	// An image of the gallery shown in the story unlocks its CG variant or movie, and the unlocks are stored.
+	[Fact]
+	public void ShownGalleryImagesUnlockTheirAlbumEntries()
+	{
+		Fresh();
+		var album = AlbumManager.Instance;
+		var doc = new XmlDocument();
+		doc.LoadXml("<collection><gallery>"
+			+ "<imagearray thumbnail='kot'><image object='Gallery_KOT_00' image='001'/><image object='Gallery_KOT_00' image='002'/></imagearray>"
+			+ "<imagearray thumbnail='age'><image object='Gallery_AGE_01' image='001'/></imagearray>"
+			+ "<movie object='Opening' image='op'/></gallery></collection>");
+		new Extra.Collection.Gallery(doc.GetElementsByTagName("gallery")[0]).Register();
+
+		Assert.False(album.IsUnlocked(AlbumManager.AlbumUnlockTypeCGKey, 0, string.Empty));
+		Extra.Collection.Gallery.Unlock("Gallery_KOT_00", "002");
+		Extra.Collection.Gallery.Unlock("room", "001");
+		Extra.Collection.Gallery.Unlock("Gallery_KOT_00", "002");
+		// One variant opens the CG in the grid; the viewer shows only the variants seen.
+		Assert.True(album.IsUnlocked(AlbumManager.AlbumUnlockTypeCGKey, 0, string.Empty));
+		Assert.True(album.IsUnlocked(AlbumManager.AlbumUnlockTypeCGKey, 0, "Gallery_KOT_00:002"));
+		Assert.False(album.IsUnlocked(AlbumManager.AlbumUnlockTypeCGKey, 0, "Gallery_KOT_00:001"));
+		Assert.False(album.IsUnlocked(AlbumManager.AlbumUnlockTypeCGKey, 1, string.Empty));
+		Extra.Collection.Gallery.Unlock("Opening", "op");
+		Assert.True(album.IsUnlocked(AlbumManager.AlbumUnlockTypeMovieKey, 0, null));
+
+		new SaveManager();
+		Assert.Equal(new[] { "0 Gallery_KOT_00:002" }, album.UnlockedCgs);
+		Assert.Equal(new[] { 0 }, album.UnlockedMovies);
+	}
+
+	[Fact]
+	public void RouteButtonsFollowProgressPassportsAndEnteredScenarios()
+	{
+		Start("RouteSelect", 0.5f, () => { RouteSelectPanel.ProgressLimit = 5; SaveManager.Instance.nonConsumableItems.Add("passport0"); });
+		var routes = new[] { "kotori", "amane", "ageha", "twins" };
+		string State(string route)
+		{
+			var b = Find(route);
+			if (b.GetComponent<Image>().sprite.name == "locked") return "locked";
+			if (Program.Active(b.transform.FindChild("Shop").gameObject)) return "not bought";
+			return b.GetComponent<Button>().interactable ? "playable" : "bought";
+		}
+		Assert.Equal(new[] { "bought", "not bought", "locked", "locked" }, routes.Select(State));
+		Assert.False(Program.Active(Find("ageha").transform.FindChild("Name").gameObject));
+		Assert.True(Find("wh").GetComponent<Button>().interactable);
+		Assert.False(Find("jc").GetComponent<Button>().interactable);
+
+		// A route not bought opens the shop; what is bought and entered there shows once it closes.
+		Do("click", "amane");
+		Assert.Equal("Shop", Find("TitleText").GetComponent<Text>().text);
+		SaveManager.Instance.nonConsumableItems.Add("passport1");
+		BRALANOProgressUtil.StepIn("co2_001");
+		Do("click", "CloseButton");
+		Assert.Equal(new[] { "playable", "playable", "locked", "locked" }, routes.Select(State));
+		Assert.False(UIHost.Click(Find("ageha")));
+	}
+
 	[Fact]
 	public void PlayableRouteStartsTheNovelAtItsNamedScenario()
 	{
-		Start("RouteSelect");
-		RouteSelectPanel.ProgressLimit = 2;
-		BRALANOProgressUtil.StepIn("co1_011");
-		Application.LoadLevel("RouteSelect");
-		EngineHost.StepSeconds(0.5f);
-		Assert.False(Find("fc").GetComponent<UnityEngine.UI.Button>().interactable);
+		Start("RouteSelect", 0.5f, () => { RouteSelectPanel.ProgressLimit = 2; BRALANOProgressUtil.StepIn("co1_011"); });
+		Assert.False(Find("fc").GetComponent<Button>().interactable);
 		Do("click", "jc");
 		Do("click", "OK");
 		EngineHost.StepSeconds(2f);
@@ -99,7 +135,7 @@ public class GalleryJobsTests
 		RouteSelectPanel.ProgressLimit = 7;
 		Application.LoadLevel("WaitForUpdate");
 		EngineHost.StepSeconds(1f);
-		Assert.StartsWith("Thank you for playing!\r\n\r\nAdditional heroines", Find("Message").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.StartsWith("Thank you for playing!\r\n\r\nAdditional heroines", Find("Message").GetComponent<Text>().text);
 		Assert.True(Find("ShopButton") != null && Find("WaitForUpdateText") == null);
 	}
 }

@@ -1,44 +1,19 @@
 using System.IO;
-using System.Linq;
 using Controller;
 using Example;
-using NovelUI;
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 // The novel scene's jobs (input, backlog, side menu, save/load, config) and the ending screen, run as the example joins them.
 public class NovelJobsTests
 {
-	static void Start(string scene = "Novel")
-	{
-		EngineHost.Reset();
-		EngineHost.PersistentDataPath = Directory.CreateTempSubdirectory("jobs-").FullName;
-		Scenes.RegisterAll();
-		BaseNovelController.Load = BaseNovelController.Jump = false;
-		Application.LoadLevel(scene);
-		EngineHost.StepSeconds(1.5f);
-	}
-
-	// One command of the example, then a little time.
-	static void Do(params string[] command)
-	{
-		Program.Run(command);
-		EngineHost.StepSeconds(0.5f);
-	}
-
-	static GameObject Find(string name) { return Program.Objects().LastOrDefault(o => o.name == name && Program.Active(o)); }
-
-	static bool Shows(string text)
-	{
-		return Program.Objects().Any(o => Program.Shown(o) && (o.GetComponent<TextMesh>()?.text ?? o.GetComponent<UILabel>()?.text) == text);
-	}
-
 	static int WordId { get { return Singleton<PseudoGame>.Instance.Data.wordId; } }
 
 	[Fact]
 	public void PinchHidesTheWindowUntilATapHoldingSkipAdvancesAndAutoMovesOn()
 	{
-		Start();
+		Start("Novel");
 		Do("pinch", "640", "360", "20");
 		Assert.False(Shows("Good morning."));
 		Do("tap", "640", "100");
@@ -54,7 +29,7 @@ public class NovelJobsTests
 	[Fact]
 	public void UpperVerticalSwipeListsPastMessagesAndCloseReturnsToTheWindow()
 	{
-		Start();
+		Start("Novel");
 		Do("tap", "640", "100");
 		EngineHost.StepSeconds(1);
 		Do("swipe", "640", "100", "0", "300");
@@ -70,7 +45,7 @@ public class NovelJobsTests
 	[Fact]
 	public void SideMenuAutosavesClosesOnAnOutsideTapAndEachItemDoesItsJob()
 	{
-		Start();
+		Start("Novel");
 		Do("click", "LMenuButton");
 		Assert.True(SaveManager.Instance.DoesIndividualSaveExist(SaveManager.AutoSaveLoadNumber));
 		Assert.True(Program.Shown(Find("05_SaveButton")));
@@ -90,7 +65,7 @@ public class NovelJobsTests
 			("10_ContactButton", () => Find("DialogSubmitForm(Clone)") != null),
 		};
 		foreach (var (item, done) in jobs) {
-			Start();
+			Start("Novel");
 			Do("click", "LMenuButton");
 			Do("click", item);
 			Assert.True(done(), item);
@@ -98,7 +73,7 @@ public class NovelJobsTests
 		Do("click", "Yes");
 		EngineHost.StepSeconds(1);
 		Assert.Equal("Novel", Application.loadedLevelName);
-		Start();
+		Start("Novel");
 		Do("click", "LMenuButton");
 		Do("click", "07_TitleButton");
 		Do("click", "Yes");
@@ -109,7 +84,7 @@ public class NovelJobsTests
 	[Fact]
 	public void SlotSavedFromTheMenuShowsItsCaptionAndLoadsBackAfterAsking()
 	{
-		Start();
+		Start("Novel");
 		Do("click", "LMenuButton");
 		Do("click", "05_SaveButton");
 		Do("click", "DataPanel0");
@@ -134,7 +109,7 @@ public class NovelJobsTests
 	[Fact]
 	public void ConfigSlidersReachSpeedVolumeAndWindowAndResetRestoresDefaults()
 	{
-		Start();
+		Start("Novel");
 		Do("click", "LMenuButton");
 		Do("click", "08_ConfigButton");
 		var bgm = Singleton<Sounds>.Instance.GetComponent<AudioSource>();

@@ -1,76 +1,56 @@
 using System;
 using System.IO;
-using System.Linq;
 using Controller;
 using Example;
 using LanmeTia;
-using NovelUI;
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 // The opening scenes as the example joins them: splash download, movie, title and tutorial, against the server stand-in.
 public class OpeningTests
 {
 	const string Ask = "Initial contents download is starting. The total download size is about 50MB. Continue?";
 
-	static void Start(string scene, Action before = null)
-	{
-		EngineHost.Reset();
-		EngineHost.PersistentDataPath = Directory.CreateTempSubdirectory("opening-").FullName;
-		Scenes.RegisterAll();
-		before?.Invoke();
-		BaseNovelController.Load = BaseNovelController.Jump = false;
-		Application.LoadLevel(scene);
-		EngineHost.StepSeconds(0.1f);
-	}
-
-	static void Click(string name)
-	{
-		Program.Run(new[] { "click", name });
-		EngineHost.StepSeconds(0.5f);
-	}
-
-	static bool Shows(string text)
-	{
-		return Program.Objects().Any(o => Program.Shown(o) && o.GetComponent<UILabel>()?.text == text);
-	}
-
 	static string Dot(int i) { return GameObject.Find("TutorialDot" + i.ToString("D2")).GetComponent<UISprite>().spriteName; }
 
 	[Fact]
 	public void SplashAsksDownloadsRetriesAfterANetworkErrorAndNextGoesStraightToMovie()
 	{
-		Start("Splash");
+		Start("Splash", 0.1f);
 		Assert.True(Shows("Application binary is broken! Re-install or report us from store!"));
-		Click("OK");
-		TestServer.StepUntil(() => Shows(Ask));
+		Do("click", "OK");
+		StepUntil(() => Shows(Ask));
 		var readme = Path.Combine(AppContext.BaseDirectory, "server/static/novel/api/contents/1/bundle_android/readme.txt");
 		File.Move(readme, readme + ".away");
 		try {
-			Click("OK");
-			TestServer.StepUntil(() => Shows("A network error has occured. Please retry after connection has been restored. Download will be resumed."));
+			Do("click", "OK");
+			StepUntil(() => Shows("A network error has occured. Please retry after connection has been restored. Download will be resumed."));
 		} finally {
 			File.Move(readme + ".away", readme);
 		}
-		Click("OK");
-		TestServer.StepUntil(() => Shows(Ask));
-		Click("OK");
-		TestServer.StepUntil(() => Shows("Complete!"));
+		Do("click", "OK");
+		StepUntil(() => Shows(Ask));
+		Do("click", "OK");
+		StepUntil(() => Shows("Complete!"));
 		Assert.Equal(1f, GameObject.Find("Progress Bar").GetComponent<UIProgressBar>().value);
 		Assert.Equal("128", GameObject.Find("TotalLabel").GetComponent<UILabel>().text);
 		Assert.Equal(File.ReadAllBytes(readme), File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "Assets/readme.txt")));
-		TestServer.StepUntil(() => Application.loadedLevelName == "Movie");
+		StepUntil(() => Application.loadedLevelName == "Movie");
 
+		// The next start, on the same data, goes straight to the movie.
+		EngineHost.Reset();
+		Scenes.RegisterAll();
 		Application.LoadLevel("Splash");
-		TestServer.StepUntil(() => Shows(Ask) || Application.loadedLevelName != "Splash");
-		Assert.NotEqual("Splash", Application.loadedLevelName);
+		StepUntil(() => Shows(Ask) || Application.loadedLevelName == "Movie");
+		Assert.Equal("Movie", Application.loadedLevelName);
 	}
 
 	[Fact]
 	public void MoviePlaysTheOpeningThenLoadsTitle()
 	{
 		Handheld.playedMovies.Clear();
-		Start("Movie");
+		Start("Movie", 0.1f);
 		EngineHost.StepSeconds(0.5f);
 		Assert.Equal(new[] { "op_low.mp4" }, Handheld.playedMovies);
 		Assert.Equal("Title", Application.loadedLevelName);
@@ -80,19 +60,19 @@ public class OpeningTests
 	public void TitleStoresTheStartAnswerShowsNewsDeletesAnOldCacheAndShowsTheAlarm()
 	{
 		string index = null;
-		Start("Title", () => {
+		Start("Title", 0.1f, () => {
 			index = Path.Combine(Application.persistentDataPath, "cache/xml/android/index.xml");
 			Directory.CreateDirectory(Path.GetDirectoryName(index));
 			File.WriteAllBytes(index, new byte[305]);
 			ES2.Save(DateTime.Now.AddHours(1).ToBinary(), AlarmPanel.AlarmSetFlagTag);
 		});
-		TestServer.StepUntil(() => Shows("Welcome to the test server."));
+		StepUntil(() => Shows("Welcome to the test server."));
 		Assert.Equal(7, RouteSelectPanel.ProgressLimit);
 		Assert.Equal("Welcome to the test server.", NovelAPI.CachedDataStart.news);
 		Assert.False(File.Exists(index));
 		Assert.True(Shows(LULocalization.Get("cache_delete")));
 		Assert.NotNull(GameObject.Find("AlarmIcon"));
-		Click("GalleryButton");
+		Do("click", "GalleryButton");
 		EngineHost.StepSeconds(1.5f);
 		Assert.Equal("Gallery", Application.loadedLevelName);
 	}
@@ -100,8 +80,7 @@ public class OpeningTests
 	[Fact]
 	public void TitleNewGameGoesToNovelAndLoadResumesTheChosenSlot()
 	{
-		Start("Novel");
-		EngineHost.StepSeconds(1);
+		Start("Novel", 1.1f);
 		Program.Run(new[] { "tap", "640", "500" });
 		EngineHost.StepSeconds(1);
 		int word = Singleton<PseudoGame>.Instance.Data.wordId;
@@ -113,16 +92,16 @@ public class OpeningTests
 		Application.LoadLevel("Title");
 		EngineHost.StepSeconds(0.5f);
 		Assert.Null(GameObject.Find("AlarmIcon"));
-		Click("Load");
-		Click("DataPanel3");
-		Click("OK");
+		Do("click", "Load");
+		Do("click", "DataPanel3");
+		Do("click", "OK");
 		EngineHost.StepSeconds(1.5f);
 		Assert.Equal("Novel", Application.loadedLevelName);
 		Assert.Equal(word, Singleton<PseudoGame>.Instance.Data.wordId);
 
 		Application.LoadLevel("Title");
 		EngineHost.StepSeconds(0.5f);
-		Click("Start");
+		Do("click", "Start");
 		EngineHost.StepSeconds(1.5f);
 		Assert.Equal("Novel", Application.loadedLevelName);
 	}
@@ -131,7 +110,9 @@ public class OpeningTests
 	public void TutorialPagesForwardAndBackWithItsDots()
 	{
 		foreach (var android in new[] { false, true }) {
-			Start("Title");
+			// Once the title's start answer is in, so that no answer lands between the drags.
+			Start("Title", 0.1f);
+			StepUntil(() => Shows("Welcome to the test server."));
 			EngineHost.Platform = android ? RuntimePlatform.Android : RuntimePlatform.LinuxPlayer;
 			var window = Singleton<TempWindowController>.Instance.TutorialDialog();
 			EngineHost.Step();

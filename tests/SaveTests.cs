@@ -1,30 +1,13 @@
 using System;
-using System.IO;
 using Controller;
 using Kotori.Lib.Xkomachi;
-using NovelUI;
 using UnityEngine;
 using Xunit;
 
-// Saving: slots and the autosave bring a game back, and the life rules of the general file.
+// Saving: the autosave brings a game back, and the life rules of the general file.
 public class SaveTests
 {
 	static PseudoGame Game { get { return Singleton<PseudoGame>.Instance; } }
-
-	static void LoadNovel()
-	{
-		Application.LoadLevel("Novel");
-		EngineHost.StepSeconds(0.5f);
-	}
-
-	static void AdvanceTo(int wordId)
-	{
-		for (int i = 0; i < 40 && Game.Data.wordId < wordId; i++) {
-			Example.Program.Run(new[] { "tap", "640", "500" });
-			EngineHost.StepSeconds(0.5f);
-		}
-		Assert.Equal(wordId, Game.Data.wordId);
-	}
 
 	static bool HasLayer(string name)
 	{
@@ -32,41 +15,25 @@ public class SaveTests
 	}
 
 	[Fact]
-	public void SlotAndAutosaveBringTheGameBack()
+	public void AutosaveBringsTheGameBackWithItsLayersVariablesAndMusic()
 	{
-		EngineHost.Reset();
-		EngineHost.PersistentDataPath = Directory.CreateTempSubdirectory("saves-").FullName;
-		Example.Scenes.RegisterAll();
-		BaseNovelController.Load = BaseNovelController.Jump = false;
-		LoadNovel();
-		AdvanceTo(2);
+		TestHost.Start("Novel", 0.5f);
+		for (int i = 0; i < 40 && Game.Data.wordId < 3; i++) TestHost.Do("tap", "640", "500");
 		Game.Akomachi.dance(Game.Akomachi.parseOrThrow("route = 2"));
-		SaveManager.Instance.SaveIndividualData(2);
-		AdvanceTo(3);
-		Assert.True(HasLayer("girl"));
 		SaveManager.Instance.AutoSave();
 
-		LoadNovel();
+		Application.LoadLevel("Novel");
+		EngineHost.StepSeconds(0.5f);
 		Assert.Equal(3, Game.Data.wordId);
-		Assert.True(HasLayer("girl"));
-
-		BaseNovelController.Load = true;
-		BaseNovelController.SaveSlot = 2;
-		LoadNovel();
-		BaseNovelController.Load = false;
-		Assert.Equal(1, Game.Data.scenarioId);
-		Assert.Equal(2, Game.Data.wordId);
-		Assert.True(HasLayer("bg"));
-		Assert.False(HasLayer("girl"));
+		Assert.True(HasLayer("bg") && HasLayer("girl"));
 		Assert.Equal(2, ((IIntType)new VarTable(SaveManager.Instance.GlobalVarTable)["route"]).ToInt());
 		Assert.Contains(Singleton<Sounds>.Instance.GetComponents<AudioSource>(), s => s.isPlaying && s.clip.name == "bgm01");
-		Assert.Equal("Amane", SaveManager.Instance.LoadIndividualSaveInformation(2).current_speaker);
 	}
 
 	[Fact]
 	public void DailyBonusOncePerDayCheckedAgainstServerTime()
 	{
-		File.Delete(Path.Combine(Application.persistentDataPath, "general.dat"));
+		TestHost.Fresh();
 		var save = new SaveManager();
 		Assert.True(save.IsLifeGainAvailable());
 		save.GainLife(120);

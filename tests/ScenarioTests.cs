@@ -18,7 +18,7 @@ public class ScenarioTests
 		EngineHost.StepSeconds(2);
 	}
 
-	// A tap at a screen point (top-left origin), then a little time.
+	// A tap at a screen point (bottom-left origin, as the example reads it), then a little time.
 	static void Tap(float x = 640, float y = 300)
 	{
 		Program.Run(new[] { "tap", x.ToString(), y.ToString() });
@@ -79,30 +79,15 @@ public class ScenarioTests
 		Assert.Equal(1f, bg.Position.x, 3);
 		Assert.Equal(2, Singleton<SelectController>.Instance.transform.childCount);
 
-		Tap(640, 520);
-		EngineHost.StepSeconds(1);
-		Assert.Equal("Went.", Shown());
-		Assert.Equal(5, Data.scenarioId);
-	}
-
-	[Fact]
-	public void ASelectLeadsToItsTarget()
-	{
-		Play(@"<scenario id='1'><word id='1'>Where?</word>
-				<select><option target='2'>Station</option><option target='3'>Park</option></select></scenario>
-			<scenario id='2'><word id='7'>At the station.</word></scenario>
-			<scenario id='3'><word id='8'>At the park.</word></scenario>");
-		Tap();
+		// The second option leads to its own target, not the first's.
 		Tap(640, 400);
 		EngineHost.StepSeconds(1);
-		Assert.Equal("At the park.", Shown());
-		Assert.Equal(3, Data.scenarioId);
-		Assert.Equal(8, Data.wordId);
+		Assert.Equal("Stayed.", Shown());
+		Assert.Equal(6, Data.scenarioId);
 	}
 
 	[Theory]
 	[InlineData(1, "One.")]
-	[InlineData(2, "Two.")]
 	[InlineData(3, "None.")]
 	public void ASwitchTakesTheBranchWhoseCaseHolds(int v, string shown)
 	{

@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using Controller;
 using Example;
 using LanmeTia;
@@ -9,6 +7,7 @@ using NovelUI;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static TestHost;
 
 // The jobs that go through the server stand-in (life and daily bonus, presents, support form, resume, alarm, shop), run as the
 // example joins them.
@@ -16,30 +15,11 @@ public class ServerJobsTests
 {
 	const string Api = "http://novel-api.example/novel/api/";
 
-	// A first start of the game in that scene.
-	static void Start(string scene)
+	// A first start of the game in that scene, once the scenario start has brought its present.
+	static void StartAndWait(string scene)
 	{
-		EngineHost.Reset();
-		EngineHost.PersistentDataPath = Directory.CreateTempSubdirectory("serverjobs-").FullName;
-		typeof(SaveManager).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-		Scenes.RegisterAll();
-		BaseNovelController.Load = BaseNovelController.Jump = false;
-		Application.LoadLevel(scene);
-		TestServer.StepUntil(() => EngineHost.Log.Any(l => l.StartsWith("New Present Arrival")));
-	}
-
-	static GameObject Find(string name) { return Program.Objects().LastOrDefault(o => o.name == name && Program.Active(o)); }
-
-	// Clicks the object of that name, or else the shown button of that caption, as the example does.
-	static void Click(string name)
-	{
-		Program.Run(new[] { "click", name });
-		EngineHost.StepSeconds(0.5f);
-	}
-
-	static bool Shows(string text)
-	{
-		return Program.Objects().Any(o => Program.Shown(o) && (o.GetComponent<UILabel>()?.text ?? o.GetComponent<Text>()?.text) == text);
+		Start(scene, 0f);
+		StepUntil(() => EngineHost.Log.Any(l => l.StartsWith("New Present Arrival")));
 	}
 
 	static int Life { get { return SaveManager.Instance.GetCurrentLife(); } }
@@ -54,28 +34,28 @@ public class ServerJobsTests
 	[Fact]
 	public void DailyBonusFlightPlaysToTheDrawnScoreAddsItAndTheOffersOpen()
 	{
-		Start("Novel");
-		Click("LMenuButton");
-		Click("01_LifeButton");
+		StartAndWait("Novel");
+		Do("click", "LMenuButton");
+		Do("click", "01_LifeButton");
 		Assert.Equal("0", Find("LifeIndicator").GetComponent<UILabel>().text);
 		var scores = Find("LifePointDialog(Clone)").GetComponent<LifePointDialog>().scoreArray;
-		Click("GetPointButton_1");
-		TestServer.StepUntil(() => Find("CloudRistrictPanel") != null);
+		Do("click", "GetPointButton_1");
+		StepUntil(() => Find("CloudRistrictPanel") != null);
 		int score = Life, index = Array.IndexOf(scores, score);
 		Assert.True(index > 0);
-		Click("DialogButton");
-		TestServer.StepUntil(() => Shows("You've got " + score + " Wings!"));
+		Do("click", "DialogButton");
+		StepUntil(() => Shows("You've got " + score + " Wings!"));
 		Assert.InRange(Find("NeedleSprite").transform.localRotation.eulerAngles.z, 360 - index * 30 - 1, 360 - index * 30);
-		Click("OK");
+		Do("click", "OK");
 		Assert.Null(Find("CloudRistrictPanel"));
 
-		Click("LMenuButton");
-		Click("01_LifeButton");
+		Do("click", "LMenuButton");
+		Do("click", "01_LifeButton");
 		Assert.Equal(score.ToString(), Find("LifeIndicator").GetComponent<UILabel>().text);
 		Assert.EndsWith(" later", Find("GetPointButton_1").GetComponentInChildren<UILabel>().text);
 		SaveManager.Instance.tapjoyState = SaveManager.TapjoyConnectInfo.Sent;
 		TapjoyPlugin.Calls.Clear();
-		Click("PointGetWallButton");
+		Do("click", "PointGetWallButton");
 		Assert.Equal(new[] { "ShowOffers" }, TapjoyPlugin.Calls);
 		LifePointDialog.OfferOpenFunc("Deeplink")();
 		Assert.Contains("OpenURL http://novel.example/novel/api/webview/deeplink.php?novel_id=1&secret=" + SaveManager.Instance.User_ID + "&version=84", EngineHost.Log);
@@ -84,37 +64,37 @@ public class ServerJobsTests
 	[Fact]
 	public void DailyBonusRefusesAServerTimeOffTheDeviceDayAndRetriesAfterANetworkError()
 	{
-		Start("Novel");
-		Click("LMenuButton");
-		Click("01_LifeButton");
+		StartAndWait("Novel");
+		Do("click", "LMenuButton");
+		Do("click", "01_LifeButton");
 		StubServer.Server.ClockOffset = TimeSpan.FromDays(2);
 		try {
-			Click("GetPointButton_1");
-			TestServer.StepUntil(() => Shows("The time of your device is illegal. Please correct it."));
+			Do("click", "GetPointButton_1");
+			StepUntil(() => Shows("The time of your device is illegal. Please correct it."));
 		} finally { StubServer.Server.ClockOffset = TimeSpan.Zero; }
-		Click("OK");
+		Do("click", "OK");
 		Assert.Equal(0, Life);
 
 		Unreachable(() => {
-			Click("GetPointButton_1");
-			TestServer.StepUntil(() => Shows("Failed to access the server. Retry?"));
+			Do("click", "GetPointButton_1");
+			StepUntil(() => Shows("Failed to access the server. Retry?"));
 		});
-		Click("Yes");
-		TestServer.StepUntil(() => Find("CloudRistrictPanel") != null);
+		Do("click", "Yes");
+		StepUntil(() => Find("CloudRistrictPanel") != null);
 		Assert.True(Life >= 100);
 	}
 
 	[Fact]
 	public void PresentsOfEveryAnswerQueueOnceShowTheirDialogAndRaiseSinceId()
 	{
-		Start("Title");
+		StartAndWait("Title");
 		Singleton<TempWindowController>.Instance.ShowLifeDialog();
 		EngineHost.StepSeconds(0.5f);
 		EngineHost.SendMessageToAll("OnApplicationFocus", true);
-		TestServer.StepUntil(() => Shows("A present for you: 100 points!"));
+		StepUntil(() => Shows("A present for you: 100 points!"));
 		Assert.Equal(100, Life);
 		Assert.Equal(1, NovelAPI.sinceID);
-		Click("OK");
+		Do("click", "OK");
 		EngineHost.SendMessageToAll("OnApplicationFocus", true);
 		EngineHost.StepSeconds(1f);
 		Assert.False(Shows("A present for you: 100 points!"));
@@ -124,57 +104,57 @@ public class ServerJobsTests
 	[Fact]
 	public void SupportFormChecksItsFieldsAsksSendsAndThanksOrReportsTheNetworkError()
 	{
-		Start("Novel");
-		Click("LMenuButton");
-		Click("10_ContactButton");
-		Click("SendButton");
+		StartAndWait("Novel");
+		Do("click", "LMenuButton");
+		Do("click", "10_ContactButton");
+		Do("click", "SendButton");
 		Assert.True(Shows("Mail Address is empty."));
-		Click("OK");
+		Do("click", "OK");
 		Find("Mail address").GetComponent<UILabel>().text = "player@example.com";
-		Click("SendButton");
+		Do("click", "SendButton");
 		Assert.True(Shows("Message Body is empty."));
-		Click("OK");
+		Do("click", "OK");
 		Find("Body").GetComponent<UILabel>().text = "Hello";
-		Click("SendButton");
+		Do("click", "SendButton");
 		Assert.True(Shows("Do you send the message to support?"));
-		Click("OK");
-		TestServer.StepUntil(() => Shows("The message has been sent. Thank you for your cooperation."));
-		Click("OK");
+		Do("click", "OK");
+		StepUntil(() => Shows("The message has been sent. Thank you for your cooperation."));
+		Do("click", "OK");
 		Assert.Null(Find("DialogSubmitForm(Clone)"));
 
-		Click("LMenuButton");
-		Click("10_ContactButton");
+		Do("click", "LMenuButton");
+		Do("click", "10_ContactButton");
 		Find("Mail address").GetComponent<UILabel>().text = "player@example.com";
 		Find("Body").GetComponent<UILabel>().text = "Hello";
-		Click("SendButton");
+		Do("click", "SendButton");
 		Unreachable(() => {
-			Click("OK");
-			TestServer.StepUntil(() => Shows("Network Connection Error"));
+			Do("click", "OK");
+			StepUntil(() => Shows("Network Connection Error"));
 		});
 	}
 
 	[Fact]
 	public void PauseAutosavesAndResumeShowsTheQueuedPresent()
 	{
-		Start("Novel");
+		StartAndWait("Novel");
 		Program.Run(new[] { "pause" });
 		Assert.True(SaveManager.Instance.DoesIndividualSaveExist(SaveManager.AutoSaveLoadNumber));
 		Program.Run(new[] { "resume" });
-		TestServer.StepUntil(() => Shows("A present for you: 100 points!"));
+		StepUntil(() => Shows("A present for you: 100 points!"));
 		Assert.Equal(100, Life);
 	}
 
 	[Fact]
 	public void AlarmPanelSetsTheChosenTimeAndVoiceKeepsItLockedAndResets()
 	{
-		Start("Title");
+		StartAndWait("Title");
 		var now = DateTime.Now;
-		Click("AlarmButton");
+		Do("click", "AlarmButton");
 		Find("VoiceSelection").GetComponent<uLUUI.uLUUIScrollSnap>().MoveToPageIndex(2);
 		Find("HourSelection").GetComponent<uLUUI.uLUUIScrollSnap>().MoveToPageIndex(now.Hour);
 		Find("MinuteSelection").GetComponent<uLUUI.uLUUIScrollSnap>().MoveToPageIndex(now.Minute / 5);
-		Click("SetButton");
-		Click("OK");
+		Do("click", "SetButton");
+		Do("click", "OK");
 		// A time that has come today rings tomorrow.
 		var at = now.Date.AddDays(1).AddHours(now.Hour).AddMinutes(now.Minute / 5 * 5);
 		Assert.Equal(at, Alarm.Instance.Time);
@@ -182,12 +162,12 @@ public class ServerJobsTests
 		Assert.Equal("alarm_voice02.wav", Alarm.Instance.SoundFile);
 		Assert.Equal("alarm_button1", Find("AlarmButton").GetComponent<Image>().sprite.name);
 		Assert.NotNull(Find("AlarmIcon"));
-		Click("CloseButton");
+		Do("click", "CloseButton");
 
-		Click("AlarmButton");
+		Do("click", "AlarmButton");
 		Assert.True(Shows("Reset Alarm"));
 		Assert.False(Find("HourSelection").GetComponent<ScrollRect>().enabled);
-		Click("SetButton");
+		Do("click", "SetButton");
 		Assert.Null(Alarm.Instance.Time);
 		Assert.False(ES2.Exists(AlarmPanel.AlarmSetFlagTag));
 		Assert.Null(Find("AlarmIcon"));
@@ -201,11 +181,11 @@ public class ServerJobsTests
 	[Fact]
 	public void ShopListsTheServersItemsByStateAndTheUnpaidBillingGrantsNothing()
 	{
-		Start("Title");
+		StartAndWait("Title");
 		NovelAPI.CachedDataStart.progress_limit = 5;
 		SaveManager.Instance.nonConsumableItems.Add("passport0");
 		BRALANOModalPanelShower.Show(ServerJobScenes.ShopPanel(), "Shop");
-		TestServer.StepUntil(() => Find("ShopItems") != null);
+		StepUntil(() => Find("ShopItems") != null);
 		string State(string item) { return Find(item).transform.FindChild("PriceText").GetComponent<Text>().text; }
 		Assert.Equal("Purchased", State("KotoriItem"));
 		Assert.Null(State("AmaneItem"));
@@ -217,10 +197,20 @@ public class ServerJobsTests
 		UIHost.Click(Find("AmaneItem").transform.FindChild("BuyButton").gameObject);
 		EngineHost.StepSeconds(0.5f);
 		Assert.True(Shows("Error\nPurchases are not available."));
-		Click("OK");
-		Click("RestoreButton");
+		Do("click", "OK");
+		Do("click", "RestoreButton");
 		Assert.True(Shows("Error\nPurchases are not available."));
 		Assert.Equal(new[] { "passport0" }, SaveManager.Instance.nonConsumableItems);
 		Assert.Null(Find("TouchBlockScreen"));
+	}
+
+	[Fact]
+	public void AnErrorAnswerOfTheServerReachesOnError()
+	{
+		EngineHost.Reset();
+		string error = null;
+		NovelAPI.SendContact("", "", d => error = "answered", e => error = e);
+		StepUntil(() => error != null);
+		Assert.Equal("email and body are required", error);
 	}
 }

@@ -74,17 +74,7 @@ public class MultiPicture : Picture
 
 		foreach (var pic in pictures)
 		{
-			// A part that is already available counts at once without gaining a reference. Its
-			// Release below still lowers the count, so it must have been created by some other
-			// holder.
-			if (pic.IsAvailable)
-			{
-				subcreateCallback();
-			}
-			else
-			{
-				pic.Create(subcreateCallback);
-			}
+			pic.Create(subcreateCallback);
 		}
 	}
 

@@ -21,7 +21,7 @@ namespace Controller
 
 		void Update()
 		{
-			if (onClose != null && ScrollView.transform.localPosition.y > closeDistance) {
+			if (onClose != null && transform.parent.localPosition.y > closeDistance) {
 				// Runs once per opening; the backlog sets it again when it opens.
 				Action close = onClose;
 				onClose = null;

@@ -88,9 +88,8 @@ namespace Controller
 				// Each indicator sits 0.5 units further left than the previous one, e.g. the third
 				// one is shifted by -1.0.
 				go.transform.position += new Vector3 (-0.5f * i, 0.0f, 0.0f);
-				// With i <= currentLife, a life of 0 still shows the first indicator and a life of
-				// 2 shows all three.
-				if (i <= currentLife)
+				// Indicator i shows while i < currentLife, so a life of 2 shows two.
+				if (i < currentLife)
 				{
 					go.renderer.enabled = true;
 				} else

@@ -105,7 +105,7 @@ namespace Controller
         /// </summary>
         public int FindId(string name)
         {
-            foreach (int id in resources.Keys.ToList()) FindXml(id);
+            foreach (int id in resources.Keys) FindXml(id);
             return parsedScenario.First(p => p.Value.attrString("name") == name).Key;
         }
 

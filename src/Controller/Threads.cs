@@ -11,13 +11,12 @@ namespace Controller
 	{
 		private Dictionary<string, ThreadController> threads = new Dictionary<string, ThreadController>();
 
-		public ThreadController AddThread(string name, ContentContainer container)
+		public void AddThread(string name, ContentContainer container)
 		{
 			var thread = gameObject.AddComponent<ThreadController>();
 			thread.ThreadName = name;
 			thread.Container = container;
 			threads.Add(name, thread);
-			return thread;
 		}
 
 		public bool ExistsThread(string name)

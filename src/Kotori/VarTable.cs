@@ -12,12 +12,12 @@ namespace Kotori.Lib.Xkomachi
 	{
 		private Akomachi.Akomachi vars;
 
-		public VarTable(object data)
+		public VarTable(Akomachi.Akomachi data)
 		{
-			vars = (Akomachi.Akomachi)data;
+			vars = data;
 		}
 
-		public object this[string name]
+		public Akomachi.Runtime.Value this[string name]
 		{
 			get { return vars[name]; }
 		}

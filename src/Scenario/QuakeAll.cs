@@ -10,7 +10,7 @@ namespace Scenario
 		{
 			target_ = XMLHelper.attrString (node, "target", "__main__");
 			amplitude_ = XMLHelper.attrFloat (node, "amplitude", 0).Value / Utility.PixelsToUnits;
-			interval_ = XMLHelper.attrInt (node, "interval", 0).Value * 0.001f;
+			interval_ = XMLHelper.attrInt (node, "interval", 1000).Value * 0.001f;
 			// Duration comes from milliseconds; zero or less means no shake is performed.
 			duration = XMLHelper.attrInt (node, "duration", 0).Value * 0.001f;
 		}

@@ -7,9 +7,9 @@ namespace Title
 	/// </summary>
 	public class NewsPanel : Controller.DialogBase
 	{
-		public void SetNews(object news)
+		public void SetNews(string news)
 		{
-			GetComponentInChildren<UILabel>().text = System.Convert.ToString(news);
+			GetComponentInChildren<UILabel>().text = news;
 		}
 	}
 }

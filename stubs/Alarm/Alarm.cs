@@ -7,23 +7,19 @@ public class Alarm
 
 	// The registered alarm; Time is null when none is.
 	public DateTime? Time { get; private set; }
-	public string Title { get; private set; }
 	public string Message { get; private set; }
-	public string SubMessage { get; private set; }
 	public string SoundFile { get; private set; }
 
 	public void Register(DateTime time, string title, string message, string subMessage, string soundFile)
 	{
 		Time = time;
-		Title = title;
 		Message = message;
-		SubMessage = subMessage;
 		SoundFile = soundFile;
 	}
 
 	public void UnRegister()
 	{
 		Time = null;
-		Title = Message = SubMessage = SoundFile = null;
+		Message = SoundFile = null;
 	}
 }

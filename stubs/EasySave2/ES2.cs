@@ -11,7 +11,7 @@ public class ES2
 	{
 		string tag;
 		string path = Parse(identifier, out tag);
-		return identifier.Contains("?") ? File.Exists(path) && ES2File.Read(path).ContainsKey(tag) : File.Exists(path);
+		return File.Exists(path) && (!identifier.Contains("?") || ES2File.Read(path).ContainsKey(tag));
 	}
 
 	// Deletes the tag if one is named, else the whole file.

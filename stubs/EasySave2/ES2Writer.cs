@@ -2,7 +2,7 @@
 using System;
 using System.Collections.Generic;
 
-public partial class ES2Writer : IDisposable
+public class ES2Writer : IDisposable
 {
 	readonly string path;
 	readonly Dictionary<string, byte[]> tags = new Dictionary<string, byte[]>();
@@ -22,7 +22,7 @@ public partial class ES2Writer : IDisposable
 	public void Dispose() { }
 }
 
-public partial class ES2Reader : IDisposable
+public class ES2Reader : IDisposable
 {
 	Dictionary<string, byte[]> tags;
 

@@ -7,31 +7,23 @@ public abstract class Gesture
 	public Vector2 StartPosition { get; set; }
 }
 
-public abstract class DiscreteGesture : Gesture
+public class TapGesture : Gesture
 {
 }
 
-public abstract class ContinuousGesture : Gesture
-{
-}
-
-public class TapGesture : DiscreteGesture
-{
-}
-
-public class SwipeGesture : DiscreteGesture
+public class SwipeGesture : Gesture
 {
 	public Vector2 Move { get; set; }
 }
 
-public class PinchGesture : ContinuousGesture
+public class PinchGesture : Gesture
 {
 	public float Delta { get; set; }
 }
 
 public abstract class FingerEvent
 {
-	public virtual Vector2 Position { get; set; }
+	public Vector2 Position { get; set; }
 }
 
 public class FingerDownEvent : FingerEvent

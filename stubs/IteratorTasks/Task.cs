@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace Aiming.IteratorTasks
 {
-	public partial class Task
+	public class Task
 	{
 		IEnumerator routine;
 		Task waiting;
@@ -59,12 +59,12 @@ namespace Aiming.IteratorTasks
 		}
 	}
 
-	public partial class Task<T> : Task
+	public class Task<T> : Task
 	{
 		// The routine gets a setter for the result.
 		public Task(Func<Action<T>, IEnumerator> routine) { Routine = routine(r => Result = r); }
 
-		public virtual T Result { get; set; }
+		public T Result { get; set; }
 
 		public Task<T> OnComplete(Action<Task<T>> callback)
 		{

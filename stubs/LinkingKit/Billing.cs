@@ -1,5 +1,4 @@
-// Billing-service stand-in: no store here, so every purchase and restore ends unpaid (State FAILURE); only a test may
-// set NextResult to answer otherwise.
+// Billing-service stand-in: no store here, so every purchase and restore ends unpaid (State FAILURE).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,14 +14,9 @@ namespace LinkingKit
 	{
 		public class Item
 		{
-			public Item(string productId, BillingType type)
-			{
-				ProductId = productId;
-				Type = type;
-			}
+			public Item(string productId, BillingType type) { ProductId = productId; }
 
 			public string ProductId { get; private set; }
-			public BillingType Type { get; private set; }
 		}
 
 		public List<Item> Items { get; set; } = new List<Item>();
@@ -51,9 +45,6 @@ namespace LanmeTia.Billing
 	{
 		static LanmeTiaBilling instance;
 
-		// The answer of the next purchase or restore (used once); nothing in the app sets it.
-		public static LinkingKit.Result NextResult;
-
 		public static LanmeTiaBilling Instance
 		{
 			get
@@ -77,9 +68,7 @@ namespace LanmeTia.Billing
 
 		static LinkingKit.Result Answer(Item item)
 		{
-			var r = NextResult ?? new LinkingKit.Result { State = LinkingKit.ResultState.FAILURE, Item = item, Reason = "Purchases are not available." };
-			NextResult = null;
-			return r;
+			return new LinkingKit.Result { State = LinkingKit.ResultState.FAILURE, Item = item, Reason = "Purchases are not available." };
 		}
 	}
 }

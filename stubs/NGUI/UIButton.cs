@@ -2,15 +2,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class UIWidgetContainer : MonoBehaviour
-{
-}
-
-public class UIButtonColor : UIWidgetContainer
-{
-}
-
-public class UIButton : UIButtonColor
+public class UIButton : MonoBehaviour
 {
 	// The button being clicked while its onClick runs.
 	public static UIButton current;
@@ -26,7 +18,7 @@ public class UIEventTrigger : MonoBehaviour
 	void OnClick() { EventDelegate.Execute(onClick); }
 }
 
-public class UIProgressBar : UIWidgetContainer
+public class UIProgressBar : MonoBehaviour
 {
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	float mValue;

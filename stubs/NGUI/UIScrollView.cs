@@ -50,27 +50,25 @@ public class UICenterOnChild : MonoBehaviour
 	}
 }
 
-public class UIGrid : UIWidgetContainer
+public class UIGrid : MonoBehaviour
 {
 	public enum Arrangement { Horizontal, Vertical }
 
 	public Arrangement arrangement = Arrangement.Horizontal;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
-	// Cells per row (per column when vertical); 0 puts them all on one line.
-	public int maxPerLine;
 
-	// Lays the active children out in their order: rows go right and down from the grid origin.
-	public virtual void Reposition()
+	// Lays the active children out on one line in their order: right (or down) from the grid origin.
+	public void Reposition()
 	{
-		int x = 0, y = 0;
+		int x = 0;
 		foreach (Transform child in transform)
 		{
 			if (!child.gameObject.self) continue;
 			child.localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(cellWidth * x, -cellHeight * y, child.localPosition.z)
-				: new Vector3(cellWidth * y, -cellHeight * x, child.localPosition.z);
-			if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
+				? new Vector3(cellWidth * x, 0f, child.localPosition.z)
+				: new Vector3(0f, -cellHeight * x, child.localPosition.z);
+			x++;
 		}
 	}
 }

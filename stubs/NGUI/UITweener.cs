@@ -37,7 +37,6 @@ public abstract class UITweener : MonoBehaviour
 	{
 		var t = go.GetComponent<T>() ?? go.AddComponent<T>();
 		t.duration = duration;
-		t.reverse = false;
 		t.factor = 0f;
 		t.Play(false);
 		return t;
@@ -64,13 +63,30 @@ public abstract class UITweener : MonoBehaviour
 	protected abstract void Sample(float f);
 }
 
-public class TweenAlpha : UITweener
+// A tween of one value of type V, from `from` to `to`.
+public abstract class UITweener<V> : UITweener
 {
-	public float from = 1f;
-	public float to = 1f;
+	public V from;
+	public V to;
+
+	public abstract V value { get; set; }
+
+	// Gets (or adds) the tween on go and plays it from the current value to end.
+	protected static T Begin<T>(GameObject go, float duration, V end) where T : UITweener<V>
+	{
+		var t = Begin<T>(go, duration);
+		t.from = t.value;
+		t.to = end;
+		return t;
+	}
+}
+
+public class TweenAlpha : UITweener<float>
+{
+	public TweenAlpha() { from = to = 1f; }
 
 	// The alpha of the UI rect on this object, else of its graphic.
-	public float value
+	public override float value
 	{
 		get
 		{
@@ -90,22 +106,13 @@ public class TweenAlpha : UITweener
 
 	protected override void Sample(float f) { value = Mathf.Lerp(from, to, f); }
 
-	public static TweenAlpha Begin(GameObject go, float duration, float alpha)
-	{
-		var t = Begin<TweenAlpha>(go, duration);
-		t.from = t.value;
-		t.to = alpha;
-		return t;
-	}
+	public static TweenAlpha Begin(GameObject go, float duration, float alpha) { return Begin<TweenAlpha>(go, duration, alpha); }
 }
 
-public class TweenPosition : UITweener
+public class TweenPosition : UITweener<Vector3>
 {
-	public Vector3 from;
-	public Vector3 to;
-
 	// The anchored position of a rect transform, else the local position.
-	public Vector3 value
+	public override Vector3 value
 	{
 		get
 		{
@@ -122,11 +129,5 @@ public class TweenPosition : UITweener
 
 	protected override void Sample(float f) { value = Vector3.Lerp(from, to, f); }
 
-	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
-	{
-		var t = Begin<TweenPosition>(go, duration);
-		t.from = t.value;
-		t.to = pos;
-		return t;
-	}
+	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos) { return Begin<TweenPosition>(go, duration, pos); }
 }

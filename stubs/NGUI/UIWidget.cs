@@ -43,7 +43,7 @@ public class UIWidget : UIRect
 	}
 
 	// Corners (left, bottom, right, top) around the centre.
-	public virtual Vector4 drawingDimensions { get { return new Vector4(-mWidth / 2f, -mHeight / 2f, mWidth / 2f, mHeight / 2f); } }
+	public Vector4 drawingDimensions { get { return new Vector4(-mWidth / 2f, -mHeight / 2f, mWidth / 2f, mHeight / 2f); } }
 
 	// Sizes the widget to its content; a plain widget has none.
 	public virtual void MakePixelPerfect() { }

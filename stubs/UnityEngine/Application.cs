@@ -30,8 +30,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get { return EngineHost.ScreenWidth; } }
-		public static int height { get { return EngineHost.ScreenHeight; } }
+		public static int width { get { return 1280; } }
+		public static int height { get { return 720; } }
 		public static float dpi { get { return 96; } }
 		public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
 		public static Resolution[] resolutions { get { return new[] { currentResolution }; } }

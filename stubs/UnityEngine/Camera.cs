@@ -1,4 +1,4 @@
-// Engine stand-in: a camera holding its settings; Render draws nothing and only counts the calls.
+// Engine stand-in: a camera holding its settings; Render draws nothing.
 namespace UnityEngine
 {
 	public sealed class Camera : Behaviour
@@ -7,7 +7,6 @@ namespace UnityEngine
 		public float orthographicSize { get; set; } = 5;
 		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
 		public RenderTexture targetTexture { get; set; }
-		public int renderCount { get; private set; }
-		public void Render() { renderCount++; }
+		public void Render() { }
 	}
 }

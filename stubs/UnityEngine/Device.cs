@@ -30,8 +30,7 @@ namespace UnityEngine
 
 	public sealed class Animator : Behaviour
 	{
-		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { return bools.TryGetValue(name, out var v) && v; }
+		// Drives animations, which this host does not play.
+		public void SetBool(string name, bool value) { }
 	}
 }

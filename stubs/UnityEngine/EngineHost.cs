@@ -24,9 +24,8 @@ namespace UnityEngine
 		internal static bool endOfFrame;
 
 		public static readonly List<string> Log = new List<string>();
-		public static int ScreenWidth = 1280, ScreenHeight = 720;
 		public static RuntimePlatform Platform = RuntimePlatform.LinuxPlayer;
-		public static string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
+		internal static readonly string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		public static string PersistentDataPath
 		{
@@ -48,7 +47,7 @@ namespace UnityEngine
 			scenes.Clear(); prefabs.Clear(); buttons.Clear(); Resources.cache.Clear(); Log.Clear();
 			level = null; Application.loadedLevelName = null;
 			frame = 0; now = 0; Time.deltaTime = 0;
-			ScreenWidth = 1280; ScreenHeight = 720; Platform = RuntimePlatform.LinuxPlayer;
+			Platform = RuntimePlatform.LinuxPlayer;
 		}
 
 		// One frame: Start of new scripts, Update, coroutines, end of frame, pending Destroy, pending level load.

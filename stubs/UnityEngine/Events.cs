@@ -5,15 +5,11 @@ namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
 
-	public abstract class UnityEventBase
+	public class UnityEvent
 	{
-		internal readonly List<UnityAction> calls = new List<UnityAction>();
-		public void RemoveAllListeners() { calls.Clear(); }
-	}
-
-	public class UnityEvent : UnityEventBase
-	{
+		readonly List<UnityAction> calls = new List<UnityAction>();
 		public void AddListener(UnityAction call) { calls.Add(call); }
+		public void RemoveAllListeners() { calls.Clear(); }
 		public void Invoke() { foreach (var c in calls.ToArray()) c(); }
 	}
 }

@@ -8,10 +8,7 @@ namespace UnityEngine
 
 	public struct CharacterInfo
 	{
-		public int index;
 		public float width;
-		public int size;
-		public FontStyle style;
 	}
 
 	public sealed class Font : Object
@@ -39,7 +36,7 @@ namespace UnityEngine
 		public bool GetCharacterInfo(char ch, out CharacterInfo info, int size = 0, FontStyle style = FontStyle.Normal)
 		{
 			size = size == 0 ? DefaultSize : size;
-			info = new CharacterInfo { index = ch, size = size, style = style, width = ch < 128 ? size * 0.5f : size };
+			info = new CharacterInfo { width = ch < 128 ? size * 0.5f : size };
 			return glyphs.Contains((ch, size, style));
 		}
 	}

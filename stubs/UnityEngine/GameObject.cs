@@ -66,11 +66,12 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
+			bool rooted = name.StartsWith("/");
 			var path = name.Split('/');
-			var rest = string.Join("/", path.Skip(name.StartsWith("/") ? 2 : 1));
-			foreach (var go in EngineHost.objects.ToArray())
+			var rest = string.Join("/", path.Skip(rooted ? 2 : 1));
+			foreach (var go in EngineHost.objects)
 			{
-				if (go.name != path[name.StartsWith("/") ? 1 : 0] || !go.Active || name.StartsWith("/") && go.transform.parent != null) continue;
+				if (go.name != path[rooted ? 1 : 0] || !go.Active || rooted && go.transform.parent != null) continue;
 				var t = rest.Length == 0 ? go.transform : go.transform.FindChild(rest);
 				if (t != null && t.gameObject.Active) return t.gameObject;
 			}

@@ -19,9 +19,6 @@ namespace UnityEngine
 		public void SetTexture(string propertyName, Texture texture) { properties[propertyName] = texture; }
 		public void SetVector(string propertyName, Vector4 vector) { properties[propertyName] = vector; }
 		public float GetFloat(string propertyName) { return Get(propertyName, 0f); }
-		public Color GetColor(string propertyName) { return Get(propertyName, Color.clear); }
-		public Texture GetTexture(string propertyName) { return Get<Texture>(propertyName, null); }
-		public Vector4 GetVector(string propertyName) { return Get(propertyName, new Vector4()); }
 	}
 
 	public static class Graphics

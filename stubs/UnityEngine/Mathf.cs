@@ -36,6 +36,5 @@ namespace UnityEngine
 		// max is exclusive for ints, inclusive for floats.
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
-		public static float value { get { return (float)rng.NextDouble(); } }
 	}
 }

@@ -29,7 +29,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object exists) { return !Dead(exists); }
 
 		public static void Destroy(Object obj) { if (!Dead(obj)) EngineHost.doomed.Add(obj); }
-		public static void DestroyImmediate(Object obj) { if (!Dead(obj)) EngineHost.Kill(obj); }
 
 		// The first component of that type on an active object of the scene.
 		public static Object FindObjectOfType(Type type)

@@ -10,10 +10,8 @@ namespace UnityEngine
 {
 	public class TextAsset : Object
 	{
-		public TextAsset(string text) { this.text = text; bytes = System.Text.Encoding.UTF8.GetBytes(text); }
-		internal TextAsset(byte[] bytes, string text) { this.bytes = bytes; this.text = text; }
+		public TextAsset(string text) { this.text = text; }
 		public string text { get; }
-		public byte[] bytes { get; }
 	}
 
 	public class ScriptableObject : Object
@@ -84,7 +82,7 @@ namespace UnityEngine
 				o = new Sprite { texture = tex, rect = new Rect(0, 0, tex.width, tex.height) };
 			}
 			else if (kind.IsSubclassOf(typeof(ScriptableObject))) o = Settings(file, kind);
-			else if (kind == typeof(TextAsset)) o = new TextAsset(File.ReadAllBytes(file), File.ReadAllText(file));
+			else if (kind == typeof(TextAsset)) o = new TextAsset(File.ReadAllText(file));
 			else if (kind == typeof(Texture2D))
 			{
 				var tex = new Texture2D(2, 2);

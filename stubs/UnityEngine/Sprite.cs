@@ -5,8 +5,7 @@ namespace UnityEngine
 	{
 		public Texture2D texture { get; set; }
 		public Rect rect { get; set; }
-		public float pixelsPerUnit { get; set; } = 100;
-		public Bounds bounds { get { return new Bounds(Vector3.zero, rect.size / pixelsPerUnit); } }
+		public Bounds bounds { get { return new Bounds(Vector3.zero, rect.size / 100); } }
 	}
 
 	public sealed class SpriteRenderer : Renderer

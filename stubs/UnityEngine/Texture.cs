@@ -13,8 +13,8 @@ namespace UnityEngine
 	{
 		public FilterMode filterMode { get; set; }
 		public TextureWrapMode wrapMode { get; set; }
-		public virtual int width { get; protected set; }
-		public virtual int height { get; protected set; }
+		public int width { get; protected set; }
+		public int height { get; protected set; }
 	}
 
 	public sealed class Texture2D : Texture
@@ -43,16 +43,21 @@ namespace UnityEngine
 		{
 			if (width == 0 || height == 0)
 				return Color.clear;
-			int i = (Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)) * 4;
-			return new Color32(data[i], data[i + 1], data[i + 2], data[i + 3]);
+			return Pixel(Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1));
 		}
 
 		public Color[] GetPixels()
 		{
 			var colors = new Color[width * height];
 			for (int i = 0; i < colors.Length; i++)
-				colors[i] = new Color32(data[i * 4], data[i * 4 + 1], data[i * 4 + 2], data[i * 4 + 3]);
+				colors[i] = Pixel(i);
 			return colors;
+		}
+
+		Color Pixel(int index)
+		{
+			int i = index * 4;
+			return new Color32(data[i], data[i + 1], data[i + 2], data[i + 3]);
 		}
 
 		public void SetPixel(int x, int y, Color color)
@@ -73,8 +78,6 @@ namespace UnityEngine
 				for (int i = 0; i < blockWidth; i++)
 					SetPixel(x + i, y + j, colors[j * blockWidth + i]);
 		}
-
-		public void SetPixels(Color[] colors) { SetPixels(0, 0, width, height, colors); }
 
 		// Uploads to the GPU in the engine; the pixels here are already current.
 		public void Apply() { }
@@ -108,13 +111,9 @@ namespace UnityEngine
 		{
 			this.width = width;
 			this.height = height;
-			this.depth = depth;
-			this.format = format;
 		}
 
 		public static RenderTexture active { get; set; }
-		public int depth { get; private set; }
-		public RenderTextureFormat format { get; private set; }
 		public bool Create() { return created = true; }
 		public bool IsCreated() { return created; }
 		public void Release() { created = false; }

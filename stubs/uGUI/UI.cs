@@ -1,38 +1,26 @@
 // uGUI stand-in: graphics keep their colour, text and sprite; a Button keeps its onClick listeners.
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
-
-namespace UnityEngine.EventSystems
-{
-	public abstract class UIBehaviour : MonoBehaviour
-	{
-	}
-}
 
 namespace UnityEngine.UI
 {
-	public abstract class Graphic : UIBehaviour
+	public abstract class Graphic : MonoBehaviour
 	{
-		public virtual Color color { get; set; } = Color.white;
+		public Color color { get; set; } = Color.white;
 	}
 
-	public abstract class MaskableGraphic : Graphic
-	{
-	}
-
-	public class Image : MaskableGraphic
+	public class Image : Graphic
 	{
 		public Sprite sprite { get; set; }
 	}
 
-	public class RawImage : MaskableGraphic
+	public class RawImage : Graphic
 	{
 		public Texture texture { get; set; }
 	}
 
-	public class Text : MaskableGraphic
+	public class Text : Graphic
 	{
-		public virtual string text { get; set; }
+		public string text { get; set; }
 	}
 
 	public struct ColorBlock
@@ -40,30 +28,23 @@ namespace UnityEngine.UI
 		public Color disabledColor { get; set; }
 	}
 
-	public class Selectable : UIBehaviour
+	public class Button : MonoBehaviour
 	{
-		public ColorBlock colors { get; set; }
-		public bool interactable { get; set; } = true;
-	}
-
-	public class Button : Selectable
-	{
-		public class ButtonClickedEvent : UnityEvent
-		{
-		}
-
-		ButtonClickedEvent click;
+		UnityEvent click;
 		int clickOf;
 
+		public ColorBlock colors { get; set; }
+		public bool interactable { get; set; } = true;
+
 		// Listeners added at run time stay with this button: a clone starts with none.
-		public ButtonClickedEvent onClick
+		public UnityEvent onClick
 		{
-			get { if (click == null || clickOf != GetInstanceID()) onClick = new ButtonClickedEvent(); return click; }
+			get { if (click == null || clickOf != GetInstanceID()) onClick = new UnityEvent(); return click; }
 			set { click = value; clickOf = GetInstanceID(); }
 		}
 	}
 
-	public class ScrollRect : UIBehaviour
+	public class ScrollRect : MonoBehaviour
 	{
 	}
 }
