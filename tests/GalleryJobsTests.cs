@@ -16,6 +16,9 @@ public class GalleryJobsTests
 	public void StoryUnlocksTheGridWhoseCGOpensZoomsAndClosesAndSpecialsComeFromTheServer()
 	{
 		Start("Novel");
+		// A special CG the server does not have comes before the one it serves.
+		var collection = Resources.Load<TextAsset>("Collection/collection").text;
+		EngineHost.RegisterPrefab("Collection/collection", new TextAsset(collection.Replace("<image thumbnail=\"street\" src=\"street.png\"/>", "<image thumbnail=\"street\" src=\"gone.png\"/><image thumbnail=\"street\" src=\"street.png\"/>")));
 		// The special list is kept for a day in the process; this run fetches it afresh.
 		typeof(Gallery.SPContentsContainer).GetField("_instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
 		Application.LoadLevel("Gallery");
@@ -38,6 +41,11 @@ public class GalleryJobsTests
 		// Sharing unlocks the special CGs for good; the movie tab lists the server's specials.
 		Do("click", "FbButton");
 		Assert.True(new SaveManager().IsSPCGUnlocked());
+		// The stored special CG opens at its own page, and Close closes it.
+		Do("click", "003");
+		Assert.NotNull(Find("CGTextureItem000").GetComponent<UITexture>().mainTexture);
+		Do("click", "CloseButton");
+		Assert.Null(Find("CGViewUnit(Clone)"));
 		Do("click", "SpecialButton");
 		Assert.Equal("Special 1", Find("SpDescLabel").GetComponent<UILabel>().text);
 		Assert.NotNull(Find("SpIcon").GetComponent<UITexture>().mainTexture);

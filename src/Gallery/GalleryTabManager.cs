@@ -376,9 +376,10 @@ namespace Gallery
             else
             {
                 GameObject child = NGUITools.AddChild(GameObject.Find("UI Root"), cgViewUnitPrefab);
-                // Only special CGs whose file is already stored locally are passed to the viewer.
+                // Only special CGs whose file is already stored locally are passed to the viewer, which
+                // opens at the pressed one's place among them.
                 List<BaseCG> list = this.spCGList.Where(s => new AssetCounter<TextureInterface>((TextureInterface) new Picture(new Vector2(1280f, 800f)), (Location) new RemoteLocation(s.diffList[0])).IsOnLocal).ToList<BaseCG>();
-                child.GetComponent<CGViewUnit>().SetUnlockedCGInformation(list, pushedButtonIndex - baseCGList.Count);
+                child.GetComponent<CGViewUnit>().SetUnlockedCGInformation(list, list.IndexOf(spCGList[pushedButtonIndex - baseCGList.Count]));
             }
         }
 
