@@ -13,6 +13,7 @@ public class NovelProceedingGatekeeper : MonoBehaviour
     private Action onceOnPress;
     private bool swallowUp;
     private bool windowHidden;
+    private bool skipping;
 
     public Action OnceOnPressOverride { set { onceOnPress = value; } }
 
@@ -25,6 +26,8 @@ public class NovelProceedingGatekeeper : MonoBehaviour
     {
         var ev = Singleton<GameInput>.Instance.GetHandler(GameInput.HandleOrder.controllPanel);
         ev.down = (point) => {
+            // A tap ends the skip, and then does what it would have done.
+            skipping = false;
             if (onceOnPress == null) return false;
             var act = onceOnPress;
             onceOnPress = null;
@@ -38,6 +41,12 @@ public class NovelProceedingGatekeeper : MonoBehaviour
             swallowUp = false;
             return swallow;
         };
+    }
+
+    private void Update()
+    {
+        // While skipping, the story is asked to move on every frame, as holding Skip does.
+        if (skipping) Singleton<MainThreadController>.Instance.OnProceed(Vector2.zero);
     }
 
     public void RemoveOncePress()
@@ -68,6 +77,6 @@ public class NovelProceedingGatekeeper : MonoBehaviour
     /// </summary>
     public void OnSkipButton()
     {
-        Singleton<MainThreadController>.Instance.StartSkip();
+        skipping = true;
     }
 }

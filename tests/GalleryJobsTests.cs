@@ -132,6 +132,15 @@ public class GalleryJobsTests
 		Assert.True(SaveManager.Instance.IsIndividualDataExist(SaveManager.SaveSlotNumber - 1));
 		Do("click", "CloseButton");
 		Assert.Null(Find("SaveLoadPanel(Clone)"));
+		// Skip moves the story on up to the choice; the pick that ends it goes on from there.
+		Do("click", "SkipButton");
+		EngineHost.StepSeconds(5);
+		Assert.Equal(2, Singleton<SelectController>.Instance.transform.childCount);
+		Do("tap", "640", "400");
+		EngineHost.StepSeconds(2);
+		Assert.True(Shows("To the park, then."));
+		EngineHost.StepSeconds(5);
+		Assert.True(Shows("To the park, then."));
 		Do("click", "AutoButton");
 		Assert.True(Singleton<WordTimer>.Instance.AutoPlay);
 	}

@@ -47,7 +47,9 @@ namespace uLUUI
             labels.Add(label);
             actions.Add(() => {
                 if (!onClick() || keepOpen) return;
-                Singleton<DialogController>.Instance.JustVanishAct();
+                // Closes as DialogController's own dialogs do, giving the game input back.
+                Singleton<DialogController>.Instance.DeactiveScreen();
+                Singleton<DialogController>.Instance.HideAndVanishDialog();
                 if (after != null) after();
             });
             return this;
