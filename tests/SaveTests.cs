@@ -28,6 +28,14 @@ public class SaveTests
 		Assert.True(HasLayer("bg") && HasLayer("girl"));
 		Assert.Equal(2, ((IIntType)new VarTable(SaveManager.Instance.GlobalVarTable)["route"]).ToInt());
 		Assert.Contains(Singleton<Sounds>.Instance.GetComponents<AudioSource>(), s => s.isPlaying && s.clip.name == "bgm01");
+
+		// Past the choice, the game comes back in the scenario it was saved in.
+		for (int i = 0; i < 40 && (Game.Data.scenarioId != 2 || Game.Data.wordId < 2); i++) TestHost.Do("tap", "640", "500");
+		SaveManager.Instance.AutoSave();
+		Application.LoadLevel("Novel");
+		EngineHost.StepSeconds(1f);
+		Assert.Equal(2, Game.Data.scenarioId);
+		Assert.True(TestHost.Shows("The trains were late again."));
 	}
 
 	[Fact]
