@@ -1,8 +1,6 @@
 /// <summary>
-/// State written to and read from a save file, each value under the tag prefix ns.
+/// State written to and read from a save file.
 /// </summary>
 public interface EasySaveInterface
 {
-	void Save(ES2Writer writer, string ns);
-	void Load(ES2Reader reader, string ns);
 }

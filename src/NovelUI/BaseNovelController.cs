@@ -22,11 +22,11 @@ namespace NovelUI
         protected virtual void Start()
         {
             novel = new NovelManager();
-            scenarioId = Singleton<PseudoGame>.Instance.Data.scenarioId;
         }
 
         /// <summary>
-        /// Reports each scenario the main thread moves on to.
+        /// Reports each scenario the main thread moves on to, the first one included (scenarioId
+        /// starts at 0, which no scenario has).
         /// </summary>
         private void Update()
         {

@@ -22,11 +22,10 @@ namespace Scenario
 	}
 
 	/// <summary>
-	/// Content that a scenario also allows inside other contents; its part of a message's text.
+	/// Content that a scenario also allows inside other contents.
 	/// </summary>
 	public interface ScenarioComponent : ScenarioContent
 	{
-		string ToWordString();
 	}
 
 	/// <summary>

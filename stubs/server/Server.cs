@@ -138,6 +138,9 @@ namespace StubServer
 				return Error(answer, "secret is missing");
 			if (api == "api_contact.php" && (!form.TryGetValue("email", out value) || value == string.Empty || !form.TryGetValue("body", out value) || value == string.Empty))
 				return Error(answer, "email and body are required");
+			// There is no store here to check a receipt against, so every purchase is refused as unverified.
+			if (api == "api_purchase.php")
+				return Error(answer, "the purchase could not be verified");
 			int since = form.TryGetValue("since_id", out value) ? int.Parse(value) : 0;
 			answer["present"] = new JsonArray(data["presents"].AsArray().Where(p => (int)p["id"] > since).Select(p => p.DeepClone()).ToArray());
 			switch (api)
