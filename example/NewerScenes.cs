@@ -18,7 +18,8 @@ namespace Example
 
 		static GameObject Canvas()
 		{
-			Obj("GameManager", null, typeof(ConfigCenter));
+			// The parser names the scenarios of the messages read, which the route progress counts.
+			Obj("GameManager", null, typeof(ConfigCenter)).Add<Controller.Parser>().Set("collection", Load<TextAsset>("Collection/collection"));
 			var root = Obj("UI Root", null, typeof(UIRoot));
 			NovelScene.Dialogs(Obj("DialogPanel", root, typeof(UIPanel)), null);
 			return UObj("Canvas", null, typeof(uLUUI.uLUUIRoot));

@@ -90,9 +90,24 @@ public class SaveManager
 		return User_ID;
 	}
 
+	/// <summary>Counts the messages read whose id, the scenario's name and the word id, meets predicate.</summary>
 	public float ReadCount(Func<string, bool> predicate)
 	{
-		return general.ToStringListReadLog().Count(predicate);
+		var parser = Singleton<Parser>.Instance;
+		return general.readlog.SelectMany(s => s.word_id.Select(w => parser.FindName(s.scenario_id) + " " + w)).Count(predicate);
+	}
+
+	/// <summary>A message shown is recorded as read once, under its scenario.</summary>
+	public void MarkAsRead(int scenarioId, int wordId)
+	{
+		var scenario = general.readlog.FirstOrDefault(s => s.scenario_id == scenarioId);
+		if (scenario == null)
+			general.readlog.Add(SaveStructure.Scenario.ScenarioWithNewIdAndWordId(scenarioId, wordId));
+		else if (!scenario.word_id.Contains(wordId))
+			scenario.word_id.Add(wordId);
+		else
+			return;
+		SaveGeneralFile();
 	}
 
 	public bool IsSPCGUnlocked()

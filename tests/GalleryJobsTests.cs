@@ -84,7 +84,16 @@ public class GalleryJobsTests
 	[Fact]
 	public void RouteButtonsFollowProgressPassportsAndEnteredScenarios()
 	{
-		Start("RouteSelect", 0.5f, () => { RouteSelectPanel.ProgressLimit = 5; SaveManager.Instance.nonConsumableItems.Add("passport0"); });
+		// Six messages read in a scenario named for Kotori's route, of the 8208 that make 100%.
+		Start("Novel", 1.5f, () => EngineHost.RegisterPrefab("Scenarios/script", new TextAsset("<novel><scenarios><scenario id='1' name='kot_001'>"
+			+ string.Concat(Enumerable.Range(1, 6).Select(i => "<word id='" + i + "'>" + i + "</word>")) + "</scenario></scenarios></novel>")));
+		for (int i = 0; i < 8; i++) Do("tap", "640", "500");
+		RouteSelectPanel.ProgressLimit = 5;
+		SaveManager.Instance.nonConsumableItems.Add("passport0");
+		Application.LoadLevel("RouteSelect");
+		EngineHost.StepSeconds(0.5f);
+		Assert.Equal("0.1%", Find("kotori").transform.FindChild("Progress").GetComponent<Text>().text);
+		Assert.Equal("0.0%", Find("amane").transform.FindChild("Progress").GetComponent<Text>().text);
 		var routes = new[] { "kotori", "amane", "ageha", "twins" };
 		string State(string route)
 		{

@@ -109,6 +109,14 @@ namespace Controller
             return parsedScenario.First(p => p.Value.attrString("name") == name).Key;
         }
 
+        /// <summary>
+        /// The name attribute of the scenario of that id, or the id where it has none.
+        /// </summary>
+        public string FindName(int id)
+        {
+            return FindXml(id).attrString("name") ?? id.ToString();
+        }
+
         public XmlNode FindXml(int id)
         {
             XmlNode node = null;

@@ -74,6 +74,7 @@ namespace Controller
         public void UpdateWordId(int wordId)
         {
             data.wordId = wordId;
+            SaveManager.Instance.MarkAsRead(data.scenarioId, wordId);
         }
 
         public void UpdateScenarioId(int scenarioId)

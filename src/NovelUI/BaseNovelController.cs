@@ -34,7 +34,7 @@ namespace NovelUI
             if (id == scenarioId) return;
             scenarioId = id;
             // A scenario is reported, and recorded as entered, under its name where it has one.
-            var name = Singleton<Parser>.Instance.FindXml(id).attrString("name") ?? id.ToString();
+            var name = Singleton<Parser>.Instance.FindName(id);
             BRALANOProgressUtil.StepIn(name);
             if (novel.OnScenarioStart != null) novel.OnScenarioStart(name, string.Empty);
         }
