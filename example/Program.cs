@@ -43,22 +43,23 @@ namespace Example
 		public static void Run(string[] w)
 		{
 			var input = GameObject.Find("GameInput");
-			Vector2 at = w.Length > 2 ? new Vector2(F(w[1]), F(w[2])) : Vector2.zero;
+			// The touch position, for the commands that have one.
+			Vector2 At() { return new Vector2(F(w[1]), F(w[2])); }
 			switch (w[0]) {
 			case "tap":
 				// A touch that hits no UI object goes to the fall-through object, and to the gestures.
 				if (UICamera.fallThrough != null) UIHost.Click(null);
 				else if (input != null) {
-					input.SendMessage("OnFingerDown", new FingerDownEvent { Position = at });
-					input.SendMessage("OnTap", new TapGesture { StartPosition = at });
-					input.SendMessage("OnFingerUp", new FingerUpEvent { Position = at });
+					input.SendMessage("OnFingerDown", new FingerDownEvent { Position = At() });
+					input.SendMessage("OnTap", new TapGesture { StartPosition = At() });
+					input.SendMessage("OnFingerUp", new FingerUpEvent { Position = At() });
 				}
 				break;
 			case "swipe":
-				input?.SendMessage("OnSwipe", new SwipeGesture { StartPosition = at, Move = new Vector2(F(w[3]), F(w[4])) });
+				input?.SendMessage("OnSwipe", new SwipeGesture { StartPosition = At(), Move = new Vector2(F(w[3]), F(w[4])) });
 				break;
 			case "pinch":
-				input?.SendMessage("OnPinch", new PinchGesture { StartPosition = at, Delta = F(w[3]) });
+				input?.SendMessage("OnPinch", new PinchGesture { StartPosition = At(), Delta = F(w[3]) });
 				break;
 			case "hold":
 				EngineHost.SetButton("Skip", true);
@@ -67,8 +68,8 @@ namespace Example
 				break;
 			case "click":
 				var name = string.Join(" ", w.Skip(1));
-				// By object name, else by the caption of a shown button (dialog buttons share one name).
-				var target = Objects().LastOrDefault(o => o.name == name && Active(o)) ?? Objects().LastOrDefault(o => Shown(o) && IsButton(o) && Caption(o) == "(" + name + ")");
+				// By object name or path end, else by the caption of a shown button (dialog buttons share one name).
+				var target = Objects().LastOrDefault(o => Named(o, name) && Active(o)) ?? Objects().LastOrDefault(o => Shown(o) && IsButton(o) && Caption(o) == "(" + name + ")");
 				if (!UIHost.Click(target)) Console.WriteLine("! nothing to click: " + name);
 				break;
 			case "wait":
@@ -83,7 +84,7 @@ namespace Example
 				EngineHost.SendMessageToAll("OnApplicationPause", false);
 				break;
 			default:
-				Console.WriteLine("! commands (screen pixels, origin bottom-left): tap X Y, swipe X Y DX DY, pinch X Y AMOUNT, hold, click NAME|CAPTION, wait SECONDS, pause, resume, quit");
+				Console.WriteLine("! commands (screen pixels, origin bottom-left): tap X Y, swipe X Y DX DY, pinch X Y AMOUNT, hold, click NAME|PATH|CAPTION, wait SECONDS, pause, resume, quit");
 				break;
 			}
 		}
@@ -101,6 +102,9 @@ namespace Example
 		}
 
 		static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }
+
+		// The object's name, or the end of its path such as Row2/BuyButton.
+		static bool Named(GameObject go, string name) { return go.name == name || Path(go.transform).EndsWith("/" + name); }
 
 		static bool IsButton(GameObject go) { return go != null && (go.GetComponent<UIButton>() != null || go.GetComponent<UnityEngine.UI.Button>() != null); }
 
