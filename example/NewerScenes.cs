@@ -36,12 +36,13 @@ namespace Example
 				select.Set(n, b.Set("titleText", Text("Title", b.gameObject)).Set("unavailableSprite", locked));
 			}
 			var names = new[] { "kotori", "amane", "ageha", "twins" };
+			var captions = new[] { "Kotori", "Amane", "Ageha", "Twins" };
 			for (int i = 0; i < 4; i++) {
 				var b = UButton(names[i], panel, go => { }).Add<BRALANOCharaRouteButton>();
 				b.GetComponent<Image>().sprite = new Sprite();
 				b.passportId = i;
 				b.Set("routeId", i).Set("unavailableSprite", locked).Set("shopImage", UObj("Shop", b.gameObject).Add<Image>())
-					.Set("nameText", Text("Name", b.gameObject, names[i])).Set("progressText", Text("Progress", b.gameObject));
+					.Set("nameText", Text("Name", b.gameObject, captions[i])).Set("progressText", Text("Progress", b.gameObject));
 				select.Set(names[i], b);
 			}
 			select.Set("shopPanelPrefab", ServerJobScenes.ShopPanel());

@@ -133,7 +133,7 @@ namespace Example
 		// A button's labels, and [image] when it shows a texture.
 		public static string Caption(GameObject b)
 		{
-			var parts = b.transform.GetComponentsInChildren<UILabel>().Select(l => l.text).Where(l => !string.IsNullOrEmpty(l) && l != b.name).Select(l => l.Replace("\r", "").Replace("\n", " "));
+			var parts = b.transform.GetComponentsInChildren<UILabel>().Select(l => l.text).Concat(b.transform.GetComponentsInChildren<UnityEngine.UI.Text>().Select(t => t.text)).Where(l => !string.IsNullOrEmpty(l) && l != b.name).Select(l => l.Replace("\r", "").Replace("\n", " "));
 			if (b.transform.GetComponentsInChildren<UITexture>().Any(t => t.gameObject != b && t.mainTexture != null)) parts = parts.Append("[image]");
 			return parts.Any() ? "(" + string.Join(" | ", parts) + ")" : "";
 		}
