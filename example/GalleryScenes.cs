@@ -44,7 +44,7 @@ namespace Example
 			var local = Obj("Local", tabs.specialPanel);
 			for (int i = 0; i < 3; i++) Obj("Mv" + i, local, typeof(UIButton), typeof(BoxCollider), typeof(UISprite));
 			foreach (var n in new[] { "CharacterButton", "EventButton", "SpecialButton" })
-				Obj(n, root, typeof(UISprite), typeof(UIButton), typeof(BoxCollider)).Add<Gallery.TabButtonController>().callbackTarget = tabs.gameObject;
+				Button(n, root, tabs.PressCallback);
 			Button("BackButton", root, tabs.Back, "Back");
 			Obj("GalleryScene", null).Add<Controller.GalleryScene>().Set("fadeManagerObject", fader);
 			Activate();
