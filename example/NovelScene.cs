@@ -186,7 +186,7 @@ namespace Example
 			grid.transform.FindChild("0_BGM").GetComponentInChildren<UISlider>().onChange.Add(new EventDelegate(() => Config().OnChangeBgmSlider()));
 			grid.transform.FindChild("1_SE").GetComponentInChildren<UISlider>().onChange.Add(new EventDelegate(() => Config().OnChangeSeSlider()));
 			foreach (var n in new[] { "7_Movie", "8_Push" }) {
-				var toggle = Obj("Toggle", Obj(n, grid), typeof(BoxCollider));
+				var toggle = Obj(n.Substring(2) + "Toggle", Obj(n, grid), typeof(BoxCollider));
 				toggle.Add<SlideToggle>().Set("foregroundSprite", Obj("Foreground", toggle).Add<UISprite>())
 					.Set("backgroundSprite", Obj("Background", toggle).Add<UISprite>()).Set("thumbSprite", Obj("Thumb", toggle).Add<UISprite>());
 			}

@@ -118,7 +118,7 @@ public class NovelJobsTests
 		Assert.Equal(0.2f, bgm.volume, 3);
 		Find("4_Message").GetComponentInChildren<UISlider>().value = 1f;
 		Find("6_Window").GetComponentInChildren<UISlider>().value = 0.3f;
-		UIHost.Click(Find("7_Movie").transform.FindChild("Toggle").gameObject);
+		UIHost.Click(Find("7_Movie").transform.FindChild("MovieToggle").gameObject);
 		Do("click", "CloseButton");
 		EngineHost.StepSeconds(1);
 		Assert.Equal(0.3f, PlayerPrefs.GetFloat("WindowTransparency"), 3);

@@ -1,4 +1,4 @@
-// UI library stand-in: scroll view, spring, centring and grid layout, all moving local positions directly.
+// UI library stand-in: scroll view, spring, centring and grid layout (also on Start), all moving local positions directly.
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
@@ -57,6 +57,8 @@ public class UIGrid : MonoBehaviour
 	public Arrangement arrangement = Arrangement.Horizontal;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
+
+	void Start() { Reposition(); }
 
 	// Lays the active children out on one line in their order: right (or down) from the grid origin.
 	public void Reposition()
