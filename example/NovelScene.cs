@@ -94,6 +94,7 @@ namespace Example
 			var backlog = Obj("Backlog", root, typeof(UIPanel));
 			var screen = Obj("BacklogScreen", backlog).Add<UIWidget>();
 			var scroll = Obj("Scroll View", backlog, typeof(UIPanel), typeof(UIScrollView), typeof(SpringPanel));
+			scroll.GetComponent<UIScrollView>().movement = UIScrollView.Movement.Vertical;
 			var list = Obj("List", scroll, typeof(BacklogSnap));
 			list.transform.localPosition = new Vector3(-560, -270, 0);
 			var item = Prefab("BacklogItem");
@@ -181,7 +182,7 @@ namespace Example
 			twc.configDialogPrefab = Dialog("DialogConfig", typeof(DialogConfig));
 			var grid = Column(Obj("Scroll View", twc.configDialogPrefab, typeof(UIScrollView)), 0f);
 			foreach (var n in new[] { "0_BGM", "1_SE", "3_Autoplay", "4_Message", "6_Window" })
-				Obj("Slider", Obj(n, grid), typeof(UISlider));
+				Obj("Slider", Obj(n, grid), typeof(UISlider)).Add<UISprite>().width = 400;
 			// Volume sliders apply at once; the others are stored when the dialog closes.
 			grid.transform.FindChild("0_BGM").GetComponentInChildren<UISlider>().onChange.Add(new EventDelegate(() => Config().OnChangeBgmSlider()));
 			grid.transform.FindChild("1_SE").GetComponentInChildren<UISlider>().onChange.Add(new EventDelegate(() => Config().OnChangeSeSlider()));

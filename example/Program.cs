@@ -72,6 +72,12 @@ namespace Example
 				var target = Objects().LastOrDefault(o => Named(o, name) && Active(o)) ?? Objects().LastOrDefault(o => Shown(o) && IsButton(o) && Caption(o) == "(" + name + ")");
 				if (!UIHost.Click(target)) Console.WriteLine("! nothing to click: " + name);
 				break;
+			case "drag":
+				name = string.Join(" ", w.Skip(1).SkipLast(2));
+				target = Objects().LastOrDefault(o => Named(o, name) && Shown(o));
+				if (target == null) Console.WriteLine("! nothing to drag: " + name);
+				else Drag(target, new Vector2(F(w[^2]), F(w[^1])));
+				break;
 			case "wait":
 				EngineHost.StepSeconds(F(w[1]));
 				break;
@@ -84,7 +90,7 @@ namespace Example
 				EngineHost.SendMessageToAll("OnApplicationPause", false);
 				break;
 			default:
-				Console.WriteLine("! commands (screen pixels, origin bottom-left): tap X Y, swipe X Y DX DY, pinch X Y AMOUNT, hold, click NAME|PATH|CAPTION, wait SECONDS, pause, resume, quit");
+				Console.WriteLine("! commands (screen pixels, origin bottom-left): tap X Y, swipe X Y DX DY, pinch X Y AMOUNT, hold, click NAME|PATH|CAPTION, drag NAME|PATH DX DY, wait SECONDS, pause, resume, quit");
 				break;
 			}
 		}
@@ -106,6 +112,22 @@ namespace Example
 		// The object's name, or the end of its path such as Row2/BuyButton.
 		static bool Named(GameObject go, string name) { return go.name == name || Path(go.transform).EndsWith("/" + name); }
 
+		// A touch from the middle of the widget moved by d and lifted. A uGUI wheel (a page-snapping ScrollRect) moves its content
+		// and snaps to the page nearest the middle; the others are dragged as NGUI does.
+		static void Drag(GameObject go, Vector2 d)
+		{
+			var snap = Scenes.Up<uLUUI.uLUUIScrollSnap>(go);
+			var rect = snap?.GetComponent<UnityEngine.UI.ScrollRect>();
+			if (rect == null) { UIHost.Drag(go, d); return; }
+			if (!rect.enabled) return;
+			var content = rect.content;
+			content.anchoredPosition += d;
+			var pages = content.Cast<Transform>().ToList();
+			var page = pages.OrderBy(p => (content.localPosition + p.localPosition).sqrMagnitude).First();
+			content.anchoredPosition = -page.localPosition;
+			snap.MoveToPageIndex(pages.IndexOf(page));
+		}
+
 		static bool IsButton(GameObject go) { return go != null && (go.GetComponent<UIButton>() != null || go.GetComponent<UnityEngine.UI.Button>() != null); }
 
 		// Shown: active, not faded out (its own and its parents' UI alpha), and on the 1280x720 screen (UI objects in
@@ -120,6 +142,8 @@ namespace Example
 				if (t.GetComponent<UIRoot>() != null) root = t;
 			}
 			var p = root != null ? go.transform.position - root.position : go.transform.position * Utility.PixelsToUnits;
+			// A scroll view's panel clips a fixed area; only what it holds moves.
+			if (go.GetComponent<UIScrollView>() != null) p -= go.transform.localPosition;
 			return Mathf.Abs(p.x) <= 660f && Mathf.Abs(p.y) <= 380f;
 		}
 

@@ -27,9 +27,9 @@ namespace Example
 		public static void AlarmButton(GameObject parent)
 		{
 			var panel = Panel("AlarmPanel", typeof(AlarmPanel));
-			var voice = UObj("VoiceSelection", panel, typeof(ScrollRect), typeof(uLUUI.uLUUIScrollSnap));
-			var hour = UObj("HourSelection", panel, typeof(ScrollRect), typeof(uLUUI.uLUUIScrollSnap));
-			var minute = UObj("MinuteSelection", panel, typeof(ScrollRect), typeof(uLUUI.uLUUIScrollSnap));
+			var voice = Wheel("VoiceSelection", panel, 7);
+			var hour = Wheel("HourSelection", panel, 24);
+			var minute = Wheel("MinuteSelection", panel, 12);
 			UButton("SampleVoiceButton", panel, go => Up<AlarmPanel>(go).OnSampleVoiceButton());
 			UButton("SetButton", panel, go => Up<AlarmPanel>(go).OnSetButton());
 			// Page 0 of the voices is the random one.
@@ -42,6 +42,16 @@ namespace Example
 			var sprites = Sprites("alarm_button", 2);
 			button.Add<AlarmButton>().Set("onSprite", sprites[1]).Set("offSprite", sprites[0]).Set("alarmPanelPrefab", panel);
 			button.GetComponent<Image>().sprite = sprites[0];
+		}
+
+		// A wheel of pages 60 pixels apart downward, turned by a vertical drag.
+		static GameObject Wheel(string name, GameObject parent, int pages)
+		{
+			var wheel = UObj(name, parent, typeof(uLUUI.uLUUIScrollSnap));
+			var content = UObj("Content", wheel).GetComponent<RectTransform>();
+			for (int i = 0; i < pages; i++) UObj("Page" + i, content.gameObject).transform.localPosition = new Vector3(0, -60 * i, 0);
+			wheel.Add<ScrollRect>().content = content;
+			return wheel;
 		}
 
 		// The shop panel that the route-select panel opens: a row per passport (innerId 0-2) and the club house (100).

@@ -39,4 +39,19 @@ public static class UIHost
 		}
 		return true;
 	}
+
+	// Drags a touch from the middle of go by delta (screen pixels, which are UI units here) and lifts it: go gets OnDrag(delta);
+	// the scroll view it is in moves along its movement, then recentres on its UICenterOnChild; a slider takes the value under
+	// the touch's end across the width of its widget.
+	public static void Drag(GameObject go, Vector2 delta)
+	{
+		UICamera.currentTouch.current = go;
+		try { go.SendMessage("OnDrag", delta); }
+		finally { UICamera.currentTouch.current = null; }
+		var slider = go.GetComponent<UISlider>();
+		if (slider != null) slider.value = 0.5f + delta.x / go.GetComponent<UIWidget>().width;
+		var view = go.transform;
+		while (view != null && view.GetComponent<UIScrollView>() == null) view = view.parent;
+		if (view != null) view.GetComponent<UIScrollView>().Drag(delta);
+	}
 }

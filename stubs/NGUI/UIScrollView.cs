@@ -1,4 +1,4 @@
-// UI library stand-in: scroll view, spring, centring and grid layout (also on Start), all moving local positions directly.
+// UI library stand-in: scroll view and its drag, spring, centring and grid layout (also on Start), all moving local positions directly.
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
@@ -11,6 +11,16 @@ public class UIScrollView : MonoBehaviour
 	public void MoveAbsolute(Vector3 absolute) { transform.localPosition = absolute; }
 	// Refreshes the scroll bars, which this stand-in has none of.
 	public void UpdatePosition() { }
+
+	// A touch's drag: stops the spring, moves along the movement, and on release recentres on the child's UICenterOnChild.
+	public void Drag(Vector2 delta)
+	{
+		var spring = GetComponent<SpringPanel>();
+		if (spring != null) spring.enabled = false;
+		MoveRelative(new Vector3(movement == Movement.Vertical ? 0f : delta.x, movement == Movement.Horizontal ? 0f : delta.y, 0f));
+		var center = GetComponentInChildren<UICenterOnChild>();
+		if (center != null) center.Recenter();
+	}
 }
 
 // Pulls its object's local position toward target, then turns itself off.

@@ -1,4 +1,4 @@
-// uGUI stand-in: graphics keep their colour, text and sprite; a Button keeps its onClick listeners.
+// uGUI stand-in: graphics keep their colour, text and sprite; a Button keeps its onClick listeners; a ScrollRect holds its content.
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -46,5 +46,7 @@ namespace UnityEngine.UI
 
 	public class ScrollRect : MonoBehaviour
 	{
+		// What a drag moves.
+		public RectTransform content;
 	}
 }
