@@ -1,4 +1,4 @@
-// Local-notification device stand-in: keeps the one alarm registered (no notification is shown).
+// Local-notification device stand-in: keeps the one alarm registered and logs what is registered and removed (no notification is shown).
 using System;
 
 public class Alarm
@@ -15,11 +15,13 @@ public class Alarm
 		Time = time;
 		Message = message;
 		SoundFile = soundFile;
+		UnityEngine.Debug.Log("Alarm registered: " + time.ToString("yyyy-MM-dd HH:mm") + " \"" + message + "\" " + soundFile);
 	}
 
 	public void UnRegister()
 	{
 		Time = null;
 		Message = SoundFile = null;
+		UnityEngine.Debug.Log("Alarm removed");
 	}
 }
