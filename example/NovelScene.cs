@@ -195,8 +195,11 @@ namespace Example
 			Close(twc.configDialogPrefab);
 
 			twc.submitPrefab = Dialog("DialogSubmitForm", typeof(DialogSubmitForm));
-			Label("Mail address", twc.submitPrefab);
-			Label("Body", twc.submitPrefab);
+			foreach (var n in new[] { "Mail address", "Body" }) {
+				var field = Label(n, twc.submitPrefab);
+				field.gameObject.Add<BoxCollider>();
+				field.gameObject.Add<UIInput>().label = field;
+			}
 			Button("SendButton", twc.submitPrefab, () => Clicked<DialogSubmitForm>().OnSendButton(), "Send");
 			Close(twc.submitPrefab);
 

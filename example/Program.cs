@@ -78,6 +78,11 @@ namespace Example
 				if (target == null) Console.WriteLine("! nothing to drag: " + name);
 				else Drag(target, new Vector2(F(w[^2]), F(w[^1])));
 				break;
+			case "type":
+				// The keyboard types into the input field last touched.
+				if (UIInput.selection != null) UIInput.selection.value += string.Join(" ", w.Skip(1));
+				else Console.WriteLine("! no input field touched");
+				break;
 			case "wait":
 				EngineHost.StepSeconds(F(w[1]));
 				break;
@@ -90,7 +95,7 @@ namespace Example
 				EngineHost.SendMessageToAll("OnApplicationPause", false);
 				break;
 			default:
-				Console.WriteLine("! commands (screen pixels, origin bottom-left): tap X Y, swipe X Y DX DY, pinch X Y AMOUNT, hold, click NAME|PATH|CAPTION, drag NAME|PATH DX DY, wait SECONDS, pause, resume, quit");
+				Console.WriteLine("! commands (screen pixels, origin bottom-left): tap X Y, swipe X Y DX DY, pinch X Y AMOUNT, hold, click NAME|PATH|CAPTION, drag NAME|PATH DX DY, type TEXT, wait SECONDS, pause, resume, quit");
 				break;
 			}
 		}

@@ -1,4 +1,4 @@
-// UI library stand-in: buttons, slider/progress bar, event trigger and the touch state that the host's clicks set.
+// UI library stand-in: buttons, slider/progress bar, input field, event trigger and the touch state that the host's clicks set.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -39,6 +39,19 @@ public class UIProgressBar : MonoBehaviour
 
 public class UISlider : UIProgressBar
 {
+}
+
+// A text field: a touch selects it, and its value is the text of its label.
+public class UIInput : MonoBehaviour
+{
+	// The field the keyboard types into.
+	public static UIInput selection;
+
+	public UILabel label;
+
+	public string value { get { return label.text ?? ""; } set { label.text = value; } }
+
+	void OnPress(bool pressed) { if (pressed) selection = this; }
 }
 
 public class UICamera : MonoBehaviour
