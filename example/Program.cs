@@ -43,22 +43,23 @@ namespace Example
 		public static void Run(string[] w)
 		{
 			var input = GameObject.Find("GameInput");
-			Vector2 at = w.Length > 2 ? new Vector2(F(w[1]), F(w[2])) : Vector2.zero;
+			// The touch position, for the commands that have one.
+			Vector2 At() { return new Vector2(F(w[1]), F(w[2])); }
 			switch (w[0]) {
 			case "tap":
 				// A touch that hits no UI object goes to the fall-through object, and to the gestures.
 				if (UICamera.fallThrough != null) UIHost.Click(null);
 				else if (input != null) {
-					input.SendMessage("OnFingerDown", new FingerDownEvent { Position = at });
-					input.SendMessage("OnTap", new TapGesture { StartPosition = at });
-					input.SendMessage("OnFingerUp", new FingerUpEvent { Position = at });
+					input.SendMessage("OnFingerDown", new FingerDownEvent { Position = At() });
+					input.SendMessage("OnTap", new TapGesture { StartPosition = At() });
+					input.SendMessage("OnFingerUp", new FingerUpEvent { Position = At() });
 				}
 				break;
 			case "swipe":
-				input?.SendMessage("OnSwipe", new SwipeGesture { StartPosition = at, Move = new Vector2(F(w[3]), F(w[4])) });
+				input?.SendMessage("OnSwipe", new SwipeGesture { StartPosition = At(), Move = new Vector2(F(w[3]), F(w[4])) });
 				break;
 			case "pinch":
-				input?.SendMessage("OnPinch", new PinchGesture { StartPosition = at, Delta = F(w[3]) });
+				input?.SendMessage("OnPinch", new PinchGesture { StartPosition = At(), Delta = F(w[3]) });
 				break;
 			case "hold":
 				EngineHost.SetButton("Skip", true);
@@ -67,9 +68,20 @@ namespace Example
 				break;
 			case "click":
 				var name = string.Join(" ", w.Skip(1));
-				// By object name, else by the caption of a shown button (dialog buttons share one name).
-				var target = Objects().LastOrDefault(o => o.name == name && Active(o)) ?? Objects().LastOrDefault(o => Shown(o) && IsButton(o) && Caption(o) == "(" + name + ")");
+				// By object name or path end, else by the caption of a shown button (dialog buttons share one name).
+				var target = Objects().LastOrDefault(o => Named(o, name) && Active(o)) ?? Objects().LastOrDefault(o => Shown(o) && IsButton(o) && Caption(o) == "(" + name + ")");
 				if (!UIHost.Click(target)) Console.WriteLine("! nothing to click: " + name);
+				break;
+			case "drag":
+				name = string.Join(" ", w.Skip(1).SkipLast(2));
+				target = Objects().LastOrDefault(o => Named(o, name) && Shown(o));
+				if (target == null) Console.WriteLine("! nothing to drag: " + name);
+				else Drag(target, new Vector2(F(w[^2]), F(w[^1])));
+				break;
+			case "type":
+				// The keyboard types into the input field last touched.
+				if (UIInput.selection != null) UIInput.selection.value += string.Join(" ", w.Skip(1));
+				else Console.WriteLine("! no input field touched");
 				break;
 			case "wait":
 				EngineHost.StepSeconds(F(w[1]));
@@ -83,7 +95,7 @@ namespace Example
 				EngineHost.SendMessageToAll("OnApplicationPause", false);
 				break;
 			default:
-				Console.WriteLine("! commands (screen pixels, origin bottom-left): tap X Y, swipe X Y DX DY, pinch X Y AMOUNT, hold, click NAME|CAPTION, wait SECONDS, pause, resume, quit");
+				Console.WriteLine("! commands (screen pixels, origin bottom-left): tap X Y, swipe X Y DX DY, pinch X Y AMOUNT, hold, click NAME|PATH|CAPTION, drag NAME|PATH DX DY, type TEXT, wait SECONDS, pause, resume, quit");
 				break;
 			}
 		}
@@ -102,6 +114,25 @@ namespace Example
 
 		static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }
 
+		// The object's name, or the end of its path such as Row2/BuyButton.
+		static bool Named(GameObject go, string name) { return go.name == name || Path(go.transform).EndsWith("/" + name); }
+
+		// A touch from the middle of the widget moved by d and lifted. A uGUI wheel (a page-snapping ScrollRect) moves its content
+		// and snaps to the page nearest the middle; the others are dragged as NGUI does.
+		static void Drag(GameObject go, Vector2 d)
+		{
+			var snap = Scenes.Up<uLUUI.uLUUIScrollSnap>(go);
+			var rect = snap?.GetComponent<UnityEngine.UI.ScrollRect>();
+			if (rect == null) { UIHost.Drag(go, d); return; }
+			if (!rect.enabled) return;
+			var content = rect.content;
+			content.anchoredPosition += d;
+			var pages = content.Cast<Transform>().ToList();
+			var page = pages.OrderBy(p => (content.localPosition + p.localPosition).sqrMagnitude).First();
+			content.anchoredPosition = -page.localPosition;
+			snap.MoveToPageIndex(pages.IndexOf(page));
+		}
+
 		static bool IsButton(GameObject go) { return go != null && (go.GetComponent<UIButton>() != null || go.GetComponent<UnityEngine.UI.Button>() != null); }
 
 		// Shown: active, not faded out (its own and its parents' UI alpha), and on the 1280x720 screen (UI objects in
@@ -116,6 +147,8 @@ namespace Example
 				if (t.GetComponent<UIRoot>() != null) root = t;
 			}
 			var p = root != null ? go.transform.position - root.position : go.transform.position * Utility.PixelsToUnits;
+			// A scroll view's panel clips a fixed area; only what it holds moves.
+			if (go.GetComponent<UIScrollView>() != null) p -= go.transform.localPosition;
 			return Mathf.Abs(p.x) <= 660f && Mathf.Abs(p.y) <= 380f;
 		}
 
@@ -129,7 +162,7 @@ namespace Example
 		// A button's labels, and [image] when it shows a texture.
 		public static string Caption(GameObject b)
 		{
-			var parts = b.transform.GetComponentsInChildren<UILabel>().Select(l => l.text).Where(l => !string.IsNullOrEmpty(l) && l != b.name).Select(l => l.Replace("\r", "").Replace("\n", " "));
+			var parts = b.transform.GetComponentsInChildren<UILabel>().Select(l => l.text).Concat(b.transform.GetComponentsInChildren<UnityEngine.UI.Text>().Select(t => t.text)).Where(l => !string.IsNullOrEmpty(l) && l != b.name).Select(l => l.Replace("\r", "").Replace("\n", " "));
 			if (b.transform.GetComponentsInChildren<UITexture>().Any(t => t.gameObject != b && t.mainTexture != null)) parts = parts.Append("[image]");
 			return parts.Any() ? "(" + string.Join(" | ", parts) + ")" : "";
 		}
