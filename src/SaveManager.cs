@@ -94,7 +94,10 @@ public class SaveManager
 	public float ReadCount(Func<string, bool> predicate)
 	{
 		var parser = Singleton<Parser>.Instance;
-		return general.readlog.SelectMany(s => s.word_id.Select(w => parser.FindName(s.scenario_id) + " " + w)).Count(predicate);
+		return general.readlog.SelectMany(s => {
+			var name = parser.FindName(s.scenario_id);
+			return s.word_id.Select(w => name + " " + w);
+		}).Count(predicate);
 	}
 
 	/// <summary>A message shown is recorded as read once, under its scenario.</summary>
