@@ -118,19 +118,14 @@ namespace Example
 		static bool Named(GameObject go, string name) { return go.name == name || Path(go.transform).EndsWith("/" + name); }
 
 		// A touch from the middle of the widget moved by d and lifted. A uGUI wheel (a page-snapping ScrollRect) moves its content
-		// and snaps to the page nearest the middle; the others are dragged as NGUI does.
+		// unless it is locked, and its snap is told that the drag has ended; the others are dragged as NGUI does.
 		static void Drag(GameObject go, Vector2 d)
 		{
 			var snap = Scenes.Up<uLUUI.uLUUIScrollSnap>(go);
 			var rect = snap?.GetComponent<UnityEngine.UI.ScrollRect>();
 			if (rect == null) { UIHost.Drag(go, d); return; }
-			if (!rect.enabled) return;
-			var content = rect.content;
-			content.anchoredPosition += d;
-			var pages = content.Cast<Transform>().ToList();
-			var page = pages.OrderBy(p => (content.localPosition + p.localPosition).sqrMagnitude).First();
-			content.anchoredPosition = -page.localPosition;
-			snap.MoveToPageIndex(pages.IndexOf(page));
+			if (rect.enabled) rect.content.anchoredPosition += d;
+			snap.OnEndDrag(new UnityEngine.EventSystems.PointerEventData());
 		}
 
 		static bool IsButton(GameObject go) { return go != null && (go.GetComponent<UIButton>() != null || go.GetComponent<UnityEngine.UI.Button>() != null); }
@@ -181,6 +176,8 @@ namespace Example
 			}
 			foreach (var s in active.Select(go => go.GetComponent<UISlider>()).Where(s => s != null))
 				Console.WriteLine("  " + Path(s.transform) + ": " + s.value.ToString("0.00", CultureInfo.InvariantCulture));
+			foreach (var s in active.Select(go => go.GetComponent<uLUUI.uLUUIScrollSnap>()).Where(s => s != null))
+				Console.WriteLine("  " + Path(s.transform) + ": page " + s.CurrentPage);
 			var buttons = active.Where(IsButton).Select(b => b.name + Caption(b));
 			Console.WriteLine("  buttons: " + string.Join(", ", buttons));
 			for (; logShown < EngineHost.Log.Count; logShown++) Console.WriteLine("  log: " + EngineHost.Log[logShown].Split('\n')[0]);

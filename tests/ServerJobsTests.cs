@@ -150,9 +150,10 @@ public class ServerJobsTests
 		StartAndWait("Title");
 		var now = DateTime.Now;
 		Do("click", "AlarmButton");
-		Find("VoiceSelection").GetComponent<uLUUI.uLUUIScrollSnap>().MoveToPageIndex(2);
-		Find("HourSelection").GetComponent<uLUUI.uLUUIScrollSnap>().MoveToPageIndex(now.Hour);
-		Find("MinuteSelection").GetComponent<uLUUI.uLUUIScrollSnap>().MoveToPageIndex(now.Minute / 5);
+		// The wheels' pages are 60 pixels apart; a drag lets go on the nearest.
+		Do("drag", "VoiceSelection", "0", "110");
+		Do("drag", "HourSelection", "0", (60 * now.Hour).ToString());
+		Do("drag", "MinuteSelection", "0", (60 * (now.Minute / 5) + 20).ToString());
 		Do("click", "SetButton");
 		Do("click", "OK");
 		// A time that has come today rings tomorrow.
@@ -167,6 +168,7 @@ public class ServerJobsTests
 		Do("click", "AlarmButton");
 		Assert.True(Shows("Reset Alarm"));
 		Assert.False(Find("HourSelection").GetComponent<ScrollRect>().enabled);
+		Assert.Equal(new Vector3(0, 60 * now.Hour, 0), Find("HourSelection").GetComponent<ScrollRect>().content.localPosition);
 		Do("click", "SetButton");
 		Assert.Null(Alarm.Instance.Time);
 		Assert.False(ES2.Exists(AlarmPanel.AlarmSetFlagTag));

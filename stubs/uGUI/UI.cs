@@ -1,4 +1,5 @@
-// uGUI stand-in: graphics keep their colour, text and sprite; a Button keeps its onClick listeners; a ScrollRect holds its content.
+// uGUI stand-in: graphics keep their colour, text and sprite; a Button keeps its onClick listeners; a ScrollRect holds its content;
+// a component that handles the end of a drag implements IEndDragHandler.
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -48,5 +49,17 @@ namespace UnityEngine.UI
 	{
 		// What a drag moves.
 		public RectTransform content;
+	}
+}
+
+namespace UnityEngine.EventSystems
+{
+	public class PointerEventData
+	{
+	}
+
+	public interface IEndDragHandler
+	{
+		void OnEndDrag(PointerEventData eventData);
 	}
 }
