@@ -76,9 +76,7 @@ namespace Example
 		// The save-data panel: a title, a close button and the list of slots the feeder fills from its row prefab.
 		static GameObject SaveLoadPanel()
 		{
-			var panel = Prefab("SaveLoadPanel", typeof(RectTransform));
-			panel.Add<BRALANOModalPanelBase>().Set("titleText", Text("PanelTitle", panel));
-			UButton("CloseButton", panel, go => Up<BRALANOModalPanelBase>(go).Close());
+			var panel = ServerJobScenes.Panel("SaveLoadPanel");
 			var row = Prefab("SaveDataItem", typeof(RectTransform), typeof(Image), typeof(Button));
 			UObj("Image", row, typeof(RawImage));
 			foreach (var n in new[] { "Title", "Date", "Body", "Number" }) Text(n, row);

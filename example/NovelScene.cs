@@ -161,13 +161,7 @@ namespace Example
 			Button("GetPointButton_1", twc.lifeDialogPrefab, () => { }, "");
 			Button("PointGetWallButton", twc.lifeDialogPrefab, () => Clicked<LifePointDialog>().ShowPointGetWallDialog(), "Offers");
 			Close(twc.lifeDialogPrefab);
-			var bonus = Prefab("DailyBonus");
-			Obj("CloudRistrictPanel", bonus).Add<BRALANO.CloudController>().cloudSpritePrefab = Prefab("CloudSprite", typeof(UISprite), typeof(BRALANO.CloudSprite));
-			bonus.GetComponentInChildren<BRALANO.CloudController>().needleSprite = Obj("NeedleSprite", bonus, typeof(UISprite));
-			bonus.GetComponentInChildren<BRALANO.CloudController>().pointMeterPanel = Obj("PointMeterPanel", bonus, typeof(UIPanel));
-			Button("DialogButton", bonus, () => { }, "OK");
-			twc.lifeDialogPrefab.GetComponent<LifePointDialog>().dailyBonusPrefab = bonus;
-			ServerJobScenes.DailyBonus(bonus);
+			twc.lifeDialogPrefab.GetComponent<LifePointDialog>().dailyBonusPrefab = ServerJobScenes.DailyBonus();
 
 			twc.saveDialogPrefab = Dialog("SaveLoadPanel", typeof(SaveLoadPanel));
 			Label("SaveOrLoadLabel", twc.saveDialogPrefab);
@@ -215,8 +209,6 @@ namespace Example
 			var menu = bar.Add<SideMenuBar>();
 			menu.gameInput = input;
 			menu.spacingDummyPrefab = Prefab("SpacingDummy", typeof(UIWidget));
-			Tween<TweenPosition>(bar, 0);
-			Tween<TweenPosition>(bar, 1);
 			Obj("LeftSideMenuHideTexture", parent, typeof(UITexture));
 			// Menu slides in from off the left edge; the button fades in with the window (group 2) and out (group 3).
 			bar.transform.localPosition = new Vector3(-960, 0, 0);

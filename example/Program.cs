@@ -76,7 +76,7 @@ namespace Example
 				name = string.Join(" ", w.Skip(1).SkipLast(2));
 				target = Objects().LastOrDefault(o => Named(o, name) && Shown(o));
 				if (target == null) Console.WriteLine("! nothing to drag: " + name);
-				else Drag(target, new Vector2(F(w[^2]), F(w[^1])));
+				else UIHost.Drag(target, new Vector2(F(w[^2]), F(w[^1])));
 				break;
 			case "type":
 				// The keyboard types into the input field last touched.
@@ -116,17 +116,6 @@ namespace Example
 
 		// The object's name, or the end of its path such as Row2/BuyButton.
 		static bool Named(GameObject go, string name) { return go.name == name || Path(go.transform).EndsWith("/" + name); }
-
-		// A touch from the middle of the widget moved by d and lifted. A uGUI wheel (a page-snapping ScrollRect) moves its content
-		// unless it is locked, and its snap is told that the drag has ended; the others are dragged as NGUI does.
-		static void Drag(GameObject go, Vector2 d)
-		{
-			var snap = Scenes.Up<uLUUI.uLUUIScrollSnap>(go);
-			var rect = snap?.GetComponent<UnityEngine.UI.ScrollRect>();
-			if (rect == null) { UIHost.Drag(go, d); return; }
-			if (rect.enabled) rect.content.anchoredPosition += d;
-			snap.OnEndDrag(new UnityEngine.EventSystems.PointerEventData());
-		}
 
 		static bool IsButton(GameObject go) { return go != null && (go.GetComponent<UIButton>() != null || go.GetComponent<UnityEngine.UI.Button>() != null); }
 

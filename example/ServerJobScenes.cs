@@ -8,19 +8,27 @@ using static Example.Scenes;
 namespace Example
 {
 	/// <summary>
-	/// What the jobs that go through the server add to the scenes: the daily bonus's closing fade, the title's alarm button
-	/// with its panel, and the shop panel.
+	/// What the jobs that go through the server add to the scenes: the daily bonus panel, the title's alarm button with its
+	/// panel, the shop panel, and the modal panel they and the save panel are built on.
 	/// </summary>
 	public static class ServerJobScenes
 	{
-		// The bonus panel fades out (group 1) once its points dialog is closed, and then goes; its meter shows when the flight starts.
-		public static void DailyBonus(GameObject bonus)
+		// The daily bonus panel with its clouds, needle, point meter and dialog button. It fades out (group 1) once its points
+		// dialog is closed, and then goes; its meter shows when the flight starts.
+		public static GameObject DailyBonus()
 		{
+			var bonus = Prefab("DailyBonus");
+			var cloud = Obj("CloudRistrictPanel", bonus).Add<BRALANO.CloudController>();
+			cloud.cloudSpritePrefab = Prefab("CloudSprite", typeof(UISprite), typeof(BRALANO.CloudSprite));
+			cloud.needleSprite = Obj("NeedleSprite", bonus, typeof(UISprite));
+			cloud.pointMeterPanel = Obj("PointMeterPanel", bonus, typeof(UIPanel));
+			Button("DialogButton", bonus, () => { }, "OK");
 			bonus.Add<UIPanel>();
 			var fade = Tween<TweenAlpha>(bonus, 1);
 			fade.to = 0f;
 			fade.onFinished.Add(new EventDelegate(() => GameObject.Find("CloudRistrictPanel").GetComponent<BRALANO.CloudController>().VanishDalyBonusPanel()));
-			bonus.transform.FindChild("PointMeterPanel").gameObject.SetActive(false);
+			cloud.pointMeterPanel.SetActive(false);
+			return bonus;
 		}
 
 		// The alarm button beside the title's alarm icon; it opens the alarm panel.
@@ -30,8 +38,8 @@ namespace Example
 			var voice = Wheel("VoiceSelection", panel, 7);
 			var hour = Wheel("HourSelection", panel, 24);
 			var minute = Wheel("MinuteSelection", panel, 12);
-			UButton("SampleVoiceButton", panel, go => Up<AlarmPanel>(go).OnSampleVoiceButton());
-			UButton("SetButton", panel, go => Up<AlarmPanel>(go).OnSetButton());
+			UButton("SampleVoiceButton", panel, go => NGUITools.FindInParents<AlarmPanel>(go).OnSampleVoiceButton());
+			UButton("SetButton", panel, go => NGUITools.FindInParents<AlarmPanel>(go).OnSetButton());
 			// Page 0 of the voices is the random one.
 			panel.GetComponent<AlarmPanel>().Set("voiceSelection", voice.GetComponent<uLUUI.uLUUIScrollSnap>())
 				.Set("hourSelection", hour.GetComponent<uLUUI.uLUUIScrollSnap>()).Set("minuteSelection", minute.GetComponent<uLUUI.uLUUIScrollSnap>())
@@ -75,16 +83,16 @@ namespace Example
 			var discounts = Sprites("discount", 3);
 			panel.GetComponent<BRALANOShopPanel>().Set("shopItemsRoot", items).Set("itemButtons", buttons)
 				.Set("discount33", discounts[0]).Set("discount66", discounts[1]).Set("discountSP", discounts[2]);
-			UButton("RestoreButton", panel, go => Up<BRALANOShopPanel>(go).OnRestoreButton());
+			UButton("RestoreButton", panel, go => NGUITools.FindInParents<BRALANOShopPanel>(go).OnRestoreButton());
 			return panel;
 		}
 
 		// A modal panel prefab: its title and its close button.
-		static GameObject Panel(string name, Type type)
+		public static GameObject Panel(string name, params Type[] types)
 		{
-			var panel = Prefab(name, typeof(RectTransform), typeof(BRALANOModalPanelBase), type);
+			var panel = Prefab(name, new[] { typeof(RectTransform), typeof(BRALANOModalPanelBase) }.Concat(types).ToArray());
 			panel.GetComponent<BRALANOModalPanelBase>().Set("titleText", Text("TitleText", panel));
-			UButton("CloseButton", panel, go => Up<BRALANOModalPanelBase>(go).Close());
+			UButton("CloseButton", panel, go => NGUITools.FindInParents<BRALANOModalPanelBase>(go).Close());
 			return panel;
 		}
 

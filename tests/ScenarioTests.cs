@@ -1,28 +1,20 @@
-using System.IO;
 using System.Linq;
 using Controller;
 using Example;
 using UnityEngine;
 using Xunit;
+using static TestHost;
 
 // Scenarios of our own played through MainThreadController in the novel scene of the example, driven by taps.
 public class ScenarioTests
 {
 	static void Play(string scenarios)
 	{
-		EngineHost.Reset();
-		EngineHost.PersistentDataPath = Directory.CreateTempSubdirectory("scenario-").FullName;
+		Fresh();
 		EngineHost.RegisterPrefab("TestScenarios/script", new TextAsset("<novel><scenarios>" + scenarios + "</scenarios></novel>"));
 		NovelScene.Build();
 		Singleton<Parser>.Instance.Set("scenarioPath", "TestScenarios");
 		EngineHost.StepSeconds(2);
-	}
-
-	// A tap at a screen point (bottom-left origin, as the example reads it), then a little time.
-	static void Tap(float x = 640, float y = 300)
-	{
-		Program.Run(new[] { "tap", x.ToString(), y.ToString() });
-		EngineHost.StepSeconds(0.5f);
 	}
 
 	// The message window's text as shown.
@@ -40,7 +32,7 @@ public class ScenarioTests
 		Play("<scenario id='1'><word id='1' speaker='Kotori'>First.</word><word id='2' speaker='Amane'>Second.</word></scenario>");
 		Assert.Equal("First.", Shown());
 		Assert.Equal("Kotori", Singleton<MessageController>.Instance.Speaker);
-		Tap();
+		Do("tap", "640", "300");
 		EngineHost.StepSeconds(1);
 		Assert.Equal("Second.", Shown());
 		Assert.Equal("Amane", Singleton<MessageController>.Instance.Speaker);
@@ -72,7 +64,7 @@ public class ScenarioTests
 		Assert.Equal("Hello.", Shown());
 
 		// The word ends, but the join waits for the thread's move.
-		Tap();
+		Do("tap", "640", "300");
 		Assert.True(bg.Position.x > 0 && bg.Position.x < 1);
 		Assert.Equal(0, Singleton<SelectController>.Instance.transform.childCount);
 		EngineHost.StepSeconds(1);
@@ -80,7 +72,7 @@ public class ScenarioTests
 		Assert.Equal(2, Singleton<SelectController>.Instance.transform.childCount);
 
 		// The second option leads to its own target, not the first's.
-		Tap(640, 400);
+		Do("tap", "640", "400");
 		EngineHost.StepSeconds(1);
 		Assert.Equal("Stayed.", Shown());
 		Assert.Equal(6, Data.scenarioId);

@@ -15,6 +15,13 @@ public static class NGUITools
 		return go;
 	}
 
+	// The component T on the object or its nearest parent.
+	public static T FindInParents<T>(GameObject go) where T : Component
+	{
+		for (var t = go.transform; t != null; t = t.parent) if (t.GetComponent<T>() != null) return t.GetComponent<T>();
+		return null;
+	}
+
 	// Detaches a GameObject from its parent at once, so layouts no longer count it, then destroys it.
 	public static void Destroy(Object obj)
 	{

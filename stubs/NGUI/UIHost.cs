@@ -1,4 +1,5 @@
 // Host hooks of the UI stand-ins: clicks an object the way a touch on the screen would.
+using System.Linq;
 using UnityEngine;
 
 public static class UIHost
@@ -40,18 +41,26 @@ public static class UIHost
 		return true;
 	}
 
-	// Drags a touch from the middle of go by delta (screen pixels, which are UI units here) and lifts it: go gets OnDrag(delta);
-	// the scroll view it is in moves along its movement, then recentres on its UICenterOnChild; a slider takes the value under
-	// the touch's end across the width of its widget.
+	// Drags a touch from the middle of go by delta (screen pixels, which are UI units here) and lifts it. In a uGUI ScrollRect,
+	// the content moves unless the ScrollRect is disabled, and the ScrollRect's object gets the end of the drag. Otherwise go
+	// gets OnDrag(delta); the scroll view it is in moves along its movement, then recentres on its UICenterOnChild; a slider
+	// takes the value under the touch's end across the width of its widget.
 	public static void Drag(GameObject go, Vector2 delta)
 	{
+		var rect = NGUITools.FindInParents<UnityEngine.UI.ScrollRect>(go);
+		if (rect != null)
+		{
+			if (rect.enabled) rect.content.anchoredPosition += delta;
+			foreach (var h in rect.GetComponents<MonoBehaviour>().OfType<UnityEngine.EventSystems.IEndDragHandler>())
+				h.OnEndDrag(new UnityEngine.EventSystems.PointerEventData());
+			return;
+		}
 		UICamera.currentTouch.current = go;
 		try { go.SendMessage("OnDrag", delta); }
 		finally { UICamera.currentTouch.current = null; }
 		var slider = go.GetComponent<UISlider>();
 		if (slider != null) slider.value = 0.5f + delta.x / go.GetComponent<UIWidget>().width;
-		var view = go.transform;
-		while (view != null && view.GetComponent<UIScrollView>() == null) view = view.parent;
-		if (view != null) view.GetComponent<UIScrollView>().Drag(delta);
+		var view = NGUITools.FindInParents<UIScrollView>(go);
+		if (view != null) view.Drag(delta);
 	}
 }

@@ -18,7 +18,7 @@ namespace UnityEngine
 		}
 
 		// Active in the scene: itself and every parent active, and not under a prefab asset.
-		internal bool Active { get { var p = transform.parent; return self && (p == null ? !asset : p.gameObject.Active); } }
+		internal bool Active { get { return Chain && !transform.root.gameObject.asset; } }
 		internal bool Chain { get { var p = transform.parent; return self && (p == null || p.gameObject.Chain); } }
 
 		public GameObject gameObject { get { return this; } }

@@ -49,7 +49,8 @@ namespace UnityEngine
 			var go = original as GameObject ?? (original as Component)?.gameObject;
 			if (go == null)
 			{
-				var copy = Copy(original, null);
+				var copy = Copy(original);
+				Remap(copy, null);
 				copy._name = original.name + "(Clone)";
 				return copy;
 			}
@@ -69,7 +70,7 @@ namespace UnityEngine
 			map[go] = clone;
 			foreach (var c in go.comps)
 			{
-				var n = (Component)Copy(c, null);
+				var n = (Component)Copy(c);
 				n.gameObject = clone;
 				if (n is Transform t) { t.kids = new List<Transform>(); t.parentT = parent; parent?.kids.Add(t); }
 				if (n is MonoBehaviour b) b.Fresh();
@@ -80,11 +81,10 @@ namespace UnityEngine
 			return clone;
 		}
 
-		static Object Copy(Object o, Dictionary<Object, Object> map)
+		static Object Copy(Object o)
 		{
 			var n = (Object)o.MemberwiseClone();
 			n.id = ++lastId;
-			Remap(n, map);
 			return n;
 		}
 
@@ -100,6 +100,8 @@ namespace UnityEngine
 			switch (v)
 			{
 			case Object o: return map != null && map.TryGetValue(o, out var n) ? n : o;
+			// Listeners added at run time are not cloned: the clone's event starts with none.
+			case Events.UnityEvent _: return new Events.UnityEvent();
 			case Array a:
 				a = (Array)a.Clone();
 				for (int i = 0; i < a.Length; i++) if (a.GetValue(i) is Object e) a.SetValue(Map(e, map), i);

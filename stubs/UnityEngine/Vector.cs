@@ -74,7 +74,6 @@ namespace UnityEngine
 				float ex = (float)(Math.Asin(sx) * Mathf.Rad2Deg);
 				return new Vector3(ex < 0 ? ex + 360 : ex, deg(2 * (w * y + x * z), 1 - 2 * (x * x + y * y)), deg(2 * (w * z + x * y), 1 - 2 * (x * x + z * z)));
 			}
-			set { this = Euler(value); }
 		}
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)

@@ -31,18 +31,9 @@ namespace UnityEngine.UI
 
 	public class Button : MonoBehaviour
 	{
-		UnityEvent click;
-		int clickOf;
-
 		public ColorBlock colors { get; set; }
 		public bool interactable { get; set; } = true;
-
-		// Listeners added at run time stay with this button: a clone starts with none.
-		public UnityEvent onClick
-		{
-			get { if (click == null || clickOf != GetInstanceID()) onClick = new UnityEvent(); return click; }
-			set { click = value; clickOf = GetInstanceID(); }
-		}
+		public UnityEvent onClick { get; set; } = new UnityEvent();
 	}
 
 	public class ScrollRect : MonoBehaviour
