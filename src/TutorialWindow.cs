@@ -122,7 +122,7 @@ public class TutorialWindow : MonoBehaviour
     int newIndex = Mathf.FloorToInt((this.scrollView.localPosition.x + 54) / -656);
 
     // Only pages with a matching dot are accepted.
-    if (newIndex > -1 && newIndex < this.transform.FindChild("Grid").childCount && newIndex != this.currentIndex)
+    if (newIndex > -1 && newIndex != this.currentIndex && newIndex < this.transform.FindChild("Grid").childCount)
     {
       if (newIndex < 2)
       {

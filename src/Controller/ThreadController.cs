@@ -114,7 +114,6 @@ namespace Controller
 				if(next != null)
 				{
 					container.OnEnd();
-					callFirst = false;
 					Container = next;
 					next = null;
 				}

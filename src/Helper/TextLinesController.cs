@@ -45,20 +45,33 @@ namespace Helper
 			}
 		}
 
-		/// <summary>
-		/// Wraps by the same rule as MessageLinesController.GetPosition, so both stay in step.
-		/// </summary>
+		/**
+		 * 振り分けた文字の行位置を取得する
+		 * 行頭位置を超える場合は改行する
+		 * */
+		public Vector2 GetPosition(char c)
+		{
+			CharacterInfo info = characterSet.GetCharacterInfo(c);
+			// Breaks the line before placing a character whose right edge would reach lineWidth, so a
+			// glyph never runs past the box.
+			if(charPosition.x + info.width >= lineWidth) {
+				BreakLine();
+			}
+			
+			//キャラクタの位置はユニット単位なので、ピクセルに変換
+			Vector2 position = charPosition / Utility.PixelsToUnits;
+			charPosition.x += info.width;
+
+			return position;
+		}
+
 		public void Add(char c)
 		{
 			if (line == null) {
 				AddLine();
 			}
-			CharacterInfo info = characterSet.GetCharacterInfo(c);
-			if (charPosition.x + info.width >= lineWidth) {
-				BreakLine();
-			}
+			GetPosition(c);
 			line.Text += c;
-			charPosition.x += info.width;
 		}
 
 		public void BreakLine()

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Controller;
 
 namespace Title
 {
@@ -15,8 +16,7 @@ namespace Title
 		public SkipCallback skipCallback;
 
 		private string nextScene;
-		private float from, to;
-		private float time = -1f;
+		private UpdateCounter counter;
 
 		public void StartFadeIn()
 		{
@@ -36,34 +36,25 @@ namespace Title
 
 		private void Begin(float from, float to)
 		{
-			this.from = from;
-			this.to = to;
-			time = 0f;
 			SetAlpha(from);
+			counter = new UpdateCounter {
+				Duration = duration,
+				CallUpdate = t => SetAlpha(from + (to - from) * t),
+				CallBack = () => {
+					if (skipCallback != null) skipCallback();
+					if (nextScene != null) Application.LoadLevel(nextScene);
+				}
+			};
 		}
 
 		private void Update()
 		{
-			if (time < 0f) return;
-			time += Time.deltaTime;
-			if (time < duration) {
-				SetAlpha(from + (to - from) * time / duration);
-			} else {
-				Finish();
-			}
+			if (counter != null) counter.Update();
 		}
 
 		public void OnClick()
 		{
-			if (time >= 0f) Finish();
-		}
-
-		private void Finish()
-		{
-			time = -1f;
-			SetAlpha(to);
-			if (skipCallback != null) skipCallback();
-			if (nextScene != null) Application.LoadLevel(nextScene);
+			if (counter != null) counter.Skip();
 		}
 
 		private void SetAlpha(float alpha)
