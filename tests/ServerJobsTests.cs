@@ -58,7 +58,7 @@ public class ServerJobsTests
 		Do("click", "PointGetWallButton");
 		Assert.Equal(new[] { "ShowOffers" }, TapjoyPlugin.Calls);
 		LifePointDialog.OfferOpenFunc("Deeplink")();
-		Assert.Contains("OpenURL http://novel.example/novel/api/webview/deeplink.php?novel_id=1&secret=" + SaveManager.Instance.User_ID + "&version=84", EngineHost.Log);
+		Assert.Contains("OpenURL https://novel.example/novel/api/webview/deeplink.php?novel_id=1&secret=" + SaveManager.Instance.User_ID + "&version=84", EngineHost.Log);
 	}
 
 	[Fact]

@@ -117,7 +117,7 @@ namespace Controller
 				};
 				
 			case "Deeplink":
-				return () => Application.OpenURL("http://novel.example/novel/api/webview/deeplink.php?novel_id=" + GeneralConfig.Instance.NovelId.ToString() + "&secret=" + SaveManager.Instance.GetUserId() + "&version=" + GeneralConfig.Instance.Version.ToString());
+				return () => Application.OpenURL("https://novel.example/novel/api/webview/deeplink.php?novel_id=" + GeneralConfig.Instance.NovelId.ToString() + "&secret=" + SaveManager.Instance.GetUserId() + "&version=" + GeneralConfig.Instance.Version.ToString());
 				
 			case "Payment":
 				return () => {return;};

@@ -130,8 +130,11 @@ public class MessageController : MonoBehaviour
 	public string Speaker {
 		get { if(speaker != null) return speaker.Text; return null; }
 		set {
-			// Null or empty removes the speaker label; any other value creates a new label object.
+			// Null or empty removes the speaker label; any other value replaces it with a new label
+			// object.
 			if(value != null && value.Length > 0) {
+				if(speaker != null)
+					Destroy(speaker.gameObject);
 				GameObject obj = Instantiate(charPrefab) as GameObject;
 				obj.name = "Speaker";
 				obj.transform.parent = transform;

@@ -96,6 +96,9 @@ namespace Controller
 			// before its first OnUpdate.
 			if(!callFirst)
 				OnStart();	//やり直し
+			// A container skipped in OnStart has already ended the thread.
+			if(callEnd)
+				return;
 
 			container.OnUpdate();
 			if(proceed)
