@@ -109,7 +109,7 @@ public class AlbumManager
                 break;
 
             case AlbumUnlockTypeMovieKey:
-                if (!unlockedMovies.Contains(id))
+                if (!UnlockedMovies.Contains(id))
                 {
                     unlockedMovies.Add(id);
                     SaveManager.Instance.SaveGeneralFile();
@@ -131,7 +131,7 @@ public class AlbumManager
             case AlbumUnlockTypeCGKey:
                 // An empty key asks whether any image of this id is unlocked. Single relies on
                 // Unlock keeping one entry per id.
-                if (unlockedCgs.Where(w => w.id == id).Count() != 0)
+                if (unlockedCgs != null && unlockedCgs.Where(w => w.id == id).Count() != 0)
                 {
                     if (key == String.Empty)
                     {
@@ -147,7 +147,7 @@ public class AlbumManager
 
             case AlbumUnlockTypeMovieKey:
 
-                ret = unlockedMovies.Contains(id);
+                ret = UnlockedMovies.Contains(id);
 
                 break;
 

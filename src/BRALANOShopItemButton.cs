@@ -58,9 +58,9 @@ public class BRALANOShopItemButton : MonoBehaviour
 
     public void Set(BRALANOShopItemState state, LanmeTia.Billing.Item item, Sprite discountSprite)
     {
-        // The discount badge starts hidden on every call. The indicator is only ever switched on,
-        // never off.
+        // The discount badge and indicator start hidden on every call.
         discountImage.gameObject.SetActive(false);
+        discountIndicatorImage.gameObject.SetActive(false);
 
         if (state == BRALANOShopItemState.unavailable) image.sprite = comingSoonSprite;
         if (nameText != null) nameText.text = state == BRALANOShopItemState.unavailable ? "???" : nameCache;

@@ -13,6 +13,7 @@ public class BackLogItem : MonoBehaviour
         // Literal backslash-n sequences become CRLF. The speaker gets its own line and is left out
         // when null or empty.
         go.GetComponent<Text>().text = string.IsNullOrEmpty(speaker) ? body.Replace("\\n", "\r\n") : speaker + "\r\n" + body.Replace("\\n", "\r\n");
+        go.GetComponent<Button>().onClick.AddListener(() => onClick());
 
         return go;
     }

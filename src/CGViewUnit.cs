@@ -232,6 +232,8 @@ public class CGViewUnit : MonoBehaviour
 			ImmediateUnloadTexture(previousCenterItemIndex + 1);
 		}
 		ImmediateUnloadTexture(previousCenterItemIndex);
+		// The black base texture made in Start goes with the view.
+		Destroy(transform.FindChild("CGViewUnitBasePanel").GetComponentInChildren<UITexture>().mainTexture);
 		NGUITools.Destroy (gameObject);
 	}
 

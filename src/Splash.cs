@@ -110,7 +110,8 @@ public class Splash : MonoBehaviour
 
 		int s = int.Parse(size);
 		
-		return true;
+		// A file of another size than the size file lists is truncated or outdated.
+		return new FileInfo(localFilePath(fileName)).Length == s;
 	}
 
 	string localFilePath(string fileName)
@@ -218,7 +219,7 @@ public class Splash : MonoBehaviour
 			while(!www.isDone)
 			{
 				//ロードの途中
-				int temp = Mathf.FloorToInt(www.progress * www.bytesDownloaded) + downloadedSize;
+				int temp = www.bytesDownloaded + downloadedSize;
 				progressBar.value = (float)(temp) / totalSize;
 				progressLabel.text = temp.ToString();
 				yield return null;

@@ -89,6 +89,8 @@ public class TitleSceneController : MonoBehaviour
         // Only a tap removes the fade and snaps the background. A finished tween is already in
         // place.
         if (forced == true) {
+            // The background tween stops here, so it does not run Skip again when it would finish.
+            backgroundImage.GetComponent<TweenPosition>().enabled = false;
             if (screenFading != null) {
                 Destroy(screenFading.gameObject);
             }

@@ -17,7 +17,11 @@ public class OpeningTests
 	[Fact]
 	public void SplashAsksDownloadsRetriesAfterANetworkErrorAndNextGoesStraightToMovie()
 	{
-		Start("Splash", 0.1f);
+		// A file of an earlier start cut short is fetched again.
+		Start("Splash", 0.1f, () => {
+			Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "Assets"));
+			File.WriteAllText(Path.Combine(Application.persistentDataPath, "Assets/readme.txt"), "cut");
+		});
 		Assert.True(Shows("Application binary is broken! Re-install or report us from store!"));
 		Do("click", "OK");
 		StepUntil(() => Shows(Ask));
