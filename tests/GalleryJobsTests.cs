@@ -19,10 +19,27 @@ public class GalleryJobsTests
 		// A special CG the server does not have comes before the one it serves.
 		var collection = Resources.Load<TextAsset>("Collection/collection").text;
 		EngineHost.RegisterPrefab("Collection/collection", new TextAsset(collection.Replace("<image thumbnail=\"street\" src=\"street.png\"/>", "<image thumbnail=\"street\" src=\"gone.png\"/><image thumbnail=\"street\" src=\"street.png\"/>")));
-		// The special list is kept for a day in the process; this run fetches it afresh.
-		typeof(Gallery.SPContentsContainer).GetField("_instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+		// The special list is kept for a day in the process; each load here fetches it afresh.
+		var list = typeof(Gallery.SPContentsContainer).GetField("_instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+		// An icon that fails to come is not stored.
+		var icon = Path.Combine(System.AppContext.BaseDirectory, "server/static/novel/api/special/icon1.png");
+		File.Move(icon, icon + ".away");
+		try {
+			list.SetValue(null, null);
+			Application.LoadLevel("Gallery");
+			EngineHost.StepSeconds(1);
+		} finally {
+			File.Move(icon + ".away", icon);
+		}
+		Assert.False(ES2.Exists("icon1.png"));
+		// The movie tab opened as the list comes in places each entry once, when its icon has come.
+		list.SetValue(null, null);
 		Application.LoadLevel("Gallery");
+		StepUntil(() => Gallery.SPContentsContainer.Instance.SpecialDataList != null);
+		Do("click", "SpecialButton");
 		StepUntil(() => ES2.Exists("icon1.png") && File.Exists(Application.persistentDataPath + "/cache/street.png"));
+		EngineHost.Step();
+		Assert.Single(Program.Objects(), o => o.name == "SPContent000");
 		Do("click", "EventButton");
 		// The room was shown: its CG has a thumbnail and opens; the girl's is still locked.
 		Assert.NotNull(Find("000").GetComponent<UITexture>().mainTexture);

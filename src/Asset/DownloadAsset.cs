@@ -52,6 +52,8 @@ public abstract class DownloadAsset : AssetInterface, AssetWithAnyCallbacks
 		{
 			Debug.Log("error"); 
 			Debug.LogException(t); 
+			// The waiting callers go on; the file is not on local.
+			DownloadCallback();
 		})
 		.Start(BackgroundTaskRunner.Instance);
 	}

@@ -72,22 +72,23 @@ public class StorageObserver : MonoBehaviour
 		}
 		else
 		{
-			// Re-adding a known path deletes its file and re-registers it at the end of the queue
-			// with the new size. It returns false.
-			Remove(file.path);
+			// Re-adding a known path keeps its file, the one just saved, and re-registers it at the
+			// end of the queue with the new size. It returns false.
+			Remove(file.path, false);
 			Add(file);
 			
 			return false;
 		}
 	}
 	
-	public bool Remove(string path)
+	public bool Remove(string path, bool deleteFile = true)
 	{
 		if (map.ContainsKey(path))
 		{
 			map.Remove(path);
-			// Deletes the file on disk as well as the record.
-			RemoveFile(path);
+			// Deletes the file on disk as well as the record, unless told to keep it.
+			if (deleteFile)
+				RemoveFile(path);
 			queue.RemoveAll(
 				file =>
 			{

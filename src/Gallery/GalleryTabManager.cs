@@ -115,28 +115,30 @@ namespace Gallery
             {
                 string[] strArray = data.icon.Split('/');
                 if (!ES2.Exists(strArray[strArray.Length - 1]))
-                    StartCoroutine(SPIconDownload(data.icon));
+                    StartCoroutine(SPIconDownload(data.icon, index));
                 else
                     SetSPIcon(index);
                 ++index;
             }
         }
 
-        private IEnumerator SPIconDownload(string url)
+        private IEnumerator SPIconDownload(string url, int index)
         {
             Debug.Log((object) url);
             WWW www = new WWW(url);
             yield return (object) www;
+            // A failed download stores nothing, so the icon is fetched again on the next update.
+            if (!string.IsNullOrEmpty(www.error))
+            {
+                www.Dispose();
+                yield break;
+            }
             Texture2D texture = www.texture;
+            www.Dispose();
             string[] strArray = url.Split('/');
             ES2.SaveImage(texture, strArray[strArray.Length - 1]);
             if (isOnSpecialGallery)
-            {
-                List<Special> specialDataList = SPContentsContainer.Instance.SpecialDataList;
-                // The index is recovered by matching the URL. Entries sharing an icon URL resolve
-                // to the first one.
-                SetSPIcon(specialDataList.IndexOf(specialDataList.FirstOrDefault<Special>((Func<Special, bool>) (i => i.icon == url))));
-            }
+                SetSPIcon(index);
         }
 
         /// <summary>
@@ -320,7 +322,10 @@ namespace Gallery
                 int index = 0;
                 foreach (Special special in SPContentsContainer.Instance.SpecialDataList)
                 {
-                    SetSPIcon(index);
+                    // An icon still downloading is placed when its download ends.
+                    string[] strArray = special.icon.Split('/');
+                    if (ES2.Exists(strArray[strArray.Length - 1]))
+                        SetSPIcon(index);
                     ++index;
                 }
             }
