@@ -44,7 +44,7 @@ public class ObjectModelTests
 	public void GraphicSetDrawsItsGraphicsIntoOneTexture()
 	{
 		EngineHost.Reset();
-		var set = ImageFactory.CreateImage(Node("<graphicset key='pair'><graphic atlas='resource:chara' sprite='girl' x='-2'/><graphic atlas='resource:chara' sprite='boy' x='2'/></graphicset>"));
+		var set = ImageFactory.CreateImage(Node("<graphicset key='pair'><!-- a pair --><graphic atlas='resource:chara' sprite='girl' x='-2'/><graphic atlas='resource:chara' sprite='boy' x='2'/></graphicset>"));
 		set.Reserve();
 		SpriteBody body = set.SpriteInterface.SpriteBody;
 		Assert.Equal(new Vector2(8, 4), body.Size);

@@ -21,9 +21,8 @@ namespace ObjectModel
 			graphics = new List<Graphic>();
 			foreach (XmlNode child in node.ChildNodes)
 			{
-				Graphic child_g = new Graphic(child);
-				// A constructor never returns null, so every child node becomes a Graphic, comment
-				// nodes included.
+				// Only graphic elements are kept; comments and other nodes are skipped, as in Stack.
+				Graphic child_g = SegmentFactory.CreateSegment(child) as Graphic;
 				if (child_g != null)
 				{
 					graphics.Add(child_g);

@@ -19,9 +19,8 @@ namespace Scenario.Action
 		public override SkippableAction Start(MonoBehaviour target, float duration, float paddingTime)
 		{
 			Vector3 originalSize = Vector3.one;
-			// The z part is 0 here but 1 in Immediate, so the animated end value and the immediate
-			// value differ in z.
-			Vector3 size = new Vector3(x, y);
+			// The z part is 1, as in Immediate and Pseudo.
+			Vector3 size = new Vector3(x, y, 1);
 			QuittableAction action = target.gameObject.AddComponent<QuittableAction>();
 			action.Counter = paddingTime;
 			action.Duration = duration;
@@ -42,7 +41,7 @@ namespace Scenario.Action
 		}
 		public override void Pseudo(global::Scenario.Pseudo.LayerSet parent, global::Scenario.Pseudo.Layer layer)
 		{
-			layer.enlargeScale = new Vector3(x, y);
+			layer.enlargeScale = new Vector3(x, y, 1);
 		}
 	}
 }

@@ -22,6 +22,7 @@ namespace Scenario.Action
 				LayerController layer = target as LayerController;
 				QuittableAction action = layer.CreateTrasition (null);
 				if (action != null) {
+					action.Counter = paddingTime;
 					action.Duration = duration;
 				}
 				return action;

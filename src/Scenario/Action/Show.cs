@@ -38,6 +38,7 @@ namespace Scenario.Action
 				// is not a layer or if no transition was created.
 				QuittableAction action = layer.CreateTrasition (image);
 				if (action != null) {
+					action.Counter = paddingTime;
 					action.Duration = duration;
 				}
 				return action;

@@ -32,6 +32,7 @@ namespace Scenario.Action
 				LayerController layer = target as LayerController;
 				QuittableAction action = layer.CreateTrasition(image);
 				if (action != null){
+					action.Counter = paddingTime;
 					action.Duration = duration;
 				}
 				return action;
