@@ -101,7 +101,7 @@ namespace Controller
 		{
 			Debug.Log("Deactivation");
 			screen.gameObject.SetActive(false);
-			if(gameInput != null) StartCoroutine(DelayedDeactivationOfGameInput());
+			if(gameInput != null) StartCoroutine(DelayedActivationOfGameInput());
 		}
 		
 		public void HideScreen()
@@ -114,7 +114,7 @@ namespace Controller
 			screen.gameObject.SetActive(true);
 		}
 		
-		private IEnumerator DelayedDeactivationOfGameInput()
+		private IEnumerator DelayedActivationOfGameInput()
 		{
 			yield return new WaitForSeconds(1f);
 			Debug.Log("delayed");
