@@ -13,20 +13,20 @@ namespace Controller
 		{
 			base.gameObject.GetComponentInChildren<UILabel>().text = text;
 			
-			GameObject obj = NGUITools.AddChild(base.gameObject, buttonPrefab);
-			obj.GetComponentInChildren<UILabel>().text = bLabel;
-			foreach(EventDelegate e in ev) obj.GetComponent<UIButton>().onClick.Add(e);
-			obj.transform.localPosition = new Vector3(0.0f, -120f, 0f);
+			GameObject button = NGUITools.AddChild(base.gameObject, buttonPrefab);
+			button.GetComponentInChildren<UILabel>().text = bLabel;
+			foreach(EventDelegate e in ev) button.GetComponent<UIButton>().onClick.Add(e);
+			button.transform.localPosition = new Vector3(0.0f, -120f, 0f);
 		}
 
 		public void Set(string text, string bLabel, Action func)
 		{
 			base.GetComponentInChildren<UILabel>().text = text;
 			
-			GameObject obj = NGUITools.AddChild(base.gameObject, buttonPrefab);
-			obj.GetComponentInChildren<UILabel>().text = bLabel;
-			obj.GetComponent<UIButton>().onClick.Add(new EventDelegate(() => {func();}));
-			obj.transform.localPosition = new Vector3(0.0f, -120f, 0f);
+			GameObject button = NGUITools.AddChild(base.gameObject, buttonPrefab);
+			button.GetComponentInChildren<UILabel>().text = bLabel;
+			button.GetComponent<UIButton>().onClick.Add(new EventDelegate(() => {func();}));
+			button.transform.localPosition = new Vector3(0.0f, -120f, 0f);
 		}
 	}
 }

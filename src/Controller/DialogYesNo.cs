@@ -15,16 +15,16 @@ namespace Controller
 			base.gameObject.GetComponentInChildren<UILabel>().text = text;
 			
 			//1つ目のボタン
-			GameObject obj = NGUITools.AddChild(base.gameObject, buttonPrefab);
-			obj.GetComponentInChildren<UILabel>().text = b1label;
-			foreach(EventDelegate e in event1) obj.GetComponent<UIButton>().onClick.Add(e);
-			obj.transform.localPosition = new Vector3(0.0f, -60f, 0f);
+			GameObject firstButton = NGUITools.AddChild(base.gameObject, buttonPrefab);
+			firstButton.GetComponentInChildren<UILabel>().text = b1label;
+			foreach(EventDelegate e in event1) firstButton.GetComponent<UIButton>().onClick.Add(e);
+			firstButton.transform.localPosition = new Vector3(0.0f, -60f, 0f);
 			
 			//2つ目のボタン
-			GameObject obj2 = NGUITools.AddChild(base.gameObject, buttonPrefab);
-			obj2.GetComponentInChildren<UILabel>().text = b2label;
-			foreach(EventDelegate e in event2) obj2.GetComponent<UIButton>().onClick.Add(e);
-			obj2.transform.localPosition = new Vector3(0.0f, -150f, 0f);
+			GameObject secondButton = NGUITools.AddChild(base.gameObject, buttonPrefab);
+			secondButton.GetComponentInChildren<UILabel>().text = b2label;
+			foreach(EventDelegate e in event2) secondButton.GetComponent<UIButton>().onClick.Add(e);
+			secondButton.transform.localPosition = new Vector3(0.0f, -150f, 0f);
 		}
 
 		public void Set(string text, string b1label, Action func1, string b2label, Action func2)
@@ -33,16 +33,16 @@ namespace Controller
 			base.gameObject.GetComponentInChildren<UILabel>().text = text;
 			
 			//1つ目のボタン
-			GameObject obj = NGUITools.AddChild(base.gameObject, buttonPrefab);
-			obj.GetComponentInChildren<UILabel>().text = b1label;
-			obj.GetComponent<UIButton>().onClick.Add(new EventDelegate(() => func1()));
-			obj.transform.localPosition = new Vector3(0.0f, -60f, 0f);
+			GameObject firstButton = NGUITools.AddChild(base.gameObject, buttonPrefab);
+			firstButton.GetComponentInChildren<UILabel>().text = b1label;
+			firstButton.GetComponent<UIButton>().onClick.Add(new EventDelegate(() => func1()));
+			firstButton.transform.localPosition = new Vector3(0.0f, -60f, 0f);
 			
 			//2つ目のボタン
-			GameObject obj2 = NGUITools.AddChild(base.gameObject, buttonPrefab);
-			obj2.GetComponentInChildren<UILabel>().text = b2label;
-			obj2.GetComponent<UIButton>().onClick.Add(new EventDelegate(() => func2()));
-			obj2.transform.localPosition = new Vector3(0.0f, -150f, 0f);
+			GameObject secondButton = NGUITools.AddChild(base.gameObject, buttonPrefab);
+			secondButton.GetComponentInChildren<UILabel>().text = b2label;
+			secondButton.GetComponent<UIButton>().onClick.Add(new EventDelegate(() => func2()));
+			secondButton.transform.localPosition = new Vector3(0.0f, -150f, 0f);
 		}
 		
 		public void Set(string text, string b1label, List<EventDelegate> event1, string b2label, List<EventDelegate> event2, string b3label, List<EventDelegate> event3)
@@ -50,10 +50,10 @@ namespace Controller
 			Set(text, b1label, event1, b2label, event2);
 
 			//3つ目のボタン
-			GameObject obj = NGUITools.AddChild(base.gameObject, buttonPrefab);
-			obj.GetComponentInChildren<UILabel>().text = b3label;
-			foreach(EventDelegate e in event3) obj.GetComponent<UIButton>().onClick.Add(e);
-			obj.transform.localPosition = new Vector3(0.0f, -240f, 0f);
+			GameObject thirdButton = NGUITools.AddChild(base.gameObject, buttonPrefab);
+			thirdButton.GetComponentInChildren<UILabel>().text = b3label;
+			foreach(EventDelegate e in event3) thirdButton.GetComponent<UIButton>().onClick.Add(e);
+			thirdButton.transform.localPosition = new Vector3(0.0f, -240f, 0f);
 			
 			transform.FindChild("Sprite").GetComponent<UISprite>().SetDimensions(600, 580);
 		}
@@ -63,10 +63,10 @@ namespace Controller
 			Set(text, b1label, func1, b2label, func2);
 
 			//3つ目のボタン
-			GameObject obj = NGUITools.AddChild(base.gameObject, buttonPrefab);
-			obj.GetComponentInChildren<UILabel>().text = b3label;
-			obj.GetComponent<UIButton>().onClick.Add(new EventDelegate(() => func3()));
-			obj.transform.localPosition = new Vector3(0.0f, -240f, 0f);
+			GameObject thirdButton = NGUITools.AddChild(base.gameObject, buttonPrefab);
+			thirdButton.GetComponentInChildren<UILabel>().text = b3label;
+			thirdButton.GetComponent<UIButton>().onClick.Add(new EventDelegate(() => func3()));
+			thirdButton.transform.localPosition = new Vector3(0.0f, -240f, 0f);
 			
 			transform.FindChild("Sprite").GetComponent<UISprite>().SetDimensions(600, 580);
 		}
@@ -82,10 +82,10 @@ namespace Controller
 			Set(text, b1label, event1, b2label, event2, b3label, event3);
 			
 			//4つ目のボタン
-			GameObject obj = NGUITools.AddChild(base.gameObject, buttonPrefab);
-			obj.GetComponentInChildren<UILabel>().text = b4label;
-			foreach(EventDelegate e in event4) obj.GetComponent<UIButton>().onClick.Add(e);
-			obj.transform.localPosition = new Vector3(0.0f, -330f, 0f);
+			GameObject fourthButton = NGUITools.AddChild(base.gameObject, buttonPrefab);
+			fourthButton.GetComponentInChildren<UILabel>().text = b4label;
+			foreach(EventDelegate e in event4) fourthButton.GetComponent<UIButton>().onClick.Add(e);
+			fourthButton.transform.localPosition = new Vector3(0.0f, -330f, 0f);
 			
 			transform.FindChild("Sprite").GetComponent<UISprite>().SetDimensions(600, 700);
 		}
@@ -95,10 +95,10 @@ namespace Controller
 			Set(text, b1label, func1, b2label, func2, b3label, func3);
 
 			//4つ目のボタン
-			GameObject obj = NGUITools.AddChild(base.gameObject, buttonPrefab);
-			obj.GetComponentInChildren<UILabel>().text = b4label;
-			obj.GetComponent<UIButton>().onClick.Add(new EventDelegate(() => func4()));
-			obj.transform.localPosition = new Vector3(0.0f, -330f, 0f);
+			GameObject fourthButton = NGUITools.AddChild(base.gameObject, buttonPrefab);
+			fourthButton.GetComponentInChildren<UILabel>().text = b4label;
+			fourthButton.GetComponent<UIButton>().onClick.Add(new EventDelegate(() => func4()));
+			fourthButton.transform.localPosition = new Vector3(0.0f, -330f, 0f);
 			
 			transform.FindChild("Sprite").GetComponent<UISprite>().SetDimensions(600, 700);
 		}
