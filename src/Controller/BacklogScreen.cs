@@ -67,7 +67,7 @@ namespace Controller
 		{
 			set
 			{
-				base.enabled = value;
+				enabled = value;
 
 				foreach (Transform t in this.gameObject.transform) {
 					t.gameObject.SetActive(value);

@@ -11,9 +11,9 @@ namespace Controller
 
 		public void Set(string text, string bLabel, List<EventDelegate> ev)
 		{
-			base.gameObject.GetComponentInChildren<UILabel>().text = text;
+			gameObject.GetComponentInChildren<UILabel>().text = text;
 			
-			GameObject button = NGUITools.AddChild(base.gameObject, buttonPrefab);
+			GameObject button = NGUITools.AddChild(gameObject, buttonPrefab);
 			button.GetComponentInChildren<UILabel>().text = bLabel;
 			foreach(EventDelegate e in ev) button.GetComponent<UIButton>().onClick.Add(e);
 			button.transform.localPosition = new Vector3(0.0f, -120f, 0f);
@@ -21,9 +21,9 @@ namespace Controller
 
 		public void Set(string text, string bLabel, Action func)
 		{
-			base.GetComponentInChildren<UILabel>().text = text;
+			GetComponentInChildren<UILabel>().text = text;
 			
-			GameObject button = NGUITools.AddChild(base.gameObject, buttonPrefab);
+			GameObject button = NGUITools.AddChild(gameObject, buttonPrefab);
 			button.GetComponentInChildren<UILabel>().text = bLabel;
 			button.GetComponent<UIButton>().onClick.Add(new EventDelegate(() => {func();}));
 			button.transform.localPosition = new Vector3(0.0f, -120f, 0f);
