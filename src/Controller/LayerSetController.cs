@@ -20,8 +20,8 @@ public class LayerSetController : TextureRenderCameraController, ObjectVariables
 	public Vector3 Origin {
 		set {
 			// Setters without a getter only forward the value and keep no copy.
-			foreach(LayerController designator in layers.Values) {
-				designator.Origin = value;
+			foreach(LayerController layer in layers.Values) {
+				layer.Origin = value;
 			}
 		}
 	}
@@ -30,24 +30,24 @@ public class LayerSetController : TextureRenderCameraController, ObjectVariables
 		get { return position; }
 		set {
 			position = value;
-			foreach(LayerController designator in layers.Values) {
-				designator.Position = value;
+			foreach(LayerController layer in layers.Values) {
+				layer.Position = value;
 			}
 		}
 	}
 	
 	public Vector3 Quake {
 		set {
-			foreach(LayerController designator in layers.Values) {
-				designator.Quake = value;
+			foreach(LayerController layer in layers.Values) {
+				layer.Quake = value;
 			}
 		}
 	}
 	
 	public Vector3 Scale {
 		set {
-			foreach(LayerController designator in layers.Values) {
-				designator.Scale = value;
+			foreach(LayerController layer in layers.Values) {
+				layer.Scale = value;
 			}
 		}
 	}
@@ -56,16 +56,16 @@ public class LayerSetController : TextureRenderCameraController, ObjectVariables
 		get { return enlargeScale; }
 		set {
 			enlargeScale = value;			
-			foreach(LayerController designator in layers.Values) {
-				designator.EnlargeScale = value;
+			foreach(LayerController layer in layers.Values) {
+				layer.EnlargeScale = value;
 			}
 		}
 	}
 	
 	public Color Filter {
 		set {
-			foreach(LayerController designator in layers.Values) {
-				designator.Filter = value;
+			foreach(LayerController layer in layers.Values) {
+				layer.Filter = value;
 			}
 		}
 	}
@@ -74,8 +74,8 @@ public class LayerSetController : TextureRenderCameraController, ObjectVariables
 		get { return blend; }
 		set {
 			blend = value;
-			foreach(LayerController designator in layers.Values) {
-				designator.Blend = value;
+			foreach(LayerController layer in layers.Values) {
+				layer.Blend = value;
 			}
 		}
 	}
@@ -84,8 +84,8 @@ public class LayerSetController : TextureRenderCameraController, ObjectVariables
 		get { return alpha; }
 		set {
 			alpha = value;
-			foreach(LayerController designator in layers.Values) {
-				designator.Alpha = value;
+			foreach(LayerController layer in layers.Values) {
+				layer.Alpha = value;
 			}
 		}
 	}
@@ -158,11 +158,11 @@ public class LayerSetController : TextureRenderCameraController, ObjectVariables
 		if(parent != null) {
 			// Children are copied first because AddLayer reparents them, which would change the
 			// transform while it is being enumerated.
-			List<LayerController> forEach = new List<LayerController>();
+			List<LayerController> childLayers = new List<LayerController>();
 			foreach(Transform child in transform) {
-				forEach.Add(child.GetComponent<LayerController>());
+				childLayers.Add(child.GetComponent<LayerController>());
 			}
-			foreach(LayerController layer in forEach) {
+			foreach(LayerController layer in childLayers) {
 				parent.AddLayer(layer);
 			}
 		}else{
