@@ -212,12 +212,12 @@ namespace Controller
 			}
 
 			float y = scrollView.transform.localPosition.y;
-			int currentPositon = this.currentPositon;
+			int previousPosition = this.currentPositon;
 			// Row position is the negated scroll offset in rows, e.g. y of -360 with 180 rows
 			// gives 2.
 			this.currentPositon = -Mathf.RoundToInt(y / this.ItemHeight);
 
-			if (currentPositon != this.currentPositon) {
+			if (previousPosition != this.currentPositon) {
 				this.UpdateItems();
 			}
 
