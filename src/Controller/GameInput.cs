@@ -95,11 +95,11 @@ namespace Controller {
 	        return false;
 	    }
 	
-	    Vector2 Normalize(Vector2 x) {
+	    Vector2 Normalize(Vector2 point) {
 	        // Flips y against the GameManager resolution so that the origin is the top-left;
 	        // with height 960, y 100 becomes 860.
-	        x.y = Singleton<GameManager>.Instance.resolution.y - x.y;
-	        return x;
+	        point.y = Singleton<GameManager>.Instance.resolution.y - point.y;
+	        return point;
 	    }
 	
 	    /// <summary>
