@@ -27,11 +27,11 @@ namespace Controller
                 if (b && Utility.IsEnvironmentSamsungWithQualcomm)
                 {
                     var dc = Singleton<DialogController>.Instance;
-                    System.Action<bool> setToggleAct = l => {
+                    System.Action<bool> setToggleAct = isOn => {
                         dc.JustVanishAct();
-                        GetConfigToggleComponent(5).SetToggleStateImmediate(l);
+                        GetConfigToggleComponent(5).SetToggleStateImmediate(isOn);
                         // Yes stores true. No sets the toggle back off and stores false.
-                        Singleton<ConfigCenter>.Instance.MovieEnable = l;
+                        Singleton<ConfigCenter>.Instance.MovieEnable = isOn;
                     };
 
                     dc.ShowYesNoDialog("Your device might cause a SERIOUS BUG on playing movies. Would you really turn on movie effects? (NOT recommended)",
