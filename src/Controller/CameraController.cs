@@ -21,7 +21,7 @@ public class CameraController : MonoBehaviour
 		var cam = gameObject.GetComponent<Camera>();
 
 		float baseRatio = width / height;
-		float screenRatio = (float)Screen.width / (float)Screen.height;
+		float screenRatio = (float)Screen.width / Screen.height;
 
 		float w, h, x, y;
 

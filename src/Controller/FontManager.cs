@@ -45,8 +45,8 @@ namespace Controller {
 	            set.font.textureRebuildCallback = delegate {
 	                Reflesh(fontName);
 	                Texture t = set.font.material.mainTexture;
-	                set.material.SetFloat("_TextureSizeX",(float)t.width);
-	                set.material.SetFloat("_TextureSizeY",(float)t.height);
+	                set.material.SetFloat("_TextureSizeX",t.width);
+	                set.material.SetFloat("_TextureSizeY",t.height);
 	            };
 
 	            fonts.Add(fontName, set);
