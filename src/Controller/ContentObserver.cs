@@ -13,11 +13,11 @@ namespace Controller {
 
 	    private struct HandlerCount {
 	        public ContentObserver.Handler handler;
-	        public int counter;
+	        public int delay;
 	    
-	        public HandlerCount(ContentObserver.Handler handler, int counter) {
+	        public HandlerCount(ContentObserver.Handler handler, int delay) {
 	            this.handler = handler;
-	            this.counter = counter;
+	            this.delay = delay;
 	        }
 	    }
 	
@@ -63,7 +63,7 @@ namespace Controller {
 	        UpperBoundLoop(members[scenarioId], contentId, (id, value)=>{
 	            foreach (var v in value)
 	            {
-	                AddElement(counter+v.counter, v.handler, handlerCounter);
+	                AddElement(counter+v.delay, v.handler, handlerCounter);
 	            }
 	        });
 	        UpperBoundLoop(handlerCounter, counter, (id, value)=>{
