@@ -78,7 +78,7 @@ namespace Controller
             obj.transform.parent = gameObject.transform;
             // Camera depth sets the draw order of layer sets; the root uses 0 and other sets get
             // -1 when loaded.
-            obj.camera.depth = (float)index;
+            obj.camera.depth = index;
 			var controller = obj.GetComponent<LayerSetController> ();
 			return controller;
 		}

@@ -17,20 +17,20 @@ namespace Controller
     {
       SaveManager.Instance.SaveGeneralFile();
       var component = fadeManagerObject.GetComponent<FadeManager>();
-      component.skipCallback = new SkipCallback(() => {
+      component.skipCallback = () => {
         SystemSounds.Instance.PlaySystemSound(SystemSoundsEnum.EnterEnding);
         DialogController dc = Singleton<DialogController>.Instance;
-        dc.ShowYesDialog("Thank you for playing!\nWe will post the news when we update to add more contents!", "OK", new Action(() => {
+        dc.ShowYesDialog("Thank you for playing!\nWe will post the news when we update to add more contents!", "OK", () => {
           dc.JustVanishAct.Invoke();
           // After the dialog closes, the ButtonPanel tween replays from its start to reveal the
           // buttons.
           var tweenAlpha = GameObject.Find("ButtonPanel").GetComponent<TweenAlpha>();
           tweenAlpha.ResetToBeginning();
           tweenAlpha.PlayForward();
-        }));
+        });
         // The callback clears itself, so the dialog appears only on the first skip.
         component.skipCallback = null;
-      });
+      };
       component.StartFadeIn();
     }
 

@@ -122,7 +122,7 @@ namespace Controller
     {
       ShowScreen();
 
-      GameObject dialogObject = NGUITools.AddChild(this.gameObject, this.configDialogPrefab) as GameObject;
+      GameObject dialogObject = NGUITools.AddChild(this.gameObject, this.configDialogPrefab);
       // Config dialog is placed at a fixed offset instead of the center.
       dialogObject.transform.localPosition = new Vector3(-485, 224, 0);
       dialogObject.GetComponent<DialogBase>().SetVanishCallback(this.HideScreen);
@@ -134,7 +134,7 @@ namespace Controller
     {
       ShowScreen();
 
-      GameObject dialogObject = NGUITools.AddChild(this.gameObject, this.howToPrefab) as GameObject;
+      GameObject dialogObject = NGUITools.AddChild(this.gameObject, this.howToPrefab);
       dialogObject.GetComponent<DialogBase>().SetVanishCallback(this.HideScreen);
       dialogObject.GetComponent<DialogBase>().ShowDialogue();
 
@@ -145,7 +145,7 @@ namespace Controller
     {
       ShowScreen();
 
-      GameObject dialogObject = NGUITools.AddChild(this.gameObject, this.submitPrefab) as GameObject;
+      GameObject dialogObject = NGUITools.AddChild(this.gameObject, this.submitPrefab);
       dialogObject.GetComponent<DialogBase>().SetVanishCallback(this.HideScreen);
       dialogObject.GetComponent<DialogBase>().ShowDialogue();
 
@@ -158,7 +158,7 @@ namespace Controller
 
       ShowScreen();
 
-      GameObject dialogObject = NGUITools.AddChild(this.gameObject, this.creditPrefab) as GameObject;
+      GameObject dialogObject = NGUITools.AddChild(this.gameObject, this.creditPrefab);
       dialogObject.GetComponent<DialogBase>().SetVanishCallback(this.HideScreen);
       dialogObject.GetComponent<DialogBase>().ShowDialogue();
 
@@ -169,7 +169,7 @@ namespace Controller
     {
       ShowScreen();
 
-      GameObject dialogObject = NGUITools.AddChild(this.gameObject, this.alarmPrefab) as GameObject;
+      GameObject dialogObject = NGUITools.AddChild(this.gameObject, this.alarmPrefab);
       dialogObject.GetComponent<DialogBase>().SetVanishCallback(this.HideScreen);
       dialogObject.GetComponent<DialogBase>().ShowDialogue();
 
@@ -180,7 +180,7 @@ namespace Controller
     {
       ShowScreen();
 
-      GameObject dialogObject = NGUITools.AddChild(this.gameObject, this.tutorialPrefab) as GameObject;
+      GameObject dialogObject = NGUITools.AddChild(this.gameObject, this.tutorialPrefab);
       dialogObject.GetComponent<DialogBase>().SetVanishCallback(this.HideScreen);
       dialogObject.GetComponent<DialogBase>().ShowDialogue();
       return dialogObject;
