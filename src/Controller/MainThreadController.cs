@@ -208,8 +208,7 @@ public class MainThreadController : ThreadController
 	{
 		// Playback starts here only when no save was loaded; a successful load starts itself
 		// through LoadFrom.
-		bool loadResult = SaveManager.Instance.InitialLoad();
-		if(!loadResult) {
+		if(!SaveManager.Instance.InitialLoad()) {
 			StartWith(NovelUI.BaseNovelController.Jump ? Singleton<Parser>.Instance.FindId(NovelUI.BaseNovelController.JumpScenarioName) : initialScenarioId);
 			Enable();
 		}

@@ -34,8 +34,7 @@ public class QuittableAction : SkippableAction
 		{
 			if (actions != null)
 			{
-				var variables = actions.variables;
-				return variables;
+				return actions.variables;
 			}
 			else
 			{

@@ -151,8 +151,7 @@ namespace Controller
 		public void PopLayerSet()
 		{
 			// Throws on an empty list, since index becomes -1.
-			int size = this.cameraControllers.Count;
-			int index = size - 1;
+			int index = this.cameraControllers.Count - 1;
 			if (cameraControllers[index].gameObject != null) {
 				Destroy(cameraControllers[index].gameObject);
 			}

@@ -38,8 +38,7 @@ namespace Controller
 			control.Create(this.style.Options[index]);
 			control.Text = text;
 
-			var e = control.SetCallback(callback, this);
-			this.events.Add(e);
+			this.events.Add(control.SetCallback(callback, this));
 		}
 
 		public void Hide()
