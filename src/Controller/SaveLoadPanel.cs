@@ -23,7 +23,7 @@ namespace Controller
 			if(willBeLoad) label = "Load";
 			else label = "Save";
 		
-			base.gameObject.transform.FindChild("SaveOrLoadLabel").GetComponent<UILabel>().text = label;
+			gameObject.transform.FindChild("SaveOrLoadLabel").GetComponent<UILabel>().text = label;
 		}
 
 		/// <summary>

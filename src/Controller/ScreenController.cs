@@ -81,7 +81,7 @@ namespace Controller
 			{
 				// Disables this behaviour as well as the renderer, so a hidden screen also stops
 				// its own updates.
-				base.enabled = value;
+				enabled = value;
 				this.renderer.enabled = value;
 			}
 		}
