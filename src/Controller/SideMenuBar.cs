@@ -80,9 +80,9 @@ namespace Controller
 		{
 			// Only the first TweenAlpha with tweenGroup 2 is replayed; the loop stops there, so
 			// any other group-2 tweens stay idle.
-			GameObject tmp = GameObject.Find("LMenuButton");
-			tmp.collider.enabled = true; 
-	        TweenAlpha[] tweens = tmp.GetComponents<TweenAlpha>();
+			GameObject menuButton = GameObject.Find("LMenuButton");
+			menuButton.collider.enabled = true; 
+	        TweenAlpha[] tweens = menuButton.GetComponents<TweenAlpha>();
  
 	        foreach (TweenAlpha t in tweens)
 	        {
@@ -99,9 +99,9 @@ namespace Controller
 	//メニューボタンフェードアウトを再生
 		public void FadeOutMenuButton(float delay)
 		{
-			GameObject tmp = GameObject.Find("LMenuButton");
-			tmp.collider.enabled = false; 
-	        TweenAlpha[] tweens = tmp.GetComponents<TweenAlpha>();
+			GameObject menuButton = GameObject.Find("LMenuButton");
+			menuButton.collider.enabled = false; 
+	        TweenAlpha[] tweens = menuButton.GetComponents<TweenAlpha>();
  
 	        foreach (TweenAlpha t in tweens)
 	        {
@@ -277,10 +277,10 @@ namespace Controller
         case 6: // load
           isHandled = true;
           // As for save, an open panel is switched to load mode rather than duplicated.
-          GameObject saveLoadPanel2 = GameObject.Find("SaveLoadPanel(Clone)");
-          if (saveLoadPanel2 != null)
+          GameObject openPanel = GameObject.Find("SaveLoadPanel(Clone)");
+          if (openPanel != null)
           {
-            saveLoadPanel2.GetComponent<SaveLoadPanel>().ChangeSaveLoad(true);
+            openPanel.GetComponent<SaveLoadPanel>().ChangeSaveLoad(true);
           }
           else
           {
@@ -305,14 +305,14 @@ namespace Controller
           GameManager.IsSceneDestroyed = true;
 
           DialogController dc = Singleton<DialogController>.Instance;
-          // delayFlag makes repeated Yes taps start the scene change only once.
-          bool delayFlag = false;
+          // returnStarted makes repeated Yes taps start the scene change only once.
+          bool returnStarted = false;
           dc.ShowYesNoDialog("Do you return to the title?", "Yes", () =>
           {
-            if (!delayFlag)
+            if (!returnStarted)
             {
               this.StartCoroutine(GoTitleWithDelay());
-              delayFlag = true;
+              returnStarted = true;
             }
           }, "No", () => { dc.JustVanishAct(); MainThreadOn(); });
 
@@ -397,14 +397,14 @@ namespace Controller
 
       this.gameObject.GetComponent<UITexture>().mainTexture = onePixel;
 
-      Texture2D onePixel2 = new Texture2D(2, 2, TextureFormat.ARGB32, false);
-      onePixel2.SetPixel(0, 0, Color.black);
-      onePixel2.SetPixel(0, 1, Color.black);
-      onePixel2.SetPixel(1, 0, Color.black);
-      onePixel2.SetPixel(1, 1, Color.black);
-      onePixel2.Apply();
+      Texture2D hideTexture = new Texture2D(2, 2, TextureFormat.ARGB32, false);
+      hideTexture.SetPixel(0, 0, Color.black);
+      hideTexture.SetPixel(0, 1, Color.black);
+      hideTexture.SetPixel(1, 0, Color.black);
+      hideTexture.SetPixel(1, 1, Color.black);
+      hideTexture.Apply();
 
-      GameObject.Find("RightSideMenuHideTexture").GetComponent<UITexture>().mainTexture = onePixel2;
+      GameObject.Find("RightSideMenuHideTexture").GetComponent<UITexture>().mainTexture = hideTexture;
 
       GameObject.Find("RMenuButton").GetComponent<UISprite>().alpha = 0f;
     }
