@@ -53,18 +53,18 @@ namespace Controller {
 				canShowPresent = false;
 			} else  {
 				canShowPresent = true;
-				Present obj = presentList[0];
+				Present present = presentList[0];
 				
 				// 1.加算 2.IDアップ 3.ダイアログ登録 4.プレゼントを削除
-				SaveManager.Instance.GainLifeWithoutLifeGainUpdate (obj.point); // 1.
-				if( NovelAPI.sinceID < obj.id) {
-					NovelAPI.sinceID = obj.id; // 2.
+				SaveManager.Instance.GainLifeWithoutLifeGainUpdate (present.point); // 1.
+				if( NovelAPI.sinceID < present.id) {
+					NovelAPI.sinceID = present.id; // 2.
 				}
 				// The present is removed before the dialog opens, so the count checked in the OK
 				// handler already excludes it.
-				presentList.Remove (obj); // 4.
+				presentList.Remove (present); // 4.
 
-				Singleton<DialogController>.Instance.ShowYesDialog(obj.body, "OK", () => {
+				Singleton<DialogController>.Instance.ShowYesDialog(present.body, "OK", () => {
 					// The screen is deactivated only after the last present's dialog is closed.
 					if( presentList.Count == 0 ) {
 						Singleton<DialogController>.Instance.DeactiveScreen();

@@ -73,13 +73,13 @@ namespace Controller
 			base.HideDialogue();
 			foreach(GameObject panel in panels)
 			{
-				TweenAlpha[] components = panel.GetComponents<TweenAlpha>();
-				foreach(TweenAlpha springPanelTween in components)
+				TweenAlpha[] alphaTweens = panel.GetComponents<TweenAlpha>();
+				foreach(TweenAlpha fadeTween in alphaTweens)
 				{
-					if(springPanelTween.tweenGroup == 1)
+					if(fadeTween.tweenGroup == 1)
 					{
-						springPanelTween.ResetToBeginning();
-						springPanelTween.PlayForward();
+						fadeTween.ResetToBeginning();
+						fadeTween.PlayForward();
 						break;
 					}
 				}
@@ -90,8 +90,8 @@ namespace Controller
 		{
 			if(Application.loadedLevelName == "Novel")
 			{
-				SideMenuBar comp = GameObject.Find("SideMenuBaseSprite").GetComponent<SideMenuBar>();
-				comp.Hide();
+				SideMenuBar sideMenuBar = GameObject.Find("SideMenuBaseSprite").GetComponent<SideMenuBar>();
+				sideMenuBar.Hide();
 			}
 				
 			base.Vanish();

@@ -16,8 +16,8 @@ namespace Controller
     private void Awake()
     {
       SaveManager.Instance.SaveGeneralFile();
-      var component = fadeManagerObject.GetComponent<FadeManager>();
-      component.skipCallback = () => {
+      var fadeManager = fadeManagerObject.GetComponent<FadeManager>();
+      fadeManager.skipCallback = () => {
         SystemSounds.Instance.PlaySystemSound(SystemSoundsEnum.EnterEnding);
         DialogController dc = Singleton<DialogController>.Instance;
         dc.ShowYesDialog("Thank you for playing!\nWe will post the news when we update to add more contents!", "OK", () => {
@@ -29,9 +29,9 @@ namespace Controller
           tweenAlpha.PlayForward();
         });
         // The callback clears itself, so the dialog appears only on the first skip.
-        component.skipCallback = null;
+        fadeManager.skipCallback = null;
       };
-      component.StartFadeIn();
+      fadeManager.StartFadeIn();
     }
 
     public void OnTitleButton()
