@@ -144,18 +144,18 @@ namespace Controller
             Utility.DestroyChildren(gameObject);
 			foreach (var layerset in data.layerSets.Values)
             {
-                LayerSetController ctrls = null;
+                LayerSetController layerSetController = null;
                 if (layerset.name == Utility.MainLayerSetName)
                 {
                     // The main layer set is recreated from the root prefab and rootCamera is
                     // pointed at the new object, since the old one was just destroyed.
-                    ctrls = rootCamera = NewLayerSet(layerset.name, 0, rootCameraPrefab);
+                    layerSetController = rootCamera = NewLayerSet(layerset.name, 0, rootCameraPrefab);
                 } else {
-                    ctrls = NewLayerSet(layerset.name, -1);
+                    layerSetController = NewLayerSet(layerset.name, -1);
                 }
 				foreach (var layer in layerset.children.Values)
 				{
-					layer.ToObject (ctrls);
+					layer.ToObject (layerSetController);
 				}
 			}
 			rootCamera.camera.enabled = true;

@@ -34,21 +34,21 @@ namespace Controller
 
         public Layer NewObject(string name, LayerSet parent, int sortingIndex)
         {
-            var l = new Layer();
+            var layer = new Layer();
             // Dictionary.Add throws if the parent already has a layer with this name.
-            parent.children.Add(name, l);
-            l.name = name;
-            l.sortingIndex = sortingIndex;
-            return l;
+            parent.children.Add(name, layer);
+            layer.name = name;
+            layer.sortingIndex = sortingIndex;
+            return layer;
         }
 
         public LayerSet NewLayerSet(string name)
         {
-            var l = new LayerSet();
-            l.name = name;
-			l.children = new System.Collections.Generic.Dictionary<string, Layer>();
-            data.layerSets.Add(name, l);
-            return l;
+            var layerSet = new LayerSet();
+            layerSet.name = name;
+			layerSet.children = new System.Collections.Generic.Dictionary<string, Layer>();
+            data.layerSets.Add(name, layerSet);
+            return layerSet;
         }
 
         public void RemoveLayer(LayerSet parent, string name)

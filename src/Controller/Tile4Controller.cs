@@ -41,11 +41,11 @@ namespace Controller
 
 			// Tile1 and Tile3 are packed into a single vector, and Tile2 fills only x and y with z
 			// and w left at 0.
-			Vector4 tile1 = new Vector4(tile.Tile1.x, tile.Tile1.y, tile.Tile3.x, tile.Tile3.y);
-			Vector4 tile2 = new Vector4(tile.Tile2.x, tile.Tile2.y);
+			Vector4 position = new Vector4(tile.Tile1.x, tile.Tile1.y, tile.Tile3.x, tile.Tile3.y);
+			Vector4 size = new Vector4(tile.Tile2.x, tile.Tile2.y);
 
-			this.renderer.material.SetVector("_Position", tile1);
-			this.renderer.material.SetVector("_Size", tile2);
+			this.renderer.material.SetVector("_Position", position);
+			this.renderer.material.SetVector("_Size", size);
 
 
 			this.textures = new List<SpriteBody>();
