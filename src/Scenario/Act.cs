@@ -20,10 +20,10 @@ namespace Scenario
 
 		public Act(XmlNode node)
 		{
-			string target0 = XMLHelper.attrString(node, "object");
+			string objectName = XMLHelper.attrString(node, "object");
 			string name = XMLHelper.attrString(node, "name");
 			// Target falls back to the "object" attribute when "target" is missing.
-			target = XMLHelper.attrString(node, "target", target0);
+			target = XMLHelper.attrString(node, "target", objectName);
 			// Duration is given in milliseconds; for example 1500 becomes 1.5 seconds.
 			duration = (int)XMLHelper.attrInt(node, "duration", 0) * 0.001f;
 
@@ -32,7 +32,7 @@ namespace Scenario
 			// elements parsed.
 			if (name != null)
 			{
-				actions.Add(Singleton<ObjectTable>.Instance.FindAction(name, target0));
+				actions.Add(Singleton<ObjectTable>.Instance.FindAction(name, objectName));
 			}
 			else
 			{
