@@ -22,10 +22,10 @@ namespace ObjectModel
 			foreach (XmlNode child in node.ChildNodes)
 			{
 				// Only graphic elements are kept; comments and other nodes are skipped, as in Stack.
-				Graphic child_g = SegmentFactory.CreateSegment(child) as Graphic;
-				if (child_g != null)
+				Graphic graphic = SegmentFactory.CreateSegment(child) as Graphic;
+				if (graphic != null)
 				{
-					graphics.Add(child_g);
+					graphics.Add(graphic);
 				}
 			}
 		}
@@ -58,12 +58,12 @@ namespace ObjectModel
 		/// </summary>
 		public string KeyString()
 		{
-			string str = string.Empty;
+			string key = string.Empty;
 			foreach (Graphic g in graphics)
 			{
-				str = String.Concat(str, g.KeyString(), ">");
+				key = String.Concat(key, g.KeyString(), ">");
 			}
-			return str;
+			return key;
 		}
 		public SpriteBody SpriteBody
 		{
