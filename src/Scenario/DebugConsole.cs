@@ -8,14 +8,14 @@ namespace Scenario
 		public DebugConsole (XmlNode node)
 		{
 			// The text attribute is read as a non-null string and logged when the effect awakes.
-			str = XMLHelper.attrNotNullString (node, "text");
+			text = XMLHelper.attrNotNullString (node, "text");
 		}
 
 		public override void OnAwake ()
 		{
-			Debug.Log(str);
+			Debug.Log(text);
 		}
 
-		private string str;
+		private string text;
 	}
 } // namespace Scenario
