@@ -31,12 +31,12 @@ namespace Scenario
 				action.Duration = duration;
 				action.CallUpdate = delegate(float t, ObjectVariables vars) {
 					if (t < 1) {
-						// A zero interval makes sec infinite or NaN.
-						float sec = t * duration / interval_;
+						// A zero interval makes elapsedIntervals infinite or NaN.
+						float elapsedIntervals = t * duration / interval_;
                         Vector3 vec = new Vector3();
-						vec.x =  (int)(sec * 2) % 2 * 2 - 1;
-						vec.x = amplitude * (1 - Mathf.Cos(2 * Mathf.PI * 4 * sec)) * 0.5f * vec.x;
-						vec.y = amplitude * (1 - Mathf.Cos(2 * Mathf.PI * 4 * sec)) * 0.5f;
+						vec.x =  (int)(elapsedIntervals * 2) % 2 * 2 - 1;
+						vec.x = amplitude * (1 - Mathf.Cos(2 * Mathf.PI * 4 * elapsedIntervals)) * 0.5f * vec.x;
+						vec.y = amplitude * (1 - Mathf.Cos(2 * Mathf.PI * 4 * elapsedIntervals)) * 0.5f;
 						vars.Quake =  vec;
 					}
 					else {

@@ -19,7 +19,7 @@ namespace Scenario.Action
 
 		public override SkippableAction Start (MonoBehaviour target, float duration, float paddingTime)
 		{
-			float a = this.amplitude;
+			float amplitude = this.amplitude;
 			float durationMax = duration;
 
 			QuittableAction action = target.gameObject.AddComponent<QuittableAction>();
@@ -31,12 +31,12 @@ namespace Scenario.Action
 				{
 					// Elapsed time measured in intervals; the cosine below completes 4 cycles per
 					// interval.
-					float sec = t * durationMax / interval;
+					float elapsedIntervals = t * durationMax / interval;
 					Vector3 vec = new Vector3();
 					// The sign flips every half interval, as in QuakeAll.
-					vec.x = ((int)(sec * 2) % 2 * 2 - 1);
-					vec.x = a * (1 - Mathf.Cos(2 * Mathf.PI * 4 * sec)) * 0.5f * vec.x;
-					vec.y = a * (1 - Mathf.Cos(2 * Mathf.PI * 4 * sec)) * 0.5f;
+					vec.x = ((int)(elapsedIntervals * 2) % 2 * 2 - 1);
+					vec.x = amplitude * (1 - Mathf.Cos(2 * Mathf.PI * 4 * elapsedIntervals)) * 0.5f * vec.x;
+					vec.y = amplitude * (1 - Mathf.Cos(2 * Mathf.PI * 4 * elapsedIntervals)) * 0.5f;
 					vars.Quake = vec;
 				}
 				else
