@@ -10,8 +10,7 @@ namespace Scenario
 
 		public override void OnAwake ()
 		{
-			Controller.MessageController controller = Singleton<Controller.MessageController>.Instance;
-			controller.BreakLine();
+			Singleton<Controller.MessageController>.Instance.BreakLine();
 		}
 
         /// <summary>

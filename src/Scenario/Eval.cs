@@ -24,7 +24,7 @@ namespace Scenario
 
 		public void OnAwake ()
 		{
-            var value = Singleton<PseudoGame>.Instance.Akomachi.dance(ast);
+            Singleton<PseudoGame>.Instance.Akomachi.dance(ast);
 		}
 
 

@@ -13,10 +13,9 @@ namespace Scenario
 
 		public override void OnAwake ()
 		{
-			Controller.MessageController controller = Singleton<Controller.MessageController>.Instance;
 			// duration, the time AddText returns for the text, sets how long this effect lasts
 			// before Next becomes true.
-			duration = controller.AddText (text_, 0);
+			duration = Singleton<Controller.MessageController>.Instance.AddText (text_, 0);
 		}
 
 		/// <summary>

@@ -14,8 +14,7 @@ namespace Scenario
 			observer.AddScenario(id);
 
 			foreach (XmlNode child in node.ChildNodes) {
-				var content = ScenarioFactory.CreateContent(child);
-				Push(content);
+				Push(ScenarioFactory.CreateContent(child));
 			}
 		}
 
