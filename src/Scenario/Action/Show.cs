@@ -65,13 +65,13 @@ namespace Scenario.Action
 		}
 		public override void SetContentId (int scenarioId, int contentId)
 		{
-			var o = Singleton<ContentObserver>.Instance;
+			var observer = Singleton<ContentObserver>.Instance;
 			// The image is reserved when content three steps before this one starts, so it is
 			// loaded ahead of time; the second registration, which also carries 4, calls Release.
-			o.Add (scenarioId, contentId - 3, delegate(int sid, int id) {
+			observer.Add (scenarioId, contentId - 3, delegate(int sid, int id) {
 				image.Reserve ();
 			});
-			o.Add (scenarioId, contentId - 3, 4, delegate(int sid, int id) {
+			observer.Add (scenarioId, contentId - 3, 4, delegate(int sid, int id) {
 				image.Release ();
 			});
 		}
