@@ -18,8 +18,7 @@ namespace Akomachi
 		public Akomachi(string p){ dance(parseOrThrow(p)); }
 		public Akomachi(){}
 		public Parser.AST parseOrThrow(string expr) {
-			Parser.AST ast = Parser.Syntax.Parse(expr);
-			return ast;
+			return Parser.Syntax.Parse(expr);
 		}
 		public Runtime.Value this[string name] {
 			get { Runtime.Value v; return vars.TryGetValue(name, out v) ? v : new Runtime.Value(null); }
@@ -83,11 +82,11 @@ namespace Akomachi
 		}
 		// '+' joins when either side is a string; '<' and the like compare two strings by ordinal.
 		public static Value Binary(string op, Value l, Value r) {
-			bool str = l.raw is string || r.raw is string;
+			bool eitherIsString = l.raw is string || r.raw is string;
 			switch (op) {
 			case "==": return new Value(Equals(l.raw, r.raw));
 			case "!=": return new Value(!Equals(l.raw, r.raw));
-			case "+": return str ? new Value(Text(l) + Text(r)) : new Value(Num(l) + Num(r));
+			case "+": return eitherIsString ? new Value(Text(l) + Text(r)) : new Value(Num(l) + Num(r));
 			case "-": return new Value(Num(l) - Num(r));
 			case "*": return new Value(Num(l) * Num(r));
 			case "/": return new Value(Num(l) / Num(r));
