@@ -21,8 +21,8 @@ public class AlarmButton : MonoBehaviour
         GetComponent<Button>().onClick.AddListener(() => {
             var panel = BRALANOModalPanelShower.Show(alarmPanelPrefab, "Alarm");
             // The panel reports set and reset so the button's sprite stays in step.
-            panel.GetComponent<AlarmPanel>().onSet = (b) => {
-                GetComponent<Image>().sprite = b ? onSprite : offSprite;
+            panel.GetComponent<AlarmPanel>().onSet = (isSet) => {
+                GetComponent<Image>().sprite = isSet ? onSprite : offSprite;
             };
         });
     }

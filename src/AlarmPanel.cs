@@ -131,11 +131,11 @@ public class AlarmPanel : MonoBehaviour
 
     private void SetAlarm()
     {
-        var target = DateTime.Now;
-        var targetDate = target.Date;
+        var now = DateTime.Now;
+        var targetDate = now.Date;
         // If the chosen time has already passed today, the alarm moves to tomorrow. For example,
         // at 08:10 a choice of 07:00 or 08:10 is set for the next day.
-        if (target.Hour > hour || (target.Hour == hour && target.Minute >= minute)) {
+        if (now.Hour > hour || (now.Hour == hour && now.Minute >= minute)) {
             targetDate = targetDate.AddDays(1);
         }
 

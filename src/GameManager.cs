@@ -28,10 +28,10 @@ public class GameManager : MonoBehaviour {
         }
     }
 
-    void OnApplicationPause(bool focusFlag) {
+    void OnApplicationPause(bool paused) {
         // The flag is true when the app pauses and false when it resumes; pausing saves, resuming
         // calls SendResume and allows presents to show again.
-        if (focusFlag == false) {
+        if (paused == false) {
             LanmeTia.NovelAPI.SendResume(null, null);
 			Singleton<PresentQueue>.Instance.SetCanShowPresent(true, null);
             Debug.Log("Resume");
