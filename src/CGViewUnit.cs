@@ -35,13 +35,13 @@ public class CGViewUnit : MonoBehaviour
 	{
 		SystemSounds.Instance.PlaySystemSound(SystemSoundsEnum.OpenCGView);
 
-		Texture2D tmp = new Texture2D(2, 2, TextureFormat.ARGB32, false);
-		tmp.SetPixel(0, 0, Color.black);
-		tmp.SetPixel(0, 1, Color.black);
-		tmp.SetPixel(1, 0, Color.black);
-		tmp.SetPixel(1, 1, Color.black);
-		tmp.Apply();
-		transform.FindChild("CGViewUnitBasePanel").GetComponentInChildren<UITexture>().mainTexture = tmp;
+		Texture2D blackTexture = new Texture2D(2, 2, TextureFormat.ARGB32, false);
+		blackTexture.SetPixel(0, 0, Color.black);
+		blackTexture.SetPixel(0, 1, Color.black);
+		blackTexture.SetPixel(1, 0, Color.black);
+		blackTexture.SetPixel(1, 1, Color.black);
+		blackTexture.Apply();
+		transform.FindChild("CGViewUnitBasePanel").GetComponentInChildren<UITexture>().mainTexture = blackTexture;
 	}
 
 	public void SetUnlockedCGInformation(List<Gallery.BaseCG> _unlockedList, int index)
@@ -199,8 +199,8 @@ public class CGViewUnit : MonoBehaviour
 		// Tween group 1 plays while the menu is shown and group 0 while it is hidden; only the
 		// first match in each group is played.
 		if (isShowingMenuPanel) {
-			TweenAlpha[] tmp = transform.FindChild("CGController").GetComponents<TweenAlpha>();
-			foreach (TweenAlpha component in tmp) {
+			TweenAlpha[] tweens = transform.FindChild("CGController").GetComponents<TweenAlpha>();
+			foreach (TweenAlpha component in tweens) {
 				if (component.tweenGroup == 1) {
 					component.ResetToBeginning();
 					component.PlayForward();
@@ -208,8 +208,8 @@ public class CGViewUnit : MonoBehaviour
 				}
 			}
 		} else {
-			TweenAlpha[] tmp = transform.FindChild("CGController").GetComponents<TweenAlpha>();
-			foreach (TweenAlpha component in tmp) {
+			TweenAlpha[] tweens = transform.FindChild("CGController").GetComponents<TweenAlpha>();
+			foreach (TweenAlpha component in tweens) {
 				if (component.tweenGroup == 0) {
 					component.ResetToBeginning();
 					component.PlayForward();

@@ -29,27 +29,27 @@ public class DiffView : MonoBehaviour {
 	}
 
 	GameObject GenerateTexture(string name) {
-		GameObject obj;
+		GameObject textureObj;
 		Texture2D tex;
 
-		obj = NGUITools.AddChild(gameObject, diffTexturePrefab);
+		textureObj = NGUITools.AddChild(gameObject, diffTexturePrefab);
 
 		BaseImage img = Singleton<ObjectTable>.Instance.FindImage(name);
-		SpriteInterface spI = img.SpriteInterface;
+		SpriteInterface spriteInterface = img.SpriteInterface;
 
 		//Preload
 		if (name != diffList[0]) {
-			spI.SpriteBody.Create();
+			spriteInterface.SpriteBody.Create();
 			Debug.Log("texture load " + name);
 		}
 
-		tex = spI.SpriteBody.Texture;
-		obj.GetComponent<UITexture>().mainTexture = tex;
+		tex = spriteInterface.SpriteBody.Texture;
+		textureObj.GetComponent<UITexture>().mainTexture = tex;
 
 		// Images not exactly 1280x720 are scaled to fit, and 1.7777778 is 16:9. A 1600x800 image
 		// (ratio 2.0) gets width 1280 and height 640.
 		if (tex.width != 1280 || tex.height != 720) {
-			UITexture texture = obj.GetComponent<UITexture>();
+			UITexture texture = textureObj.GetComponent<UITexture>();
 			texture.MakePixelPerfect();
 			if ((float)tex.width / (float)tex.height > 1.7777778f) {
 				texture.keepAspectRatio = UIWidget.AspectRatioSource.BasedOnWidth;
@@ -60,9 +60,9 @@ public class DiffView : MonoBehaviour {
 			}
 		}
 
-		obj.GetComponent<UITweener>().onFinished.Add(new EventDelegate(FadeIsDoneCallback));
+		textureObj.GetComponent<UITweener>().onFinished.Add(new EventDelegate(FadeIsDoneCallback));
 
-		return obj;
+		return textureObj;
 	}
 
 	void OnClick() {
