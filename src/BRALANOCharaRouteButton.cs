@@ -39,9 +39,9 @@ public class BRALANOCharaRouteButton : MonoBehaviour
             this.GetComponent<Image>().sprite = (state == BRALANOCharaRouteState.unavailable) ? unavailableSprite : firstSprite;
             this.GetComponent<Button>().interactable = state == BRALANOCharaRouteState.available || state == BRALANOCharaRouteState.playable;
             var colors = this.GetComponent<Button>().colors;
-            var d = colors.disabledColor;
-            d.a = (state == BRALANOCharaRouteState.unavailable) ? 1.0f : 0.5f;
-            colors.disabledColor = d;
+            var disabledColor = colors.disabledColor;
+            disabledColor.a = (state == BRALANOCharaRouteState.unavailable) ? 1.0f : 0.5f;
+            colors.disabledColor = disabledColor;
             this.GetComponent<Button>().colors = colors;
             // The shop badge shows only on routes that can be bought but are not owned yet.
             shopImage.gameObject.SetActive(state == BRALANOCharaRouteState.available);

@@ -9,11 +9,11 @@ public class BRALANOCommonRouteButton : MonoBehaviour
     [SerializeField]
     private Sprite unavailableSprite;
 
-    private Sprite cache;
+    private Sprite firstSprite;
 
     private void Awake()
     {
-        cache = this.GetComponent<Image>().sprite;
+        firstSprite = this.GetComponent<Image>().sprite;
     }
 
     /// <summary>
@@ -23,13 +23,13 @@ public class BRALANOCommonRouteButton : MonoBehaviour
     {
         this.GetComponent<Button>().onClick.RemoveAllListeners();
         this.GetComponent<Button>().interactable = state == BRALANOCommonRouteState.playable;
-        this.GetComponent<Image>().sprite = (state == BRALANOCommonRouteState.unavailable) ? unavailableSprite : cache;
+        this.GetComponent<Image>().sprite = (state == BRALANOCommonRouteState.unavailable) ? unavailableSprite : firstSprite;
         var colors = this.GetComponent<Button>().colors;
-        var d = Color.white;
+        var disabledColor = Color.white;
         // lessprogress dims the button to half alpha. unavailable stays at full alpha but uses the
         // unavailable sprite.
-        d.a = (state == BRALANOCommonRouteState.lessprogress) ? 0.5f : 1.0f;
-        colors.disabledColor = d;
+        disabledColor.a = (state == BRALANOCommonRouteState.lessprogress) ? 0.5f : 1.0f;
+        colors.disabledColor = disabledColor;
         this.GetComponent<Button>().colors = colors;
         titleText.gameObject.SetActive(!(state == BRALANOCommonRouteState.unavailable));
 
