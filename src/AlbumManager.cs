@@ -85,14 +85,14 @@ public class AlbumManager
                 {
                     unlockedCgs = new List<AlbumStructure.AlbumCG>();
                 }
-                var al = unlockedCgs.FirstOrDefault(w => w.id == id);
-                if (al != null)
+                var cg = unlockedCgs.FirstOrDefault(w => w.id == id);
+                if (cg != null)
                 {
                     // Saves only when a new image key is added. A repeated key changes nothing and
                     // writes nothing.
-                    if (!al.images.Contains(key))
+                    if (!cg.images.Contains(key))
                     {
-                        al.images.Add(key);
+                        cg.images.Add(key);
                         SaveManager.Instance.SaveGeneralFile();
                     }
                 }

@@ -89,13 +89,13 @@ public class BRALANOSaveDataScrollViewItemFeeder : ScrollItemFeeder<IndividualSa
 
     private void Save(GameObject target, int index)
     {
-        NovelManager nd = MultiLanguageNovelController.Instance.Novel;
+        NovelManager novel = MultiLanguageNovelController.Instance.Novel;
         // Event data and text are captured before the screenshot, because the save body runs later
         // as a callback.
-        string eventBin = nd.Save();
+        string eventBin = novel.Save();
         // Removes the literal backslash-n sequences, not real newlines.
-        string bodyText = nd.Text.Replace("\\n", string.Empty);
-        string speaker = nd.Speaker;
+        string bodyText = novel.Text.Replace("\\n", string.Empty);
+        string speaker = novel.Speaker;
 
         Action<Texture2D> body = (texture) =>
         {
@@ -112,7 +112,7 @@ public class BRALANOSaveDataScrollViewItemFeeder : ScrollItemFeeder<IndividualSa
         if (specialTexture != null) {
             body(specialTexture);
         } else {
-            nd.SnapGame(new Vector2(240f, 135f), body);
+            novel.SnapGame(new Vector2(240f, 135f), body);
         }
     }
 }

@@ -24,19 +24,19 @@ public class NovelProceedingGatekeeper : MonoBehaviour
 
     private void Start()
     {
-        var ev = Singleton<GameInput>.Instance.GetHandler(GameInput.HandleOrder.controllPanel);
-        ev.down = (point) => {
+        var handler = Singleton<GameInput>.Instance.GetHandler(GameInput.HandleOrder.controllPanel);
+        handler.down = (point) => {
             // A tap ends the skip, and then does what it would have done.
             skipping = false;
             if (onceOnPress == null) return false;
-            var act = onceOnPress;
+            var action = onceOnPress;
             onceOnPress = null;
             swallowUp = true;
-            act();
+            action();
             return true;
         };
         // The release of a tap that ran the override does not advance either.
-        ev.up = (point) => {
+        handler.up = (point) => {
             var swallow = swallowUp;
             swallowUp = false;
             return swallow;

@@ -120,7 +120,7 @@ public class NovelUIPanel : MonoBehaviour
             var color = menuButton.gameObject.GetComponent<Image>().color;
             // Keeps the original colour so the override below can put back the full alpha when the
             // window is shown again.
-            Color temp = color;
+            Color originalColor = color;
             color.a = 0.0f;
             menuButton.gameObject.GetComponent<Image>().color = color;
             NovelProceedingGatekeeper.Instance.OnWindowHideButton();
@@ -129,7 +129,7 @@ public class NovelUIPanel : MonoBehaviour
             NovelProceedingGatekeeper.Instance.OnceOnPressOverride = () =>
             {
                 NovelProceedingGatekeeper.Instance.OnWindowHideButton();
-                menuButton.gameObject.GetComponent<Image>().color = temp;
+                menuButton.gameObject.GetComponent<Image>().color = originalColor;
             };
         });
     }

@@ -219,9 +219,9 @@ public class Splash : MonoBehaviour
 			while(!www.isDone)
 			{
 				//ロードの途中
-				int temp = www.bytesDownloaded + downloadedSize;
-				progressBar.value = (float)(temp) / totalSize;
-				progressLabel.text = temp.ToString();
+				int downloadedSoFar = www.bytesDownloaded + downloadedSize;
+				progressBar.value = (float)(downloadedSoFar) / totalSize;
+				progressLabel.text = downloadedSoFar.ToString();
 				yield return null;
 			}
 

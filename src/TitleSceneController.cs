@@ -46,10 +46,10 @@ public class TitleSceneController : MonoBehaviour
         // キャッシュデータが存在していればバージョンを調べる
         if (ES2.Exists("cache/xml/" + (Application.platform == RuntimePlatform.IPhonePlayer ? "ios" : "android") + "/index.xml")) {
             Debug.Log("index exists");
-            var br = new BinaryReader(File.OpenRead(cachePath));
-            using (br) {
+            var reader = new BinaryReader(File.OpenRead(cachePath));
+            using (reader) {
                 //不幸を先送りに
-                if (br.ReadBytes(305)[304] != myVersion) {
+                if (reader.ReadBytes(305)[304] != myVersion) {
                     NovelManager.DeleteCache();
                     new uLUUIDialogBuilder().SetBody(LULocalization.Get("cache_delete")).AddCancelButton(LULocalization.Get("OK")).Build();
                 }
