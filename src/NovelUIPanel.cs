@@ -47,7 +47,7 @@ public class NovelUIPanel : MonoBehaviour
             sidebar.GetComponent<TweenPosition>().OnFinish = () => Destroy(touchBlock);
 
             // The next tap on the story area closes the menu instead of advancing the text.
-            NovelProceedingGatekeeper.Instance.OnceOnPressOverride = () => TemporaryOnClick(null);
+            NovelProceedingGatekeeper.Instance.OnceOnPressOverride = () => CloseMenu(null);
         });
     }
 
@@ -62,7 +62,7 @@ public class NovelUIPanel : MonoBehaviour
         }
     }
 
-    private void TemporaryOnClick(System.Action onFinish)
+    private void CloseMenu(System.Action action)
     {
         Singleton<Controller.GUISound>.Instance.PlayGeneralSE(closeMenu);
 
@@ -74,9 +74,9 @@ public class NovelUIPanel : MonoBehaviour
         sidebar.GetComponent<TweenPosition>().OnFinish = () => menuButton.GetComponent<TweenPosition>().StartReverse();
         menuButton.GetComponent<TweenPosition>().OnFinish = () => Destroy(touchBlock);
 
-        // onFinish is called right away and does not wait for the tweens, so the action overlaps
+        // action is called right away and does not wait for the tweens, so the action overlaps
         // the closing animation.
-        if (onFinish != null) onFinish();
+        if (action != null) action();
     }
 
     public void OnSaveLoadButton(bool save)
@@ -106,7 +106,7 @@ public class NovelUIPanel : MonoBehaviour
     {
         // Drops the pending close-on-tap override, since this button closes the menu itself.
         NovelProceedingGatekeeper.Instance.RemoveOncePress();
-        TemporaryOnClick(() =>
+        CloseMenu(() =>
         {
             NovelProceedingGatekeeper.Instance.OnAutoPlayButton();
         });
@@ -115,7 +115,7 @@ public class NovelUIPanel : MonoBehaviour
     public void OnHideWindowButton()
     {
         NovelProceedingGatekeeper.Instance.RemoveOncePress();
-        TemporaryOnClick(() =>
+        CloseMenu(() =>
         {
             var color = menuButton.gameObject.GetComponent<Image>().color;
             // Keeps the original colour so the override below can put back the full alpha when the
@@ -137,7 +137,7 @@ public class NovelUIPanel : MonoBehaviour
     public void OnSkipButton()
     {
         NovelProceedingGatekeeper.Instance.RemoveOncePress();
-        TemporaryOnClick(() =>
+        CloseMenu(() =>
         {
             NovelProceedingGatekeeper.Instance.OnSkipButton();
         });
