@@ -16,8 +16,7 @@ public class AutoSaveController : MonoBehaviour
             yield return null;
         }
 
-        var nd = novelController.Novel;
-        nd.OnScenarioStart += OnScenarioStart;
+        novelController.Novel.OnScenarioStart += OnScenarioStart;
         StartCoroutine(PeriodicAutoSave());
     }
 

@@ -14,9 +14,7 @@ public class StrangeCGView : MonoBehaviour {
 
     // Use this for initialization
     public void Init(string cgSrc,  bool isDirectRef) {
-        Texture2D texture;
-  		texture = Singleton<Controller.ObjectTable>.Instance.FindImage(cgSrc).SpriteInterface.SpriteBody.Texture;
-  		Init(texture);
+  		Init(Singleton<Controller.ObjectTable>.Instance.FindImage(cgSrc).SpriteInterface.SpriteBody.Texture);
     }
     
     public void Init (Texture2D texture) {

@@ -45,8 +45,7 @@ public class WaitForUpdatePanel : MonoBehaviour
             }
             else
             {
-                var data = SaveManager.Instance.GlobalVarTable;
-                VarTable table = new VarTable(data);
+                VarTable table = new VarTable(SaveManager.Instance.GlobalVarTable);
                 // The sum is only greater than 4 when all five route clear flags are 1.
                 if (((IIntType)table["小鳥ルートクリアフラグ"]).ToInt()
                     + ((IIntType)table["あげはルートクリアフラグ"]).ToInt()
