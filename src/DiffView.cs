@@ -51,7 +51,7 @@ public class DiffView : MonoBehaviour {
 		if (tex.width != 1280 || tex.height != 720) {
 			UITexture texture = textureObj.GetComponent<UITexture>();
 			texture.MakePixelPerfect();
-			if ((float)tex.width / (float)tex.height > 1.7777778f) {
+			if ((float)tex.width / tex.height > 1.7777778f) {
 				texture.keepAspectRatio = UIWidget.AspectRatioSource.BasedOnWidth;
 				texture.width = 1280;
 			} else {

@@ -17,7 +17,7 @@ public class NGUICameraController : MonoBehaviour{
 		}
 		
 		int h = manualHeight;
-		float rate = (float)(Screen.height * manualWidth) / (float)(Screen.width * manualHeight);
+		float rate = (float)(Screen.height * manualWidth) / (Screen.width * manualHeight);
 		
 		//縦長の場合
 		if(rate > 1.0f){

@@ -34,7 +34,7 @@ public class StrangeCGView : MonoBehaviour {
         }
         // This compares the picture's aspect ratio against 16:9. Wider pictures are fitted by
         // width first and scrolled horizontally later.
-        isWider = ((float)texture.width / (float)texture.height > (1280.0f/720.0f)) ?  true : false;
+        isWider = ((float)texture.width / texture.height > (1280.0f/720.0f)) ?  true : false;
         ChangeCGViewMode();
     }
 

@@ -109,7 +109,7 @@ public class TutorialWindow : MonoBehaviour
   {
     GameObject parent = this.transform.FindChild("Scroll View").FindChild("Grid").gameObject;
 
-    GameObject container = NGUITools.AddChild(parent, this.TextContainerPrefab) as GameObject;
+    GameObject container = NGUITools.AddChild(parent, this.TextContainerPrefab);
     container.GetComponentInChildren<UILabel>().text = text;
   }
 

@@ -41,7 +41,7 @@ public class UIRootSize : MonoBehaviour
     int height = manualHeight;
     // Above 1 when the screen is narrower than the reference. For 1280x720 on a 4:3 1024x768
     // screen: 768*1280/(1024*720) = 1.333, height 720 becomes 960.
-    float targetRatio = (float)(Screen.height * manualWidth) / (float)(Screen.width * manualHeight);
+    float targetRatio = (float)(Screen.height * manualWidth) / (Screen.width * manualHeight);
 
     if (targetRatio > 1)
     {
