@@ -26,11 +26,11 @@ public class BackLogDummyTransformer : MonoBehaviour
         // Keeps the pivot at the same content point while the rect grows. For example, a height of
         // 5000 with pivot 0.5 is 2500 from the bottom. Adding 1250 below gives (2500+1250)/6250 =
         // 0.6.
-        float pivot = rectTransform.rect.height * rectTransform.pivot.y;
+        float pivotFromBottom = rectTransform.rect.height * rectTransform.pivot.y;
         var size = rectTransform.sizeDelta;
         size.y += up + down;
         rectTransform.sizeDelta = size;
-        rectTransform.pivot = new Vector2(0.5f, (pivot + down) / size.y);
+        rectTransform.pivot = new Vector2(0.5f, (pivotFromBottom + down) / size.y);
     }
 
     public void FixEdge(bool isUpperSide, float edgeInParentTransform)

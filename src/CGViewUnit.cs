@@ -64,14 +64,14 @@ public class CGViewUnit : MonoBehaviour
 		SetCGScrollItems(imageArray.Length, new List<string>(imageArray), 0);
 	}
 
-	public void SetCGScrollItems (int number, List<string> imageTextureNameList, int firstPosition)
+	public void SetCGScrollItems (int itemCount, List<string> imageTextureNameList, int firstPosition)
 	{
-		sizeAdjusted = new bool[number];
+		sizeAdjusted = new bool[itemCount];
 		// Scroll x of the last item, e.g. 4 items gives (1 - 4) * 1280 = -3840.
-		positionAbsMax = (1 - number) * positionUnit;
+		positionAbsMax = (1 - itemCount) * positionUnit;
 		scrollImageTextureNameList = imageTextureNameList;
 		GameObject gridObject = transform.FindChild("Scroll View").FindChild("Grid").gameObject;
-		for (int i = 0; i < number; i++) {
+		for (int i = 0; i < itemCount; i++) {
 			sizeAdjusted[i] = false;
 			GameObject newScrollItem = NGUITools.AddChild(gridObject, cgScrollItemPrefab); 
 			newScrollItem.name = CGItemObjecgtName (i);
