@@ -113,8 +113,8 @@ namespace Gallery
             int index = 0;
             foreach (Special data in SPContentsContainer.Instance.SpecialDataList)
             {
-                string[] strArray = data.icon.Split('/');
-                if (!ES2.Exists(strArray[strArray.Length - 1]))
+                string[] urlSegments = data.icon.Split('/');
+                if (!ES2.Exists(urlSegments[urlSegments.Length - 1]))
                     StartCoroutine(SPIconDownload(data.icon, index));
                 else
                     SetSPIcon(index);
@@ -135,8 +135,8 @@ namespace Gallery
             }
             Texture2D texture = www.texture;
             www.Dispose();
-            string[] strArray = url.Split('/');
-            ES2.SaveImage(texture, strArray[strArray.Length - 1]);
+            string[] urlSegments = url.Split('/');
+            ES2.SaveImage(texture, urlSegments[urlSegments.Length - 1]);
             if (isOnSpecialGallery)
                 SetSPIcon(index);
         }
@@ -149,24 +149,24 @@ namespace Gallery
         {
             Debug.Log((object) ("spicon set " + index.ToString()));
             Special special = SPContentsContainer.Instance.SpecialDataList[index];
-            string[] strArray = special.icon.Split('/');
-            Texture2D mainTexture = ES2.LoadImage(strArray[strArray.Length - 1]);
+            string[] urlSegments = special.icon.Split('/');
+            Texture2D mainTexture = ES2.LoadImage(urlSegments[urlSegments.Length - 1]);
             if (!isOnSpecialGallery)
                 return;
-            GameObject child = NGUITools.AddChild(GameObject.Find("SPMoviePanel(Clone)"), spContentPrefab);
-            Transform transform = child.transform;
+            GameObject tile = NGUITools.AddChild(GameObject.Find("SPMoviePanel(Clone)"), spContentPrefab);
+            Transform transform = tile.transform;
             // There are four tiles per row, 260 apart from x = -400, with rows 250 apart from y =
             // -360. Index 5 gives x = -140, y = -610.
             int num = index % 4 * 260;
             transform.localPosition = new Vector3((float)(num - 400), (float)(-250 * (index / 4) - 360), 0.0f);
-            child.name = "SPContent" + index.ToString("D3");
+            tile.name = "SPContent" + index.ToString("D3");
             // An empty link hides the play button and leaves the tile with no click handler.
             if (SPContentsContainer.Instance.SpecialDataList[index].link != string.Empty)
-                child.GetComponentInChildren<UIButton>().onClick.Add(new EventDelegate((EventDelegate.Callback)(() => Application.OpenURL(SPContentsContainer.Instance.SpecialDataList[index].link))));
+                tile.GetComponentInChildren<UIButton>().onClick.Add(new EventDelegate((EventDelegate.Callback)(() => Application.OpenURL(SPContentsContainer.Instance.SpecialDataList[index].link))));
             else
-                child.transform.FindChild("PlayButtonSprite").gameObject.SetActive(false);
-            child.transform.FindChild("SpDescLabel").GetComponent<UILabel>().text = SPContentsContainer.Instance.SpecialDataList[index].name;
-            child.GetComponentInChildren<UITexture>().mainTexture = (Texture) mainTexture;
+                tile.transform.FindChild("PlayButtonSprite").gameObject.SetActive(false);
+            tile.transform.FindChild("SpDescLabel").GetComponent<UILabel>().text = SPContentsContainer.Instance.SpecialDataList[index].name;
+            tile.GetComponentInChildren<UITexture>().mainTexture = (Texture) mainTexture;
         }
 
         private void Start()
@@ -181,9 +181,9 @@ namespace Gallery
             xmlDocument.LoadXml(collection.text);
             // Each imagearray becomes one CG, and its list position is the album index used with
             // AlbumManager. Each child node becomes a variant stored as "object:image".
-            XmlNodeList elementsByTagName1 = xmlDocument.GetElementsByTagName("imagearray");
+            XmlNodeList imageArrayNodes = xmlDocument.GetElementsByTagName("imagearray");
             baseCGList = new List<BaseCG>();
-            foreach (XmlNode childNode in elementsByTagName1)
+            foreach (XmlNode childNode in imageArrayNodes)
             {
                 BaseCG baseCg = new BaseCG();
                 baseCg.thumbnail = XMLHelper.attrString(childNode, "thumbnail");
@@ -195,10 +195,10 @@ namespace Gallery
                 baseCGList.Add(baseCg);
             }
             spCGList = new List<BaseCG>();
-            XmlNodeList elementsByTagName2 = xmlDocument.GetElementsByTagName("gallery");
+            XmlNodeList galleryNodes = xmlDocument.GetElementsByTagName("gallery");
             // Special CGs come from the children of the second gallery element, so the XML needs
             // at least two. Each child's src is kept as a remote location.
-            foreach (XmlNode childNode in elementsByTagName2[1].ChildNodes)
+            foreach (XmlNode childNode in galleryNodes[1].ChildNodes)
             {
                 BaseCG baseCg = new BaseCG();
                 baseCg.thumbnail = XMLHelper.attrString(childNode, "thumbnail");
@@ -216,12 +216,12 @@ namespace Gallery
         /// </summary>
         private void UnlockAll()
         {
-            int index1 = 0;
+            int albumIndex = 0;
             foreach (BaseCG baseCg in baseCGList)
             {
                 foreach (string current in baseCg.diffList)
-                    AlbumManager.Instance.Unlock("AlbumCg", index1, current);
-                ++index1;
+                    AlbumManager.Instance.Unlock("AlbumCg", albumIndex, current);
+                ++albumIndex;
             }
         }
 
@@ -232,10 +232,10 @@ namespace Gallery
 
         private void DestroyIfExist(string target)
         {
-            GameObject gameObject = GameObject.Find(target);
-            if (!((UnityEngine.Object) gameObject != (UnityEngine.Object) null))
+            GameObject existing = GameObject.Find(target);
+            if (!((UnityEngine.Object) existing != (UnityEngine.Object) null))
                 return;
-            UnityEngine.Object.Destroy((UnityEngine.Object) gameObject);
+            UnityEngine.Object.Destroy((UnityEngine.Object) existing);
         }
 
         public void PressCallback()
@@ -274,8 +274,8 @@ namespace Gallery
             {
                 case "CharacterButton":
                 {
-                    GameObject gameObject = NGUITools.AddChild(this.gameObject, characterPanel);
-                    gameObject.transform.localPosition = new Vector3(9f, -60f, 0.0f);
+                    GameObject panel = NGUITools.AddChild(this.gameObject, characterPanel);
+                    panel.transform.localPosition = new Vector3(9f, -60f, 0.0f);
                     GameObject.Find("MainPanel").GetComponent<NotePanelController>().SetLoopNumber(loopOfCharaPanel);
                     isOnSpecialGallery = false;
                     break;
@@ -292,10 +292,10 @@ namespace Gallery
                 case "SpecialButton":
                 {
                     SystemSounds.Instance.PlaySystemSound(SystemSoundsEnum.OpenMovieTab);
-                    GameObject gameObject = NGUITools.AddChild(this.gameObject, specialPanel);
+                    GameObject panel = NGUITools.AddChild(this.gameObject, specialPanel);
                     GameObject.Find("MainPanel").GetComponent<NotePanelController>().SetLoopNumber(loopOfSpecialPanel);
                     isOnSpecialGallery = true;
-                    SetSPContents(gameObject);
+                    SetSPContents(panel);
                     break;
                 }
             }
@@ -308,13 +308,13 @@ namespace Gallery
         /// </summary>
         private void SetSPContents(GameObject spContentsPanel)
         {
-            Transform child = spContentsPanel.transform.FindChild("Local");
+            Transform localMovies = spContentsPanel.transform.FindChild("Local");
             for (int index = 0; index < 3; ++index)
             {
                 // The URL is copied to a local so each lambda captures its own value rather than
                 // the loop variable.
                 string targetUrl = urlArray[index];
-                child.FindChild("Mv" + index.ToString()).GetComponentInChildren<UIButton>().onClick.Add(new EventDelegate((EventDelegate.Callback)(() => Application.OpenURL(targetUrl))));
+                localMovies.FindChild("Mv" + index.ToString()).GetComponentInChildren<UIButton>().onClick.Add(new EventDelegate((EventDelegate.Callback)(() => Application.OpenURL(targetUrl))));
             }
             if (connectionState == GalleryConnectionSate.Succeeded || connectionState == GalleryConnectionSate.Ready)
             {
@@ -323,8 +323,8 @@ namespace Gallery
                 foreach (Special special in SPContentsContainer.Instance.SpecialDataList)
                 {
                     // An icon still downloading is placed when its download ends.
-                    string[] strArray = special.icon.Split('/');
-                    if (ES2.Exists(strArray[strArray.Length - 1]))
+                    string[] urlSegments = special.icon.Split('/');
+                    if (ES2.Exists(urlSegments[urlSegments.Length - 1]))
                         SetSPIcon(index);
                     ++index;
                 }
@@ -353,7 +353,7 @@ namespace Gallery
                 if (!albumManager.IsUnlocked("AlbumCg", pushedButtonIndex, string.Empty))
                     return;
                 int indexOfUnlockedCG = 0;
-                GameObject child = NGUITools.AddChild(GameObject.Find("UI Root"), cgViewUnitPrefab);
+                GameObject viewUnit = NGUITools.AddChild(GameObject.Find("UI Root"), cgViewUnitPrefab);
                 // Only unlocked variants are kept, grouped per CG, so CGs with nothing unlocked
                 // drop out. The viewer index is therefore the position among the kept groups: if
                 // CG 1 has nothing unlocked, pressing CG 2 opens at position 1.
@@ -366,25 +366,25 @@ namespace Gallery
                 }))
                 .Where(e => albumManager.IsUnlocked("AlbumCg", e.Index, e.Dif))
                 .GroupBy(e => e.Index)
-                .Select((li, ii) =>
+                .Select((group, groupIndex) =>
                 {
                     BaseCG baseCg = new BaseCG();
-                    if (li.Key == pushedButtonIndex)
-                        indexOfUnlockedCG = ii;
-                    baseCg.diffList = li.Select(h => h.Dif).ToList<string>();
+                    if (group.Key == pushedButtonIndex)
+                        indexOfUnlockedCG = groupIndex;
+                    baseCg.diffList = group.Select(h => h.Dif).ToList<string>();
                     baseCg.isDirectRef = false;
-                    baseCg.isSingle = li.FirstOrDefault().IsSingle;
+                    baseCg.isSingle = group.FirstOrDefault().IsSingle;
                     return baseCg;
                 }).ToList<BaseCG>();
-                child.GetComponent<CGViewUnit>().SetUnlockedCGInformation(list, indexOfUnlockedCG);
+                viewUnit.GetComponent<CGViewUnit>().SetUnlockedCGInformation(list, indexOfUnlockedCG);
             }
             else
             {
-                GameObject child = NGUITools.AddChild(GameObject.Find("UI Root"), cgViewUnitPrefab);
+                GameObject viewUnit = NGUITools.AddChild(GameObject.Find("UI Root"), cgViewUnitPrefab);
                 // Only special CGs whose file is already stored locally are passed to the viewer, which
                 // opens at the pressed one's place among them.
                 List<BaseCG> list = this.spCGList.Where(s => new AssetCounter<TextureInterface>((TextureInterface) new Picture(new Vector2(1280f, 800f)), (Location) new RemoteLocation(s.diffList[0])).IsOnLocal).ToList<BaseCG>();
-                child.GetComponent<CGViewUnit>().SetUnlockedCGInformation(list, list.IndexOf(spCGList[pushedButtonIndex - baseCGList.Count]));
+                viewUnit.GetComponent<CGViewUnit>().SetUnlockedCGInformation(list, list.IndexOf(spCGList[pushedButtonIndex - baseCGList.Count]));
             }
         }
 
@@ -394,42 +394,42 @@ namespace Gallery
         /// </summary>
         public void SetCGPanelContents(GameObject cgPanel)
         {
-            int num1 = 0;
+            int albumIndex = 0;
             foreach (BaseCG baseCg in baseCGList)
             {
-                GameObject child = NGUITools.AddChild(cgPanel, cgSpritePrefab);
-                child.GetComponent<UIButton>().onClick.Add(new EventDelegate(CGPressCallback));
-                child.transform.localPosition = new Vector3((float)((num1 % 3 - 1) * 375 + 25), (float)(-220.0 * (double)Mathf.Floor((float)(num1 / 3))), 0.0f);
-                if (AlbumManager.Instance.IsUnlocked("AlbumCg", num1, string.Empty))
-                    child.GetComponent<UITexture>().mainTexture = Resources.Load(thumbnailDirectory + '/' + baseCg.thumbnail) as Texture2D;
-                child.name = num1.ToString("D3");
-                ++num1;
+                GameObject cgButton = NGUITools.AddChild(cgPanel, cgSpritePrefab);
+                cgButton.GetComponent<UIButton>().onClick.Add(new EventDelegate(CGPressCallback));
+                cgButton.transform.localPosition = new Vector3((float)((albumIndex % 3 - 1) * 375 + 25), (float)(-220.0 * (double)Mathf.Floor((float)(albumIndex / 3))), 0.0f);
+                if (AlbumManager.Instance.IsUnlocked("AlbumCg", albumIndex, string.Empty))
+                    cgButton.GetComponent<UITexture>().mainTexture = Resources.Load(thumbnailDirectory + '/' + baseCg.thumbnail) as Texture2D;
+                cgButton.name = albumIndex.ToString("D3");
+                ++albumIndex;
             }
             // This is the y of the special section label, 130 - 270 per started row of album CGs.
             // For example, 7 CGs make 3 rows, so the label sits at -680.
-            int num2 = 130 - 270 * Mathf.CeilToInt((float)num1 / 3f);
-            int num3 = 0;
-            cgPanel.transform.FindChild("SpLabel").localPosition = new Vector3(-518f, (float)num2, 0.0f);
+            int spLabelY = 130 - 270 * Mathf.CeilToInt((float)albumIndex / 3f);
+            int spIndex = 0;
+            cgPanel.transform.FindChild("SpLabel").localPosition = new Vector3(-518f, (float)spLabelY, 0.0f);
             foreach (BaseCG spcg in spCGList)
             {
-                GameObject child = NGUITools.AddChild(cgPanel, cgSpritePrefab);
-                child.GetComponent<UIButton>().onClick.Add(new EventDelegate(CGPressCallback));
-                child.transform.localPosition = new Vector3((float)((num3 % 3 - 1) * 375 + 25), (float)((double)num2 - 140.0 - 220.0 * (double)Mathf.Floor((float)(num3 / 3))), 0.0f);
-                child.GetComponent<UITexture>().mainTexture = Resources.Load(thumbnailDirectory + '/' + spcg.thumbnail) as Texture2D;
+                GameObject cgButton = NGUITools.AddChild(cgPanel, cgSpritePrefab);
+                cgButton.GetComponent<UIButton>().onClick.Add(new EventDelegate(CGPressCallback));
+                cgButton.transform.localPosition = new Vector3((float)((spIndex % 3 - 1) * 375 + 25), (float)((double)spLabelY - 140.0 - 220.0 * (double)Mathf.Floor((float)(spIndex / 3))), 0.0f);
+                cgButton.GetComponent<UITexture>().mainTexture = Resources.Load(thumbnailDirectory + '/' + spcg.thumbnail) as Texture2D;
                 // Names continue past the album count, so CGPressCallback can tell special CGs
                 // from album CGs.
-                child.name = (num1 + num3).ToString("D3");
-                ++num3;
+                cgButton.name = (albumIndex + spIndex).ToString("D3");
+                ++spIndex;
             }
             // The share cover is added only while the special CGs are still locked.
             if (SaveManager.Instance.IsSPCGUnlocked())
                 return;
-            GameObject child1 = NGUITools.AddChild(cgPanel, spcgCoverPrefab);
+            GameObject cover = NGUITools.AddChild(cgPanel, spcgCoverPrefab);
             // The integer division drops partial rows. For example, 5 special CGs give 110,
-            // placing the cover at num2 - 140.5.
-            child1.transform.localPosition = new Vector3(24f, (float)(-spCGList.Count / 3 * 110 + num2) - 30.5f, 0.0f);
-            child1.transform.FindChild("FbButton").GetComponent<UIButton>().onClick.Add(new EventDelegate((EventDelegate.Callback)(() => OnFacebookButton())));
-            child1.transform.FindChild("TwButton").GetComponent<UIButton>().onClick.Add(new EventDelegate((EventDelegate.Callback)(() => OnTweetButton())));
+            // placing the cover at spLabelY - 140.5.
+            cover.transform.localPosition = new Vector3(24f, (float)(-spCGList.Count / 3 * 110 + spLabelY) - 30.5f, 0.0f);
+            cover.transform.FindChild("FbButton").GetComponent<UIButton>().onClick.Add(new EventDelegate((EventDelegate.Callback)(() => OnFacebookButton())));
+            cover.transform.FindChild("TwButton").GetComponent<UIButton>().onClick.Add(new EventDelegate((EventDelegate.Callback)(() => OnTweetButton())));
         }
 
         /// <summary>
