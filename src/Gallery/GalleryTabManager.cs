@@ -84,22 +84,22 @@ namespace Gallery
    private void GalleryUpdate()
    {
     connectionState = GalleryConnectionSate.Connecting;
-    NovelAPI.SendCheckGallary((Action<DataSpecial>) (s =>
+    NovelAPI.SendCheckGallary(s =>
     {
      PlayerPrefs.SetString(GalleryUpdateDateKey, DateTime.Now.Ticks.ToString());
      PlayerPrefs.Save();
-     SPContentsContainer.Instance.SpecialDataList = s.special.ToList<Special>();
+     SPContentsContainer.Instance.SpecialDataList = s.special.ToList();
      StartSettingSPContentsWithSpecialData();
      if (!isOnSpecialGallery)
       return;
      GameObject.Find("NowLoadingLabel").GetComponent<UILabel>().text = string.Empty;
-    }), (Action<string>) (e =>
+    }, e =>
     {
      connectionState = GalleryConnectionSate.Failed;
      if (!isOnSpecialGallery)
       return;
      GameObject.Find("NowLoadingLabel").GetComponent<UILabel>().text = "Loading movie contents was failed. Re-entering gallery might be solve it.";
-    }));
+    });
    }
 
         /// <summary>
@@ -124,9 +124,9 @@ namespace Gallery
 
         private IEnumerator SPIconDownload(string url, int index)
         {
-            Debug.Log((object) url);
+            Debug.Log(url);
             WWW www = new WWW(url);
-            yield return (object) www;
+            yield return www;
             // A failed download stores nothing, so the icon is fetched again on the next update.
             if (!string.IsNullOrEmpty(www.error))
             {
@@ -147,26 +147,24 @@ namespace Gallery
         /// </summary>
         private void SetSPIcon(int index)
         {
-            Debug.Log((object) ("spicon set " + index.ToString()));
+            Debug.Log("spicon set " + index.ToString());
             Special special = SPContentsContainer.Instance.SpecialDataList[index];
             string[] urlSegments = special.icon.Split('/');
             Texture2D mainTexture = ES2.LoadImage(urlSegments[urlSegments.Length - 1]);
             if (!isOnSpecialGallery)
                 return;
             GameObject tile = NGUITools.AddChild(GameObject.Find("SPMoviePanel(Clone)"), spContentPrefab);
-            Transform transform = tile.transform;
             // There are four tiles per row, 260 apart from x = -400, with rows 250 apart from y =
             // -360. Index 5 gives x = -140, y = -610.
-            int num = index % 4 * 260;
-            transform.localPosition = new Vector3((float)(num - 400), (float)(-250 * (index / 4) - 360), 0.0f);
+            tile.transform.localPosition = new Vector3(index % 4 * 260 - 400, -250 * (index / 4) - 360, 0.0f);
             tile.name = "SPContent" + index.ToString("D3");
             // An empty link hides the play button and leaves the tile with no click handler.
             if (SPContentsContainer.Instance.SpecialDataList[index].link != string.Empty)
-                tile.GetComponentInChildren<UIButton>().onClick.Add(new EventDelegate((EventDelegate.Callback)(() => Application.OpenURL(SPContentsContainer.Instance.SpecialDataList[index].link))));
+                tile.GetComponentInChildren<UIButton>().onClick.Add(new EventDelegate(() => Application.OpenURL(SPContentsContainer.Instance.SpecialDataList[index].link)));
             else
                 tile.transform.FindChild("PlayButtonSprite").gameObject.SetActive(false);
             tile.transform.FindChild("SpDescLabel").GetComponent<UILabel>().text = SPContentsContainer.Instance.SpecialDataList[index].name;
-            tile.GetComponentInChildren<UITexture>().mainTexture = (Texture) mainTexture;
+            tile.GetComponentInChildren<UITexture>().mainTexture = mainTexture;
         }
 
         private void Start()
@@ -208,7 +206,7 @@ namespace Gallery
                 spCGList.Add(baseCg);
             }
             // Starts fetching all special CGs up front, with no completion callback.
-            DownloadSpecialCG((Action)null);
+            DownloadSpecialCG(null);
         }
 
         /// <summary>
@@ -233,9 +231,9 @@ namespace Gallery
         private void DestroyIfExist(string target)
         {
             GameObject existing = GameObject.Find(target);
-            if (!((UnityEngine.Object) existing != (UnityEngine.Object) null))
+            if (!(existing != null))
                 return;
-            UnityEngine.Object.Destroy((UnityEngine.Object) existing);
+            UnityEngine.Object.Destroy(existing);
         }
 
         public void PressCallback()
@@ -267,7 +265,7 @@ namespace Gallery
             // Reselecting the movie tab while its panel exists keeps the placed icons and avoids
             // adding duplicate button handlers. The character and event panels above are always
             // rebuilt.
-            if ((UnityEngine.Object) GameObject.Find("SPMoviePanel(Clone)") != (UnityEngine.Object) null && objectName == NameList[2])
+            if (GameObject.Find("SPMoviePanel(Clone)") != null && objectName == NameList[2])
                 return;
             DestroyIfExist("SPMoviePanel(Clone)");
             switch (objectName)
@@ -314,7 +312,7 @@ namespace Gallery
                 // The URL is copied to a local so each lambda captures its own value rather than
                 // the loop variable.
                 string targetUrl = urlArray[index];
-                localMovies.FindChild("Mv" + index.ToString()).GetComponentInChildren<UIButton>().onClick.Add(new EventDelegate((EventDelegate.Callback)(() => Application.OpenURL(targetUrl))));
+                localMovies.FindChild("Mv" + index.ToString()).GetComponentInChildren<UIButton>().onClick.Add(new EventDelegate(() => Application.OpenURL(targetUrl)));
             }
             if (connectionState == GalleryConnectionSate.Succeeded || connectionState == GalleryConnectionSate.Ready)
             {
@@ -371,11 +369,11 @@ namespace Gallery
                     BaseCG baseCg = new BaseCG();
                     if (group.Key == pushedButtonIndex)
                         indexOfUnlockedCG = groupIndex;
-                    baseCg.diffList = group.Select(h => h.Dif).ToList<string>();
+                    baseCg.diffList = group.Select(h => h.Dif).ToList();
                     baseCg.isDirectRef = false;
                     baseCg.isSingle = group.FirstOrDefault().IsSingle;
                     return baseCg;
-                }).ToList<BaseCG>();
+                }).ToList();
                 viewUnit.GetComponent<CGViewUnit>().SetUnlockedCGInformation(list, indexOfUnlockedCG);
             }
             else
@@ -383,7 +381,7 @@ namespace Gallery
                 GameObject viewUnit = NGUITools.AddChild(GameObject.Find("UI Root"), cgViewUnitPrefab);
                 // Only special CGs whose file is already stored locally are passed to the viewer, which
                 // opens at the pressed one's place among them.
-                List<BaseCG> list = this.spCGList.Where(s => new AssetCounter<TextureInterface>((TextureInterface) new Picture(new Vector2(1280f, 800f)), (Location) new RemoteLocation(s.diffList[0])).IsOnLocal).ToList<BaseCG>();
+                List<BaseCG> list = this.spCGList.Where(s => new AssetCounter<TextureInterface>(new Picture(new Vector2(1280f, 800f)), new RemoteLocation(s.diffList[0])).IsOnLocal).ToList();
                 viewUnit.GetComponent<CGViewUnit>().SetUnlockedCGInformation(list, list.IndexOf(spCGList[pushedButtonIndex - baseCGList.Count]));
             }
         }
@@ -399,7 +397,7 @@ namespace Gallery
             {
                 GameObject cgButton = NGUITools.AddChild(cgPanel, cgSpritePrefab);
                 cgButton.GetComponent<UIButton>().onClick.Add(new EventDelegate(CGPressCallback));
-                cgButton.transform.localPosition = new Vector3((float)((albumIndex % 3 - 1) * 375 + 25), (float)(-220.0 * (double)Mathf.Floor((float)(albumIndex / 3))), 0.0f);
+                cgButton.transform.localPosition = new Vector3((albumIndex % 3 - 1) * 375 + 25, (float)(-220.0 * Mathf.Floor(albumIndex / 3)), 0.0f);
                 if (AlbumManager.Instance.IsUnlocked("AlbumCg", albumIndex, string.Empty))
                     cgButton.GetComponent<UITexture>().mainTexture = Resources.Load(thumbnailDirectory + '/' + baseCg.thumbnail) as Texture2D;
                 cgButton.name = albumIndex.ToString("D3");
@@ -407,14 +405,14 @@ namespace Gallery
             }
             // This is the y of the special section label, 130 - 270 per started row of album CGs.
             // For example, 7 CGs make 3 rows, so the label sits at -680.
-            int spLabelY = 130 - 270 * Mathf.CeilToInt((float)albumIndex / 3f);
+            int spLabelY = 130 - 270 * Mathf.CeilToInt(albumIndex / 3f);
             int spIndex = 0;
-            cgPanel.transform.FindChild("SpLabel").localPosition = new Vector3(-518f, (float)spLabelY, 0.0f);
+            cgPanel.transform.FindChild("SpLabel").localPosition = new Vector3(-518f, spLabelY, 0.0f);
             foreach (BaseCG spcg in spCGList)
             {
                 GameObject cgButton = NGUITools.AddChild(cgPanel, cgSpritePrefab);
                 cgButton.GetComponent<UIButton>().onClick.Add(new EventDelegate(CGPressCallback));
-                cgButton.transform.localPosition = new Vector3((float)((spIndex % 3 - 1) * 375 + 25), (float)((double)spLabelY - 140.0 - 220.0 * (double)Mathf.Floor((float)(spIndex / 3))), 0.0f);
+                cgButton.transform.localPosition = new Vector3((spIndex % 3 - 1) * 375 + 25, (float)(spLabelY - 140.0 - 220.0 * Mathf.Floor(spIndex / 3)), 0.0f);
                 cgButton.GetComponent<UITexture>().mainTexture = Resources.Load(thumbnailDirectory + '/' + spcg.thumbnail) as Texture2D;
                 // Names continue past the album count, so CGPressCallback can tell special CGs
                 // from album CGs.
@@ -427,9 +425,9 @@ namespace Gallery
             GameObject cover = NGUITools.AddChild(cgPanel, spcgCoverPrefab);
             // The integer division drops partial rows. For example, 5 special CGs give 110,
             // placing the cover at spLabelY - 140.5.
-            cover.transform.localPosition = new Vector3(24f, (float)(-spCGList.Count / 3 * 110 + spLabelY) - 30.5f, 0.0f);
-            cover.transform.FindChild("FbButton").GetComponent<UIButton>().onClick.Add(new EventDelegate((EventDelegate.Callback)(() => OnFacebookButton())));
-            cover.transform.FindChild("TwButton").GetComponent<UIButton>().onClick.Add(new EventDelegate((EventDelegate.Callback)(() => OnTweetButton())));
+            cover.transform.localPosition = new Vector3(24f, (-spCGList.Count / 3 * 110 + spLabelY) - 30.5f, 0.0f);
+            cover.transform.FindChild("FbButton").GetComponent<UIButton>().onClick.Add(new EventDelegate(() => OnFacebookButton()));
+            cover.transform.FindChild("TwButton").GetComponent<UIButton>().onClick.Add(new EventDelegate(() => OnTweetButton()));
         }
 
         /// <summary>
@@ -439,7 +437,7 @@ namespace Gallery
         {
             AssetCounter<MultiPicture> assetCounter = new AssetCounter<MultiPicture>(new MultiPicture());
             foreach (BaseCG spcg in spCGList)
-                assetCounter.Asset.AddPicture(new AssetCounter<TextureInterface>((TextureInterface) new Picture(Vector2.zero), (Location) new RemoteLocation(spcg.diffList[0])));
+                assetCounter.Asset.AddPicture(new AssetCounter<TextureInterface>(new Picture(Vector2.zero), new RemoteLocation(spcg.diffList[0])));
             assetCounter.Download(action);
         }
 
