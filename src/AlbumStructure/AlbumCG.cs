@@ -26,12 +26,12 @@ namespace AlbumStructure
 		public static AlbumCG FromString(string str)
 		{
 			AlbumCG cg = new AlbumCG();
-			string[] str1 = str.Split(' ');
+			string[] parts = str.Split(' ');
 
 			// Throws if the string has no space or a non-number id.
-			cg.id = int.Parse(str1[0]);
+			cg.id = int.Parse(parts[0]);
 			// An empty name list round-trips as one empty entry.
-			cg.images = str1[1].Split(',').ToList<string>();
+			cg.images = parts[1].Split(',').ToList();
 			return cg;
 		}
 	}
