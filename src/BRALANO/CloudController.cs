@@ -72,7 +72,7 @@ namespace BRALANO
 				currentPlaneAngle -= 0.05f;
 				// The angle is in degrees. At -5 its sine is about -0.087, which moves centerY by
 				// about -0.44 per frame.
-				float deltaY = Mathf.Sin(currentPlaneAngle/180*3.1415927f);
+				float deltaY = Mathf.Sin(currentPlaneAngle/180*Mathf.PI);
 				
 				centerY += deltaY * 5.0f;
 				needleSprite.transform.Rotate(new Vector3(0,0,deltaY*2));
@@ -108,7 +108,7 @@ namespace BRALANO
 			case PlaneMovePhase.PlanePitchDown:
 				//4→5でだんだ機首が下を向いていく
 				currentPlaneAngle += 0.05f;
-				float deltaY2 = Mathf.Sin(currentPlaneAngle/180*3.1415927f);
+				float deltaY2 = Mathf.Sin(currentPlaneAngle/180*Mathf.PI);
 				
 				centerY += deltaY2 * 5.0f;
 				// This mirrors the pitch-up: 100 frames from -5 back to 0.
