@@ -20,12 +20,12 @@ public class GalleryJobsTests
 		var collection = Resources.Load<TextAsset>("Collection/collection").text;
 		EngineHost.RegisterPrefab("Collection/collection", new TextAsset(collection.Replace("<image thumbnail=\"street\" src=\"street.png\"/>", "<image thumbnail=\"street\" src=\"gone.png\"/><image thumbnail=\"street\" src=\"street.png\"/>")));
 		// The special list is kept for a day in the process; each load here fetches it afresh.
-		var list = typeof(Gallery.SPContentsContainer).GetField("_instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+		var containerInstance = typeof(Gallery.SPContentsContainer).GetField("_instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
 		// An icon that fails to come is not stored.
 		var icon = Path.Combine(System.AppContext.BaseDirectory, "server/static/novel/api/special/icon1.png");
 		File.Move(icon, icon + ".away");
 		try {
-			list.SetValue(null, null);
+			containerInstance.SetValue(null, null);
 			Application.LoadLevel("Gallery");
 			EngineHost.StepSeconds(1);
 		} finally {
@@ -33,7 +33,7 @@ public class GalleryJobsTests
 		}
 		Assert.False(ES2.Exists("icon1.png"));
 		// The movie tab opened as the list comes in places each entry once, when its icon has come.
-		list.SetValue(null, null);
+		containerInstance.SetValue(null, null);
 		Application.LoadLevel("Gallery");
 		StepUntil(() => Gallery.SPContentsContainer.Instance.SpecialDataList != null);
 		Do("click", "SpecialButton");
