@@ -12,8 +12,7 @@ public class AssetTests
 		TestHost.Fresh();
 		var cache = Path.Combine(Application.persistentDataPath, "cache");
 		StorageObserver.Instance.MaxCacheSize = 2500;
-		var names = new[] { "a.png", "b.png", "c.png" };
-		foreach (var name in names)
+		foreach (var name in new[] { "a.png", "b.png", "c.png" })
 		{
 			File.WriteAllBytes(Path.Combine(Application.dataPath, name), new byte[1000]);
 			var picture = new AssetCounter<Picture>(new Picture(), new LocalLocation(name));
