@@ -177,13 +177,13 @@ namespace UnityEngine
 			foreach (var b in go.comps.OfType<MonoBehaviour>().ToArray()) Call(b, method, value);
 		}
 
-		static MethodInfo Find(Type type, string name, int args)
+		static MethodInfo Find(Type type, string name, int parameterCount)
 		{
-			if (methods.TryGetValue((type, name, args), out var m)) return m;
+			if (methods.TryGetValue((type, name, parameterCount), out var m)) return m;
 			for (var t = type; t != null && m == null; t = t.BaseType)
 				m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-					.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args);
-			return methods[(type, name, args)] = m;
+					.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == parameterCount);
+			return methods[(type, name, parameterCount)] = m;
 		}
 
 		// Calls a script method by name; an exception is logged as the engine does, and an IEnumerator result runs as a coroutine.
