@@ -218,7 +218,7 @@ namespace Gallery
             foreach (BaseCG baseCg in baseCGList)
             {
                 foreach (string current in baseCg.diffList)
-                    AlbumManager.Instance.Unlock("AlbumCg", albumIndex, current);
+                    AlbumManager.Instance.Unlock(AlbumManager.AlbumUnlockTypeCGKey, albumIndex, current);
                 ++albumIndex;
             }
         }
@@ -348,7 +348,7 @@ namespace Gallery
             {
                 AlbumManager albumManager = AlbumManager.Instance;
                 // Presses on a locked CG, checked with an empty variant name, do nothing.
-                if (!albumManager.IsUnlocked("AlbumCg", pushedButtonIndex, string.Empty))
+                if (!albumManager.IsUnlocked(AlbumManager.AlbumUnlockTypeCGKey, pushedButtonIndex, string.Empty))
                     return;
                 int indexOfUnlockedCG = 0;
                 GameObject viewUnit = NGUITools.AddChild(GameObject.Find("UI Root"), cgViewUnitPrefab);
@@ -362,7 +362,7 @@ namespace Gallery
                     Dif = dif,
                     IsSingle = t.isSingle
                 }))
-                .Where(e => albumManager.IsUnlocked("AlbumCg", e.Index, e.Dif))
+                .Where(e => albumManager.IsUnlocked(AlbumManager.AlbumUnlockTypeCGKey, e.Index, e.Dif))
                 .GroupBy(e => e.Index)
                 .Select((group, groupIndex) =>
                 {
@@ -398,7 +398,7 @@ namespace Gallery
                 GameObject cgButton = NGUITools.AddChild(cgPanel, cgSpritePrefab);
                 cgButton.GetComponent<UIButton>().onClick.Add(new EventDelegate(CGPressCallback));
                 cgButton.transform.localPosition = new Vector3((albumIndex % 3 - 1) * 375 + 25, (float)(-220.0 * Mathf.Floor(albumIndex / 3)), 0.0f);
-                if (AlbumManager.Instance.IsUnlocked("AlbumCg", albumIndex, string.Empty))
+                if (AlbumManager.Instance.IsUnlocked(AlbumManager.AlbumUnlockTypeCGKey, albumIndex, string.Empty))
                     cgButton.GetComponent<UITexture>().mainTexture = Resources.Load(thumbnailDirectory + '/' + baseCg.thumbnail) as Texture2D;
                 cgButton.name = albumIndex.ToString("D3");
                 ++albumIndex;
