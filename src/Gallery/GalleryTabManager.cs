@@ -231,7 +231,7 @@ namespace Gallery
         private void DestroyIfExist(string target)
         {
             GameObject existing = GameObject.Find(target);
-            if (!(existing != null))
+            if (existing == null)
                 return;
             UnityEngine.Object.Destroy(existing);
         }
